@@ -1,0 +1,132 @@
+namespace EVVOVEL.Common.WebService
+{
+	/// <summary>
+	/// Sends web-service requests through pooled connections and reports each reply to the handler
+	/// given with the latest request.
+	/// </summary>
+	public class EWSAgent : ISBOAgent
+	{
+		/// <summary>
+		/// Holds only the handler of the most recent request; a reply to an earlier request is
+		/// reported to whichever handler was set last.
+		/// </summary>
+		private Args.BWSEventHandler bwsResponseHandler;
+
+		public EWSAgent()
+		{
+		}
+
+		private void ProcessCommandResponse(Obmedor.Core.WebService.HttpResponseEventArgs e)
+		{
+			EVVOVEL.Common.Args.BWSEventArgs args;
+
+			// Any status other than RESULT_OK clears the stored cookie and reports an empty
+			// response with that status.
+			if (e.StatusCode != Obmedor.Core.WebService.ResponseCode.RESULT_OK)
+			{
+				BootStrapper.Cookie = string.Empty;
+				args = new Args.BWSEventArgs
+				{
+					StatusCode = e.StatusCode,
+					BWSResponse = string.Empty
+				};
+			}
+			else
+			{
+				var receivedResponse = string.Empty;
+
+				try
+				{
+					using (var dataStream = e.Response.GetResponseStream())
+					{
+						receivedResponse = new System.IO.StreamReader(dataStream, System.Text.Encoding.UTF8).ReadToEnd();
+					}
+
+					args = new Args.BWSEventArgs
+					{
+						StatusCode = e.StatusCode,
+						BWSResponse = receivedResponse
+					};
+				}
+				catch (System.Exception ex)
+				{
+					// A reply that cannot be read is reported as NO_CONTENT with an empty
+					// response, so handlers never receive a partial body.
+					args = new Args.BWSEventArgs
+					{
+						StatusCode = Obmedor.Core.WebService.ResponseCode.NO_CONTENT,
+						BWSResponse = string.Empty
+					};
+
+					Obmedor.Core.Logger.Error(ex.Message);
+				}
+			}
+
+			if (null != bwsResponseHandler)
+			{
+				bwsResponseHandler(this, args);
+			}
+		}
+
+
+		private void ExecuteCommand(string command, Args.BWSEventHandler receivedResponse)
+		{
+			try
+			{
+				// Set before the call is fired so the handler is in place when the reply arrives.
+				bwsResponseHandler = receivedResponse;
+				var bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
+				// With no free connection nothing is sent and the handler is never called.
+				if (null != bwsConnector)
+				{
+	                bwsConnector.FireQueryImmediateEWS(command, (sender, args) =>
+                    {
+						// The connection goes back to the pool before the reply is processed, so a
+						// handler that starts a new request can use it.
+						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+		                ProcessCommandResponse(args);
+                    });
+				}
+			}
+			catch (System.Exception ex)
+			{
+				// A failure while sending clears the cookie and is only logged; the handler is not
+				// called.
+				BootStrapper.Cookie = string.Empty;
+				Obmedor.Core.Logger.Error("ERROR USING BWS CONNECTION:" + ex.Message);
+			}
+		}
+
+
+		private void ExecuteCommand(string command, object[] list, Args.BWSEventHandler receivedResponse)
+		{
+			try
+			{
+				bwsResponseHandler = receivedResponse;
+
+				var bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
+				if (null != bwsConnector)
+				{
+					bwsConnector.FireQueryImmediate(command, list, (sender, args) =>
+					{
+						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+						ProcessCommandResponse(args);
+					});
+				}
+
+			}
+			catch (System.Exception ex)
+			{
+				BootStrapper.Cookie = string.Empty;
+				Obmedor.Core.Logger.Error("ERROR USING BWS CONNECTION:" + ex.Message);
+			}
+		}
+
+
+		public void GetSBOVersionAndStoreIt(Args.BWSEventHandler receivedResponse)
+		{
+			// The command name matches the packet method of the same name in the packet generator.
+			ExecuteCommand("CreateGetWebServiceInformationPacket", receivedResponse);
+		}
+	}
+}

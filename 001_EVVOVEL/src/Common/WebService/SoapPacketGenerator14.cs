@@ -1,0 +1,9 @@
+namespace EVVOVEL.Common.WebService
+{
+    /// <summary>
+    /// Generator with no methods here.
+    /// </summary>
+    public class SoapPacketGenerator14 : ISOAPPacketGenerator
+    {
+    }
+}

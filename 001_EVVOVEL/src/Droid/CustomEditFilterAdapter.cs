@@ -1,0 +1,102 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Text;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using EVVOVEL.Common;
+using EVVOVEL.Common.Business;
+using EVVOVEL.Common.Model;
+using System;
+
+namespace EVVOVEL.Droid
+{
+    /// <summary>
+    /// Fixed three-row form for alarm text, source name and source ID; each row's EditText writes
+    /// into its own field.
+    /// </summary>
+    class CustomEditFilterAdapter : BaseAdapter
+    {
+        Context myContext;
+
+        string alarmText;
+        string sourceName;
+        string source;
+        
+        EditText editlabelText;
+
+        public CustomEditFilterAdapter(Context context) : base()
+        {
+            this.myContext = context;
+        }
+
+        public override Java.Lang.Object GetItem(int position)
+        {
+            return null;
+        }
+
+        public override long GetItemId(int position)
+        {
+            return 0;
+        }
+
+        public void callAlarmActivityWithParameters()
+        {
+            // The fields hold the last text typed into each row. A row never edited leaves its
+            // field null.
+            AlarmBusiness.AlarmFilterText = alarmText;
+            AlarmBusiness.SourceFilterText = source;
+            AlarmBusiness.SourceNameFilter = sourceName;
+
+            AlarmBusiness.isAlarmFilterEnabledFromUser = true;
+
+            (this.myContext as Activity).Finish();
+        }
+
+        /// <summary>
+        /// Rows are inflated fresh on every call, not recycled, so a handler is never left attached
+        /// to a reused row meant for another field.
+        /// </summary>
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            View row = (((Activity)myContext).LayoutInflater).Inflate(Resource.Layout.custom_edit_filter, parent, false);
+            
+            TextView labelText = (TextView)row.FindViewById(Resource.Id.labelText);
+
+            // This field holds only the most recently built row's EditText.
+            editlabelText = (EditText)row.FindViewById(Resource.Id.editlabelText);
+
+            switch (position)
+            {
+                case 0:
+                    labelText.Text = CyvoVo.ResourceStringConstants.ALARMTEXT;
+                    editlabelText.TextChanged += (sender, e) =>
+                    {
+                        alarmText = e.Text.ToString();
+                    };
+                    break;
+                case 1:
+                    labelText.SetText(Resource.String.alarmsource);
+                    editlabelText.TextChanged += (sender, e) =>
+                    {
+                        sourceName = e.Text.ToString();
+                    };
+                    break;
+                case 2:
+                    labelText.SetText(Resource.String.sourceid);
+                    editlabelText.TextChanged += (sender, e) =>
+                    {
+                        source = e.Text.ToString();
+                    };
+                    break;
+                default:
+                    break;
+            }
+            return row;
+        }
+
+        public override int Count { get { return 3; } }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Obmedor.Core.Droid
+{
+	public class IOUtilsAndroid
+	{
+		public IOUtilsAndroid()
+		{
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using Android.App;
+using Android.Content;
+using Android.Net;
+
+namespace Obmedor.Core.Droid
+{
+	public class NetworkStatusInformation : Obmedor.Core.WebService.INetworkStatusInformation
+	{
+		public void Dispose()
+		{
+		}
+
+		public static bool IsConnectedToNetwork()
+		{
+			ConnectivityManager connectivityManager
+				= (ConnectivityManager)Application.Context.GetSystemService(Context.ConnectivityService);
+
+			NetworkInfo activeConnection = connectivityManager.ActiveNetworkInfo;
+			if ((activeConnection != null) && activeConnection.IsConnected)
+			{
+				return true;
+			}
+
+			Intent tetheringIntent = Application.Context
+				.RegisterReceiver(null, new IntentFilter("android.hardware.usb.action.USB_STATE"));
+
+			if (tetheringIntent == null)
+				return false;
+
+			bool tetheringEnabled = tetheringIntent
+				.GetBooleanExtra("connected",
+				false);
+
+			if (tetheringEnabled)
+				return true;
+
+			return false;
+
+		}
+	}
+
+}
