@@ -41,7 +41,7 @@ namespace Obmedor.Core.WebService
 				Logger.Verbose("asyncResult returns");
 
 
-				status = ((HttpWebResponse)asyncResult).StatusCode;
+				status = (ResponseCode)(int)((HttpWebResponse)asyncResult).StatusCode;
 
 			}
 			catch (WebException callbackEx)
@@ -55,11 +55,11 @@ namespace Obmedor.Core.WebService
 				asyncResult = callbackEx.Response;
 				if (callbackEx.Response == null)
 				{
-					status = callbackEx.Status;
+					status = (ResponseCode)(int)callbackEx.Status;
 				}
 				else
 				{
-					status = ((HttpWebResponse)callbackEx.Response).StatusCode;
+					status = (ResponseCode)(int)((HttpWebResponse)callbackEx.Response).StatusCode;
 				}
 
 				exceptionData = new ObmedorException(callbackEx, error, callbackEx.Status.GetDescription());
@@ -113,7 +113,7 @@ namespace Obmedor.Core.WebService
 				
 				Logger.Verbose("asyncResult returns");
 
-				status = ((HttpWebResponse)asyncResult).StatusCode;
+				status = (ResponseCode)(int)((HttpWebResponse)asyncResult).StatusCode;
 				
 
 			}
@@ -128,11 +128,11 @@ namespace Obmedor.Core.WebService
 				asyncResult = callbackEx.Response;
 				if (callbackEx.Response == null)
 				{
-					status = callbackEx.Status;
+					status = (ResponseCode)(int)callbackEx.Status;
 				}
 				else
 				{
-					status = ((HttpWebResponse)callbackEx.Response).StatusCode;
+					status = (ResponseCode)(int)((HttpWebResponse)callbackEx.Response).StatusCode;
 				}
 
 				exceptionData = new ObmedorException(callbackEx, error, callbackEx.Status.GetDescription());

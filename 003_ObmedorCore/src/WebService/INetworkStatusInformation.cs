@@ -1,0 +1,8 @@
+using System;
+
+namespace Obmedor.Core.WebService
+{
+	public interface INetworkStatusInformation : IDisposable
+	{
+	}
+}
