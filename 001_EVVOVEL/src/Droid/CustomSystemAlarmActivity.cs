@@ -117,7 +117,7 @@ namespace EVVOVEL.Droid
             switch (selectedTabIndex)
             {
                 case (int)TabIndex.Alarm:
-                    (baseListFragmentPullToRefresh as AlarmBaseFragment).ExecutePullToRefresh();
+                    (FragmentManager.FindFragmentById(Resource.Id.fragment_container) as NewAlarmBaseFragment).ExecutePullToRefresh();
                     break;
                 // System and Custom share one fragment type, so one refresh path serves both.
                 case (int)TabIndex.System:
@@ -130,7 +130,7 @@ namespace EVVOVEL.Droid
 
         private void InitializeRefreshWidget()
         {
-            PullToRefresh = FindViewById<ScrollChildSwipeRefreshLayout>(Resource.Id.pull_to_refresh);
+            PullToRefresh = FindViewById<ScrollChildSwipeRefreshLayout>(Resource.Id.refresher);
 
             //Attach action to be performed when user pulls the list of items to refresh the list
             PullToRefresh.SetOnRefreshListener(this);
@@ -829,7 +829,7 @@ namespace EVVOVEL.Droid
 			base.OnContextMenuClosed(menu);
 			if (selectedTabIndex == (int)TabIndex.Alarm)
 			{
-				(FragmentManager.FindFragmentById(Resource.Id.fragment_container) as AlarmBaseFragment).onContextMenuClosed(menu);
+				(FragmentManager.FindFragmentById(Resource.Id.fragment_container) as NewAlarmBaseFragment).onContextMenuClosed(menu);
 			}
 		}
 

@@ -25,6 +25,7 @@ using Android.Database;
 
 namespace EVVOVEL.Droid
 {
+    [Activity(Label = "GraphicsWebViewActivity")]
     public class GraphicsWebViewActivity : BaseActivity
     {
         #region Private Fields

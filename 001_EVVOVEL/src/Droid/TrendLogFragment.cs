@@ -443,10 +443,8 @@ namespace EVVOVEL.Droid
                         trendSearchView.ClearFocus();
                     }
 
-                    // No Commit is called on this transaction, so the fragment is not removed
-                    // here.
                     FragmentManager.BeginTransaction()
-                        .Remove(this);
+                        .Remove(this).Commit();
                     break;
             }
             return base.OnOptionsItemSelected(menuItem);

@@ -52,12 +52,11 @@ namespace EVVOVEL.Droid
         }
         
         /// <summary>
-        /// Switches to the dual view only from the normal state. The fragment lookup assumes the
-        /// custom fragment is present; if it is not, the result is null and the call throws.
+        /// Switches to the dual view only from the normal state.
         /// </summary>
         public static void DisplayDualView(Context currentContext)
         {
-            CustomSystemTabFragment customFragment = (CustomSystemTabFragment)((Android.App.Activity)currentContext).FragmentManager.FindFragmentById(Resource.Id.custom_fragment);
+            CustomSystemTabFragment customFragment = (CustomSystemTabFragment)((Android.App.Activity)currentContext).FragmentManager.FindFragmentById(Resource.Id.fragment_container);
             if (customFragment.GetExpandCollapseState() == StringConstantsCommon.NORMAL_STATE)
                 customFragment.ShowDualView();             
         }

@@ -36,9 +36,9 @@ namespace Obmedor.Core.Unit
         /// itself adds no offset.
         /// </summary>
         private static readonly double[,] temperatureCoefficientTable = new double[,] {
-            // K,      C,     F
-            {  0.0   ,  273.15,  32.0    },  // K
-            {  -273.15,  0.0  ,  -459.67 },  // C
+            // C,      K,     F
+            {  0.0   ,  273.15,  32.0    },  // C
+            {  -273.15,  0.0  ,  -459.67 },  // K
             {  -32.0 ,  459.67,  0.0     }}; // F
 
         /// <summary>
