@@ -1,0 +1,12 @@
+#!/bin/sh
+# Stand-in certificate: makes a self-signed certificate for localhost for the server stand-in
+# (stubs/Server) if it is missing, and makes the machine and Mono trust it.
+set -e
+cd "$(dirname "$0")"
+if [ ! -f localhost.crt ] || [ ! -f localhost.key ]; then
+	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost" \
+		-addext "subjectAltName=DNS:localhost" -keyout localhost.key -out localhost.crt
+fi
+cp localhost.crt /usr/local/share/ca-certificates/evvovel-stand-in-localhost.crt
+update-ca-certificates
+cert-sync /etc/ssl/certs/ca-certificates.crt
