@@ -19,4 +19,15 @@ namespace Android.Net
 			get { return ConnectivityManager.NetworkOn; }
 		}
 	}
+
+	public class Uri : Java.Lang.Object
+	{
+	}
+}
+
+namespace Android.Net.Http
+{
+	public class SslError : Java.Lang.Object
+	{
+	}
 }
