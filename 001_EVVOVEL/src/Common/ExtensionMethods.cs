@@ -1,4 +1,3 @@
-using EVVOVEL.Common.BACnet;
 using EVVOVEL.Common.DataAccess;
 using EVVOVEL.Common.Model;
 using EVVOVELCore;
@@ -7,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Obmedor.Core.WebService;
 
 namespace EVVOVEL.Common
@@ -24,6 +24,22 @@ namespace EVVOVEL.Common
         {
             if (list == null) return new List<T>();
             return list;
+        }
+
+        /// <summary>
+        /// Keeps the items whose text matches the pattern, ignoring case: '*' matches any run, '?' one
+        /// character, and a leading '~' keeps the items that do not match.
+        /// </summary>
+        public static IEnumerable<T> MatchesWildcard<T>(this IEnumerable<T> items, Func<T, string> text, string pattern)
+        {
+            bool negate = pattern.StartsWith("~");
+            Regex regex = new Regex("^" + Regex.Escape(negate ? pattern.Substring(1) : pattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            return items.Where(item => regex.IsMatch(text(item) ?? "") != negate);
+        }
+
+        public static double RoundDoubleNumber(this double number)
+        {
+            return Math.Round(number, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>

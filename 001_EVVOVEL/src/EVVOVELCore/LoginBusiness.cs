@@ -62,7 +62,7 @@ namespace EVVOVELCore
             SBOHelper.LogOffSBO((sender, e) =>
             {
                 var statusCode = e.StatusCode;
-                if (statusCode != ResponseCode.Success)
+                if (statusCode != ResponseCode.OK)
                 {
                     Logger.Error(statusCode.ToString());
                     receivedResponse(null, new UIResponseArgs((List<BaseModel>)null, false));
@@ -95,7 +95,7 @@ namespace EVVOVELCore
             {
                 var bwsEventArgs = new BWSEventArgs()
                 {
-                    StatusCode = ResponseCode.ServerNotFound
+                    StatusCode = ResponseCode.InvalidServerIpFormat
                 };
 
                 ProcessWebError(bwsEventArgs, uiHandler);
@@ -104,7 +104,7 @@ namespace EVVOVELCore
             SBOHelper.LoginSBO((sender, e) =>
             {
                 var statusCode = e.StatusCode;
-                if (statusCode != ResponseCode.Success)
+                if (statusCode != ResponseCode.OK)
                 {
                     ProcessWebError(e, uiHandler);
                     return;

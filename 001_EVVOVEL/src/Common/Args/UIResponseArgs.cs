@@ -12,8 +12,8 @@ namespace EVVOVEL.Common.Args
     public class UIResponseArgs : EventArgs
     {
         /// <summary>
-        /// Each constructor fills only its own fields. Readers must check the field that matches
-        /// the event they receive.
+        /// Each constructor fills only its own fields (a point also fills itemModel). Readers must
+        /// check the field that matches the event they receive.
         /// </summary>
         public AlarmContainerModel AlarmContainer;
         public int AlarmCount { get; set; } 
@@ -93,6 +93,7 @@ namespace EVVOVEL.Common.Args
         {
             Result.IsSuccess = true;
             ContainerItems = containerItems;
+            IsItemPresent = containerItems != null;
         }
         
         /// <summary>
@@ -103,6 +104,7 @@ namespace EVVOVEL.Common.Args
         {
             Result.IsSuccess = true;
             pointModel = model;
+            itemModel = model;
         }
 
         /// <summary>

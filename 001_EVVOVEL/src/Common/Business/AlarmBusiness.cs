@@ -7,6 +7,7 @@ using EVVOVEL.Common.Model;
 using EVVOVEL.Common.WebService;
 using Obmedor.Core;
 using Obmedor.Core.Unit;
+using Obmedor.Core.WebService;
 
 namespace EVVOVEL.Common.Business
 {
@@ -250,7 +251,7 @@ namespace EVVOVEL.Common.Business
             {
                 // Any status other than 200 reports failure. The handler always gets exactly one
                 // call, and default args mean success.
-                if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     Logger.Error("Acknowledge Response status " + e.StatusCode);
                     var args = new UIResponseArgs();
@@ -277,7 +278,7 @@ namespace EVVOVEL.Common.Business
                 {
                     // On a failed status the handler is never invoked. Callers waiting on it get
                     // no reply.
-                    if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error("Alarm Event Response status " + e.StatusCode);
                         return;
@@ -289,7 +290,7 @@ namespace EVVOVEL.Common.Business
             else
             {
                 SBOHelper.GetItemsWithoutRegexp(idList, delegate (object sender, BWSEventArgs e) {
-                    if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error("Alarm Event Response status " + e.StatusCode);
                         return;
@@ -334,7 +335,7 @@ namespace EVVOVEL.Common.Business
             {
                 SBOHelper.GetItems(idList, delegate (object sender, BWSEventArgs e)
                 {
-                    if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error("GetAlarmSource status " + e.StatusCode);
                         // A failed status reaches the handler as null args, not as an empty
@@ -350,7 +351,7 @@ namespace EVVOVEL.Common.Business
             {
                 SBOHelper.GetItemsWithoutRegexp(idList, delegate (object sender, BWSEventArgs e)
                 {
-                    if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error("GetAlarmSource status " + e.StatusCode);
                         uiEventHandler.Invoke(null, null);
@@ -388,7 +389,7 @@ namespace EVVOVEL.Common.Business
                             // The value is normalised to a '.' decimal point before conversion.
                             // With ',' as the separator, "21,5" becomes "21.5".
                             var converted = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeperator, '.'),
-                                                item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.Metric : UnitTypeSystem.Imperial);
+                                                item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                             item.ConvertedUnit = converted.UnitWithoutPrefix;
                             item.DisplayValue = converted.Value;
                         }
@@ -545,7 +546,7 @@ namespace EVVOVEL.Common.Business
             // so the next request does not resume a broken page chain.
             SBOHelper.GetAlarmEvents(AlarmMoreDataRef, delegate (object sender, BWSEventArgs e)
             {
-                if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     AlarmMoreDataRef = string.Empty;
                     Logger.Error("GetAlarmEvents Response status " + e.StatusCode);
@@ -619,7 +620,7 @@ namespace EVVOVEL.Common.Business
             {
                 SBOHelper.GetUpdatedAlarmEvents(UpdatedAlarmMoreDataRef, AlarmLastUpdatedRef, delegate (object sender, BWSEventArgs e)
                 {
-                    if (e.StatusCode != System.Net.HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         // On failure the update paging reference is reset, while
                         // AlarmLastUpdatedRef is kept.

@@ -28,34 +28,34 @@ namespace EVVOVEL.Common.Business
 			// and send failures all show the server-not-found text under the invalid-IP title.
 			switch (e.StatusCode)
 			{
-				case ResponseCode.Unauthorized:
+				case ResponseCode.AuthenticationError:
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_AUTHENTICATION_ALERT_TITLE;
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_AUTHENTICATION_ERROR;
 					break;
-				case ResponseCode.NetworkIsNotConnected:
+				case ResponseCode.NotConnectedToNetwork:
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_NOT_CONNECTED_TO_NETWORK_ERROR;
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_NOT_CONNECTED_TO_NETWORK_ERROR_TITLE;
 					break;
-				case ResponseCode.InvalidIpAddressOrHostName:
-				case ResponseCode.TcpNameResolutionError:
+				case ResponseCode.InvalidServerIpFormat:
+				case ResponseCode.WrongServerIP:
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_INVALID_SERVER_IP;
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE;
 					break;
-				case ResponseCode.IsUnreachable:
-				case ResponseCode.ConnectionRefused:
-				case ResponseCode.ServiceUnavailable:
+				case ResponseCode.NoRouteToHost:
+				case ResponseCode.ConnectFailure:
+				case ResponseCode.ServerStarting:
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_SERVER_NOT_FOUND_ERROR;
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE;
 					break;
-				case ResponseCode.ServerOrProxyError:
+				case ResponseCode.ReceiveFailure:
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_INCOMPATABLE_SERVER_ERROR;
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_INCOMPATABLE_SERVER_ERROR_TITLE;
 					break;
-				case ResponseCode.Forbidden:
+				case ResponseCode.PermissionDenied:
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_PERMISSION_DENIED_ERROR;
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_PERMISSION_DENIED_TITLE;
 					break;
-				case ResponseCode.ConnectionClosed:
+				case ResponseCode.Connectiontimedout:
 					responseArgs.Result.AlertMessage = CyvoVo.ResourceStringConstants.LOGON_SERVER_NOT_FOUND_ERROR;
 					responseArgs.Result.AlertTitle = CyvoVo.ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE;
 					break;

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using Obmedor.Core;
 using Obmedor.Core.Unit;
+using Obmedor.Core.WebService;
 using EVVOVEL.Common;
 using System.Linq;
 using System.Globalization;
@@ -196,7 +197,7 @@ namespace EVVOVEL.Common.Business
             SBOHelper.GetHistory(trendsDataQuery.TrendModelId, trendsDataQuery.TrendMoreDataRef,
             trendsDataQuery.TimeFrom, trendsDataQuery.TimeTo, (sender, e) =>
             {
-                if (e.StatusCode != HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     Logger.Error(e.StatusCode.ToString());
                     uiHandler.Invoke(null, new UIResponseArgs(trendRecords));
@@ -212,7 +213,7 @@ namespace EVVOVEL.Common.Business
             SBOHelper.GetHistory(trendsDataQuery.TrendModelId, trendsDataQuery.TrendMoreDataRef,
                 trendsDataQuery.TimeTo, trendsDataQuery.TimeFrom, (sender, e) =>
                 {
-                    if (e.StatusCode != HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error(e.StatusCode.ToString());
                         uiHandler.Invoke(null, new UIResponseArgs(trendRecords));
@@ -255,7 +256,7 @@ namespace EVVOVEL.Common.Business
             {
                 SBOHelper.GetHistory(id, trendMoreDataRef, timeFrom, timeTo, (sender, e) =>
                 {
-                    if (e.StatusCode != HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error(e.StatusCode.ToString());
                         uiHandler.Invoke(null, new UIResponseArgs(trendRecords));
@@ -298,7 +299,7 @@ namespace EVVOVEL.Common.Business
             var idForContainerItems = new object[] { id };
             SBOHelper.GetContainerItemsImmediate(idForContainerItems, (sender, e) =>
             {
-                if (e.StatusCode != HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     Logger.Error(e.StatusCode.ToString());
                     // The status code is passed on so the UI can respond to the failure.
@@ -332,7 +333,7 @@ namespace EVVOVEL.Common.Business
                     {
                         SBOHelper.GetItems(containerItemIds, (obj, arg) =>
                        {
-                           if (arg.StatusCode != HttpStatusCode.OK)
+                           if (arg.StatusCode != ResponseCode.OK)
                            {
                                // When the item request fails, the bare container list is still
                                // shown, with the failure flag set.
@@ -346,7 +347,7 @@ namespace EVVOVEL.Common.Business
                     {
                         SBOHelper.GetItemsWithoutRegexp(containerItemIds, (obj, arg) =>
                         {
-                            if (arg.StatusCode != HttpStatusCode.OK)
+                            if (arg.StatusCode != ResponseCode.OK)
                             {
                                 uiHandler.Invoke(null, new UIResponseArgs(containerItems, false));
                                 return;
@@ -494,7 +495,7 @@ namespace EVVOVEL.Common.Business
                 {
                     SBOHelper.GetValues(listOfDevideStatusIds.Keys.ToArray(), (sender, args) =>
                    {
-                       if (args.StatusCode != HttpStatusCode.OK)
+                       if (args.StatusCode != ResponseCode.OK)
                        {
                            Logger.Error(args.StatusCode.ToString());
                            // A failed status request goes to the shared web error handling, not
@@ -512,8 +513,8 @@ namespace EVVOVEL.Common.Business
                            var containerItem = sortedFolderItems.Where(i => i.Id == deviceId).ToList();
                            if (null != containerItem && containerItem.Count > 0)
                            {
-                               // Any state other than Ok marks the device offline.
-                               if (responseStatusItem.State != ValueItemState.Ok)
+                               // Any state other than Normal marks the device offline.
+                               if (responseStatusItem.State != ValueItemState.Normal)
                                {
                                    (containerItem[0] as ItemModel).Status = StatusEnum.Offline;
                                }
@@ -598,7 +599,7 @@ namespace EVVOVEL.Common.Business
         {
             SBOHelper.SetValue(id, value, forceState, (sender, e) =>
             {
-                if (e.StatusCode != HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     Logger.Error(e.StatusCode.ToString());
                     uiHandler.Invoke(null, new UIResponseArgs());
@@ -614,7 +615,7 @@ namespace EVVOVEL.Common.Business
         {
             SBOHelper.SetValue(id, value, forceState, (sender, e) =>
             {
-                if (e.StatusCode != HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     Logger.Error(e.StatusCode.ToString());
                     uiHandler.Invoke(null, new UIResponseArgs());
@@ -678,20 +679,20 @@ namespace EVVOVEL.Common.Business
 
                 SBOHelper.GetSBOVersionFromEWSAndStoreIt((obj, args) =>
                 {
-                    if (args.StatusCode == HttpStatusCode.OK)
+                    if (args.StatusCode == ResponseCode.OK)
                     {
                         XMLParser.ParseGetWebServiceInformationEWS(args.BWSResponse);
-                        // A version of 0 after parsing stops the chain here, with no further
-                        // request and no callback.
+                        // A version of 0 after parsing stops the chain here and is reported as
+                        // an error.
                         if (BootStrapper.SBOVersion != 0)
                         {
                             var pathId = empty;
                             SBOHelper.GetCustomId(pathId, (sender, e) =>
                             {
-                                if (e.StatusCode != HttpStatusCode.OK)
+                                if (e.StatusCode != ResponseCode.OK)
                                 {
                                     Logger.Error(e.StatusCode.ToString());
-                                    ProcessWebError(args, uiHandler);
+                                    ProcessWebError(e, uiHandler);
                                     return;
                                 }
                                 List<BaseModel> itemModels = XMLParser.ParseGetContainerItemsResponse(e.BWSResponse);
@@ -724,6 +725,10 @@ namespace EVVOVEL.Common.Business
                                 // CurrentSystemViewId, which is set just above.
                                 GetAlarmColorValues(uiHandler);
                             });
+                        }
+                        else
+                        {
+                            ProcessWebError(args, uiHandler);
                         }
                     }
                     else
@@ -794,7 +799,7 @@ namespace EVVOVEL.Common.Business
                         CultureInfo usCulture = new CultureInfo("en-GB");
                         // The device decimal separator is replaced with '.' before conversion. The
                         // target is SI or English, depending on the user setting.
-                        var convertedValue = UnitConversion.Convert(retrievedItem.Value.Replace(BootStrapper.DecimalSeperator, '.'), retrievedItem.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.Si : UnitTypeSystem.English);
+                        var convertedValue = UnitConversion.Convert(retrievedItem.Value.Replace(BootStrapper.DecimalSeperator, '.'), retrievedItem.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                         retrievedItem.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                         retrievedItem.DisplayValue = convertedValue.Value.ToDoubleFormatted(BootStrapper.DecimalOption);
                     }
@@ -827,7 +832,7 @@ namespace EVVOVEL.Common.Business
             {
                 SBOHelper.GetItems(ids, (sender, e) =>
                 {
-                    if (e.StatusCode != HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error(e.StatusCode.ToString());
                         uiHandler.Invoke(null, new UIResponseArgs());
@@ -840,7 +845,7 @@ namespace EVVOVEL.Common.Business
             {
                 SBOHelper.GetItemsWithoutRegexp(ids, (sender, e) =>
                 {
-                    if (e.StatusCode != HttpStatusCode.OK)
+                    if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error(e.StatusCode.ToString());
                         uiHandler.Invoke(null, new UIResponseArgs());
@@ -938,7 +943,7 @@ namespace EVVOVEL.Common.Business
             // Every entry must be an ItemModel, because the ids are read through that cast.
             SBOHelper.GetPollValues(containerItems.Select(i => (i as ItemModel).Id).ToArray(), (sender, e) =>
             {
-                if (e.StatusCode != HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     // On failure the unchanged list is sent back together with the status code.
                     uiHandler.Invoke(null, new UIResponseArgs(containerItems, false, e.StatusCode));
@@ -962,7 +967,7 @@ namespace EVVOVEL.Common.Business
                 if (!String.IsNullOrEmpty(model.Value))
                 {
                     CultureInfo usCulture = new CultureInfo("en-GB");
-                    var convertedValue = UnitConversion.Convert(model.Value.Replace(BootStrapper.DecimalSeperator, '.'), model.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.Si : UnitTypeSystem.English);
+                    var convertedValue = UnitConversion.Convert(model.Value.Replace(BootStrapper.DecimalSeperator, '.'), model.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                     model.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                     // Unlike the other conversions, DisplayValue here is the raw converted string,
                     // without decimal formatting.
@@ -1029,7 +1034,7 @@ namespace EVVOVEL.Common.Business
                 CultureInfo usCulture = new CultureInfo("en-GB");
                 if (!String.IsNullOrEmpty(item.Value))
                 {
-                    var convertedValue = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeperator, '.'), item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.Si : UnitTypeSystem.English);
+                    var convertedValue = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeperator, '.'), item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                     item.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                     var displayValue = double.Parse(convertedValue.Value, CultureInfo.InvariantCulture);
                     // ToString uses the current culture, so the separator is normalised before
@@ -1101,7 +1106,7 @@ namespace EVVOVEL.Common.Business
 
             SBOHelper.GetValues(idArray, (sender, e) =>
             {
-                if (e.StatusCode != HttpStatusCode.OK)
+                if (e.StatusCode != ResponseCode.OK)
                 {
                     Logger.Error(e.StatusCode.ToString());
                     ProcessWebError(e, uiHandler);

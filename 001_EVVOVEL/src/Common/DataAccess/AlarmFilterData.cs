@@ -62,7 +62,7 @@ namespace EVVOVEL.Common.DataAccess
                 columnNameToTypeMap.Add(IsPriorityChecked, "text");
                 columnNameToTypeMap.Add(IsTimeStampChecked, "text");
                 columnNameToTypeMap.Add(IsTriggeredTimeChecked, "text");
-                ExecuteNonQuery(FiltersTable, columnNameToTypeMap, QueryType.CREATE);
+                ExecuteNonQuery(FiltersTable, columnNameToTypeMap, QueryType.Create);
             }
             catch (Exception ex)
             {
@@ -92,7 +92,7 @@ namespace EVVOVEL.Common.DataAccess
                 columnNameToValueMap.Add(IsPriorityChecked, Item.IsPriorityChecked.ToString());
                 columnNameToValueMap.Add(IsTimeStampChecked, Item.IsTimeStampChecked.ToString());
                 columnNameToValueMap.Add(IsTriggeredTimeChecked, Item.IsTriggeredTimeChecked.ToString());
-                ExecuteNonQuery(FiltersTable, columnNameToValueMap, QueryType.INSERT);
+                ExecuteNonQuery(FiltersTable, columnNameToValueMap, QueryType.Insert);
             }
             catch (Exception ex)
             {
@@ -138,7 +138,7 @@ namespace EVVOVEL.Common.DataAccess
             try
             {
                 string whereClause = string.Format(" {0} = '{1}'", Name, EscapeSqlValue(name));
-                this.ExecuteNonQuery(FiltersTable, null, QueryType.DELETE, whereClause);
+                this.ExecuteNonQuery(FiltersTable, null, QueryType.Delete, whereClause);
             }
             catch (Exception ex)
             {
@@ -167,7 +167,7 @@ namespace EVVOVEL.Common.DataAccess
                 columnNameToValueMap.Add(IsTimeStampChecked, Item.IsTimeStampChecked.ToString());
                 columnNameToValueMap.Add(IsTriggeredTimeChecked, Item.IsTriggeredTimeChecked.ToString());
                 string whereClause = string.Format(" {0} = '{1}'", Name, EscapeSqlValue(name));
-                ExecuteNonQuery(FiltersTable, columnNameToValueMap, QueryType.UPDATE, whereClause);
+                ExecuteNonQuery(FiltersTable, columnNameToValueMap, QueryType.Update, whereClause);
             }
             catch (Exception ex)
             {

@@ -56,7 +56,7 @@ namespace EVVOVEL.Common.DataAccess
                 columnNameToTypeMap.Add(ContainerNameColumn, "text");
                 columnNameToTypeMap.Add(IsESColumn, "text");
                 columnNameToTypeMap.Add(TypeColumn, "text");
-                ExecuteNonQuery(FavoritesTable, columnNameToTypeMap, QueryType.CREATE);
+                ExecuteNonQuery(FavoritesTable, columnNameToTypeMap, QueryType.Create);
             }
             catch (Exception ex)
             {
@@ -90,7 +90,7 @@ namespace EVVOVEL.Common.DataAccess
                 {
                     columnNameToValueMap.Add(TypeColumn, FOLDER);
                 }
-                ExecuteNonQuery(FavoritesTable, columnNameToValueMap, QueryType.INSERT);
+                ExecuteNonQuery(FavoritesTable, columnNameToValueMap, QueryType.Insert);
             }
             catch (Exception ex)
             {
@@ -181,7 +181,7 @@ namespace EVVOVEL.Common.DataAccess
             try
             {
                 string whereClause = string.Format(" {0} = '{1}'", IdColumn, EscapeSqlValue(id));
-                this.ExecuteNonQuery(FavoritesTable, null, QueryType.DELETE, whereClause);
+                this.ExecuteNonQuery(FavoritesTable, null, QueryType.Delete, whereClause);
             }
             catch (Exception ex)
             {
@@ -217,7 +217,7 @@ namespace EVVOVEL.Common.DataAccess
                     columnNameToValueMap.Add(TypeColumn, FOLDER);
                 }
                 string whereClause = string.Format(" {0} = '{1}'", IdColumn, EscapeSqlValue(id));
-                ExecuteNonQuery(FavoritesTable, columnNameToValueMap, QueryType.UPDATE, whereClause);
+                ExecuteNonQuery(FavoritesTable, columnNameToValueMap, QueryType.Update, whereClause);
             }
             catch (Exception ex)
             {

@@ -138,11 +138,11 @@ namespace EVVOVEL.Common.DataAccess
         public void LoadSettingsDataInBootstrapper()
         {
             var userSettingsManager = UserSettingsManager.GetInstance(BootStrapper.AppName);
-            BootStrapper.DefaultTabOption = (DefaultTabOption)userSettingsManager.GetInt(DefaultTabOnLoginKey, (int)DefaultTabOption.Alarms);
+            BootStrapper.DefaultTabOption = (DefaultTabOption)userSettingsManager.GetInt(DefaultTabOnLoginKey, (int)DefaultTabOption.Alarm);
             BootStrapper.TrimOption = (TrimLongNameOption)userSettingsManager.GetInt(TrimOptionKey, (int)TrimLongNameOption.Middle);
-            BootStrapper.AutomaticlogOffOption = (AutoLogOffOption)userSettingsManager.GetInt(AutoLogOffOptionKey, (int)AutoLogOffOption.Five);
-            BootStrapper.PollRateOption = (PollRateOption)userSettingsManager.GetInt(PollRateOptionKey, (int)PollRateOption.Five);
-            BootStrapper.DecimalOption = (DecimalOption)userSettingsManager.GetInt(DecimalOptionKey, (int)DecimalOption.Two);
+            BootStrapper.AutomaticlogOffOption = (AutoLogOffOption)userSettingsManager.GetInt(AutoLogOffOptionKey, (int)AutoLogOffOption.FiveMin);
+            BootStrapper.PollRateOption = (PollRateOption)userSettingsManager.GetInt(PollRateOptionKey, (int)PollRateOption.FiveSec);
+            BootStrapper.DecimalOption = (DecimalOption)userSettingsManager.GetInt(DecimalOptionKey, (int)DecimalOption.TwoPlaces);
             BootStrapper.ShouldShowHeaderName = userSettingsManager.GetBoolean(ShouldShowHeaderKey, false);
             BootStrapper.ShouldHideServerProperties = userSettingsManager.GetBoolean(ShouldHidePropertiesKey, true);
         }

@@ -37,7 +37,7 @@ namespace EVVOVEL.Common.DataAccess
                 columnNameToTypeMap.Add(GuidColumn, "text");
                 columnNameToTypeMap.Add(TimestampColumn, "text");
                 columnNameToTypeMap.Add(ValueColumn, "text");
-                ExecuteNonQuery(TrendsTable, columnNameToTypeMap, QueryType.CREATE);
+                ExecuteNonQuery(TrendsTable, columnNameToTypeMap, QueryType.Create);
             }
             catch (Exception ex)
             {
@@ -61,7 +61,7 @@ namespace EVVOVEL.Common.DataAccess
                     columnNameToValueMap.Add(GuidColumn, trendRecord.ObjectGUID.ToString());
                     columnNameToValueMap.Add(TimestampColumn, trendRecord.TimeStampString);
                     columnNameToValueMap.Add(ValueColumn, trendRecord.Value);
-                    ExecuteNonQuery(TrendsTable, columnNameToValueMap, QueryType.INSERT);
+                    ExecuteNonQuery(TrendsTable, columnNameToValueMap, QueryType.Insert);
                 }
             }
             catch(Exception ex)
@@ -164,7 +164,7 @@ namespace EVVOVEL.Common.DataAccess
         {
             try
             {
-                this.ExecuteNonQuery(TrendsTable, null, QueryType.DELETE_TABLE);
+                this.ExecuteNonQuery(TrendsTable, null, QueryType.Drop);
             }
             catch (Exception ex)
             {

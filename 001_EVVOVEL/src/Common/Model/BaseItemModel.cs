@@ -6,6 +6,7 @@ namespace EVVOVEL.Common.Model
     /// <summary>
     /// Holds properties common to all item models
     /// </summary>
+    [Serializable]
     [DataContract]
     [KnownType(typeof(ModelType))]
     public class BaseItemModel : BaseModel

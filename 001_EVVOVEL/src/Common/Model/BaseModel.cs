@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 
 namespace EVVOVEL.Common.Model
 {
+    [Serializable]
     [DataContract]
     public class BaseModel
     {

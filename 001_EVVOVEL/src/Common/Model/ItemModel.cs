@@ -8,7 +8,7 @@ namespace EVVOVEL.Common.Model
     /// Point-like item with value, unit, staleness and optional enum labels; serialized both by
     /// data contract and by the custom GetObjectData below.
     /// </summary>
-    [DataContract(Name = "ItemModel"), KnownType(typeof (StatusEnum))]
+    [Serializable, DataContract(Name = "ItemModel"), KnownType(typeof (StatusEnum))]
     public class ItemModel : BaseItemModel, ICloneable
     {
         [DataMember] public string ValueItemId { get; set; }

@@ -31,7 +31,12 @@ namespace EVVOVEL.Common.Model
         DateTimePoint,
         Device,
         Server,
-		Graphic
+		Graphic,
+		FavoritesLocal,
+		// Favourite servers share the two favourite log-on kinds; one that is not IsES keeps the
+		// favourite server's icon.
+		FavoritesESServer = FavoritesLocal,
+		FavoritesNiagaraServer = FavoritesServer
     }
 
     

@@ -85,9 +85,9 @@ namespace EVVOVEL.Common.Model
         /// left unset.
         /// </summary>
         public ScheduleModel(ModelType type, string id, string name, string description, string containerId,
-            string containerName, string scheduleType, string presentValue, string followingTransistionTime, string followingTransistionValue,
-            string timeToFollowingTransistion, string timeSinceLastTransition, string nextValue,
-            string nextTransitionTime, string timeToNextTransition)
+            string containerName, string scheduleType, string presentValue, string followingTransistionTime = null, string followingTransistionValue = null,
+            string timeToFollowingTransistion = null, string timeSinceLastTransition = null, string nextValue = null,
+            string nextTransitionTime = null, string timeToNextTransition = null)
             : base(type, id, name, description, containerId, containerName, presentValue, true)
         {
             ScheduleType = scheduleType;

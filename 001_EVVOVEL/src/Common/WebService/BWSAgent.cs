@@ -61,7 +61,7 @@ namespace EVVOVEL.Common.WebService
                     // rather than thrown to the caller.
                     bwsArgs = new BWSEventArgs()
                     {
-                        StatusCode = ResponseCode.HTTP_BAD_RESPONSE,
+                        StatusCode = ResponseCode.NoContent,
                         BWSResponse = string.Empty
                     };
                     Logger.Error(except.Message);
@@ -106,6 +106,11 @@ namespace EVVOVEL.Common.WebService
                 BootStrapper.Cookie = string.Empty;
                 Logger.Error("ERROR USING BWS CONNECTION:" + e.Message);
             }
+        }
+
+        public void GetSBOVersionAndStoreIt(BWSEventHandler receivedResponse)
+        {
+            ExecuteCommand("CreateGetWebServiceInformationPacket", new object[0], receivedResponse);
         }
 
         public void SBOlogin(BWSEventHandler receivedResponse)

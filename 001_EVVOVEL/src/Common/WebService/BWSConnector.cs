@@ -56,7 +56,7 @@ namespace EVVOVEL.Common.WebService
                 Dictionary<string, string> header = new Dictionary<string, string>();
 
                 // Without network the handler is called on the calling thread with
-                // Connection_Error, and the cookie is dropped.
+                // NotConnectedToNetwork, and the cookie is dropped.
                 if (networkInfo.NetworkStatus())
                 {
                     // The request runs on a worker thread, so the handler may be called off the UI
@@ -65,7 +65,7 @@ namespace EVVOVEL.Common.WebService
                     {
                         if (!request.ExecuteRequest(soapPacket, header, GetAddressEWS(server), username, password, httpResponseHandler).Result)
                         {
-                            httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.HTTP_UNAUTHORIZED));
+                            httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.AuthenticationError));
                         }
                     });
                 }
@@ -74,14 +74,14 @@ namespace EVVOVEL.Common.WebService
                     BootStrapper.Cookie = string.Empty;
                     Logger.Error("Error in the network");
                     
-                    httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.Connection_Error));
+                    httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.NotConnectedToNetwork));
                 }
 
             }
             catch(Exception exc)
             {
                 Logger.Error("FireQueryImmediate--->" + exc.Message);
-                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.HTTP_BAD_REQUEST));
+                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError));
             }
         }
 
@@ -135,7 +135,7 @@ namespace EVVOVEL.Common.WebService
                                 header.Remove("Cookie");
                                 if (!request.ExecuteRequest(soapPacket, header, GetAddress(server), username, password, httpResponseHandler).Result)
                                 {
-                                    httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.HTTP_UNAUTHORIZED));
+                                    httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.AuthenticationError));
                                     return;
                                 }
                             }
@@ -144,7 +144,7 @@ namespace EVVOVEL.Common.WebService
                         {
                             if (!request.ExecuteRequest(soapPacket, header, GetAddress(server), username, password, httpResponseHandler).Result)
                             {
-                                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.HTTP_UNAUTHORIZED));
+                                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.AuthenticationError));
                             }
                         }
                     });
@@ -155,14 +155,14 @@ namespace EVVOVEL.Common.WebService
                     BootStrapper.Cookie = string.Empty;
                     Logger.Error("Error in the network");
 
-                    httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.Connection_Error));
+                    httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.NotConnectedToNetwork));
                 }
 
             }
             catch(Exception exc)
             {
                 Logger.Error("FireQueryImmediate--->" + exc.Message);
-                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.HTTP_BAD_REQUEST));
+                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError));
             }
         }
 

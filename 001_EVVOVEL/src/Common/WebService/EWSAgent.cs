@@ -20,9 +20,9 @@ namespace EVVOVEL.Common.WebService
 		{
 			EVVOVEL.Common.Args.BWSEventArgs args;
 
-			// Any status other than RESULT_OK clears the stored cookie and reports an empty
+			// Any status other than OK clears the stored cookie and reports an empty
 			// response with that status.
-			if (e.StatusCode != Obmedor.Core.WebService.ResponseCode.RESULT_OK)
+			if (e.StatusCode != Obmedor.Core.WebService.ResponseCode.OK)
 			{
 				BootStrapper.Cookie = string.Empty;
 				args = new Args.BWSEventArgs
@@ -50,11 +50,11 @@ namespace EVVOVEL.Common.WebService
 				}
 				catch (System.Exception ex)
 				{
-					// A reply that cannot be read is reported as NO_CONTENT with an empty
+					// A reply that cannot be read is reported as NoContent with an empty
 					// response, so handlers never receive a partial body.
 					args = new Args.BWSEventArgs
 					{
-						StatusCode = Obmedor.Core.WebService.ResponseCode.NO_CONTENT,
+						StatusCode = Obmedor.Core.WebService.ResponseCode.NoContent,
 						BWSResponse = string.Empty
 					};
 
@@ -127,6 +127,86 @@ namespace EVVOVEL.Common.WebService
 		{
 			// The command name matches the packet method of the same name in the packet generator.
 			ExecuteCommand("CreateGetWebServiceInformationPacket", receivedResponse);
+		}
+
+		public void SBOlogin(Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateRegisterServicePacket", new object[] { BootStrapper.DeviceId }, receivedResponse);
+		}
+
+		public void SBOLogOff(Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateUnRegisterServicePacket", new object[] { BootStrapper.DeviceId }, receivedResponse);
+		}
+
+		public void GetSBOCustomId(object[] array, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetContainerItemPacket", array, receivedResponse);
+		}
+
+		public void GetSBOContainerItemsImmediate(object[] ids, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetContainerItemPacket", ids, receivedResponse);
+		}
+
+		public void GetSBOItems(object[] idList, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetItemsPacket", idList, receivedResponse);
+		}
+
+		public void GetSBOItemsWithoutRegexp(string[] idList, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetItemsWithoutRegexpPacket", idList, receivedResponse);
+		}
+
+		public void GetSBOValues(object[] idList, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetValuesPacket", idList, receivedResponse);
+		}
+
+		public void PollSBOValue(object[] idList, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetValuesPacket", idList, receivedResponse);
+		}
+
+		public void GetSBOAlarmEvents(object[] idList, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetAlarmEventsPacket", idList, receivedResponse);
+		}
+
+		public void GetSBOUpdatedAlarmEvents(object[] idList, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetUpdatedAlarmEventsPacket", idList, receivedResponse);
+		}
+
+		public void SetSBOValues(object[] parameters, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateSetValuesPacket", parameters, receivedResponse);
+		}
+
+		public void GetSBOHistory(object[] arr, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateGetHistoryPacket", arr, receivedResponse);
+		}
+
+		public void AcknowledgeSBOAlarms(object[] ids, Args.BWSEventHandler receivedResponse)
+		{
+			ExecuteCommand("CreateAcknowledgeAlarmEventsPacket", ids, receivedResponse);
+		}
+
+		/// <summary>
+		/// Each tick sends at most one queued alarm request, as the BWS agent does.
+		/// </summary>
+		public System.EventHandler GetAlarmPollingMethod()
+		{
+			return (sender, e) =>
+			{
+				var req = BootStrapper.alarmQueue.PopRequest() as RequestCommand;
+				if (null != req)
+				{
+					ExecuteCommand(req.MethodName, req.Obj, req.ReceivedResponse);
+				}
+			};
 		}
 	}
 }

@@ -3,9 +3,9 @@ using EVVOVEL.Common.Args;
 namespace EVVOVEL.Common.WebService
 {
     /// <summary>
-    /// Agent with no members of its own here.
+    /// Agent with no members of its own here: it sends as the BWS agent does.
     /// </summary>
-    public class JSONAgent : ISBOAgent
+    public class JSONAgent : BWSAgent
     {
         public JSONAgent()
         {

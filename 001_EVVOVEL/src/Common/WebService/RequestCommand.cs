@@ -1,4 +1,5 @@
 using EVVOVEL.Common.Args;
+using EVVOVEL.Common.DataAccess;
 using Obmedor.Core.WebService;
 
 namespace EVVOVEL.Common.WebService
@@ -17,6 +18,15 @@ namespace EVVOVEL.Common.WebService
             Obj = obj;
             ReceivedResponse = receivedResponse;
             MethodName = methodName;
+        }
+
+        /// <summary>
+        /// Builds the packet by the name of its generator method, as the connector does.
+        /// </summary>
+        public string GenerateRequest()
+        {
+            ISOAPPacketGenerator generator = SoapPacketGeneratorFactory.CreateSoapPacketGenerator(SBOVersion.v13);
+            return (string)generator.GetType().GetMethod(MethodName).Invoke(generator, Obj == null ? null : new object[] { Obj });
         }
     }
 }

@@ -9,15 +9,23 @@ namespace EVVOVEL.Common.WebService
     public class SoapPacketGenerator13 : ISOAPPacketGenerator
     {
         private const string H1 = "<soap:Envelope ";
-        private const string H2 = "xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\"";
+        private const string H2 = "xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\" ";
         private const string H3 = "xmlns:ns=\"http://www.schneider-electric.com/common/bws/dataexchange/2012/05\">";
         private const string H4 = "<soap:Header/><soap:Body>";
 
-        private const string ENVELEOPE_START = H1 + H2 + H3 + H4;
+        protected virtual string ENVELEOPE_START { get { return H1 + H2 + H3 + H4; } }
         private const string ENVELOPE_END = "</soap:Body></soap:Envelope>";
 
-        private const string GETREGISTERSERVICE_FORMAT = ENVELEOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id></ns:Id><ns:Mode></ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
-        private const string GETALLCONTAINERITEMS_FORMAT = ENVELEOPE_START +"<ns:GetContainerItemsRequest><ns:GetContainerItemsIds><ns:Id></ns:Id></ns:GetContainerItemsIds></ns:GetContainerItemsRequest>" + ENVELOPE_END;
+        private string GETREGISTERSERVICE_FORMAT => ENVELEOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id></ns:Id><ns:Mode></ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
+        private string GETALLCONTAINERITEMS_FORMAT => ENVELEOPE_START +"<ns:GetContainerItemsRequest><ns:GetContainerItemsIds><ns:Id></ns:Id></ns:GetContainerItemsIds></ns:GetContainerItemsRequest>" + ENVELOPE_END;
+
+        /// <summary>
+        /// The argument is not used; the packet is always the same.
+        /// </summary>
+        public virtual string CreateGetWebServiceInformationPacket(object[] deviceId)
+        {
+            return ENVELEOPE_START + "<ns:GetWebServiceInformationRequest version=\"1.2\"/>" + ENVELOPE_END;
+        }
 
         public string CreateRegisterServicePacket(object[] deviceId)
         {

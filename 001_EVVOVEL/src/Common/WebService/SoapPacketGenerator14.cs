@@ -1,9 +1,9 @@
 namespace EVVOVEL.Common.WebService
 {
     /// <summary>
-    /// Generator with no methods here.
+    /// Builds the same packets as the version 13 generator.
     /// </summary>
-    public class SoapPacketGenerator14 : ISOAPPacketGenerator
+    public class SoapPacketGenerator14 : SoapPacketGenerator13
     {
     }
 }

@@ -1,9 +1,9 @@
 namespace EVVOVEL.Common.WebService
 {
     /// <summary>
-    /// Generator with no methods here.
+    /// Builds the same packets as the version 13 generator.
     /// </summary>
-    public class SoapPacketGenerator15 : ISOAPPacketGenerator
+    public class SoapPacketGenerator15 : SoapPacketGenerator13
     {
     }
 }
