@@ -97,7 +97,7 @@ namespace EVVOVEL.Droid
             if (IsWaitScreenVisible && BootStrapper.IsAlertViewVisible == false)
             {
                 StartActivityForResult(new Intent(Activity, typeof(NetworkAlertActivity))
-                .PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.NetworkError.ToString()), ArgumentConstants.ALERTRESPONSECODE);
+                .PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.ClientTimeOut.ToString()), ArgumentConstants.ALERTRESPONSECODE);
             }
         }
 
@@ -296,7 +296,7 @@ namespace EVVOVEL.Droid
                 if (!BootStrapper.ApplicationInBackground && BootStrapper.HasLoggedIn && BootStrapper.IsAlertViewVisible == false)
                 {
                     StartActivity(new Intent(Activity, typeof(NetworkAlertActivity))
-                                         .PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.ApplicationLevelError.ToString()));
+                                         .PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.NotConnectedToNetwork.ToString()));
                 }
                 return;
             }

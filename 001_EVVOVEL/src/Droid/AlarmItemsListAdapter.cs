@@ -19,7 +19,7 @@ namespace EVVOVEL.Droid
     /// Adapter for alarm rows and header rows. Rows take their colours from alarm state, and the
     /// selected row flashes blue for 300 ms.
     /// </summary>
-    class AlarmItemsListAdapter : BaseAdapter<AlarmEventModel>
+    class AlarmItemsListAdapter : Android.Widget.BaseAdapter<AlarmEventModel>
     {
         private Context mContext;
         private int layoutResourceId;

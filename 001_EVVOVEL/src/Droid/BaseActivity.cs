@@ -12,7 +12,6 @@ using Android.Runtime;
 using Obmedor.Core;
 
 using EVVOVEL.Common;
-using EVVOVEL.Common.BusinessService;
 using EVVOVEL.Common.DataAccess;
 using EVVOVEL.Common.Args;
 

@@ -1,4 +1,3 @@
-using EVVOVEL.Common.Dto;
 using Android.App;
 using Android.OS;
 using Android.Views;

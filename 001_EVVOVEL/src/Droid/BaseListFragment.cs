@@ -20,6 +20,8 @@ namespace EVVOVEL.Droid
         /// </summary>
         public static bool isTemp = false;
 
+        public string HomeButtonTitle { get; set; }
+
         public bool HasNavigatedBack;
         public bool HasNavigatedForward;
 

@@ -21,9 +21,9 @@ namespace EVVOVEL.Droid
     {
         Context myContext;
 
-        string alarmText;
-        string sourceName;
-        string source;
+        public string alarmText;
+        public string sourceName;
+        public string source;
         
         EditText editlabelText;
 
@@ -44,8 +44,8 @@ namespace EVVOVEL.Droid
 
         public void callAlarmActivityWithParameters()
         {
-            // The fields hold the last text typed into each row. A row never edited leaves its
-            // field null.
+            // The fields hold the last text typed into each row. A row never edited keeps the
+            // value EditFilter gave it, null for a new filter.
             AlarmBusiness.AlarmFilterText = alarmText;
             AlarmBusiness.SourceFilterText = source;
             AlarmBusiness.SourceNameFilter = sourceName;
@@ -72,6 +72,7 @@ namespace EVVOVEL.Droid
             {
                 case 0:
                     labelText.Text = CyvoVo.ResourceStringConstants.ALARMTEXT;
+                    editlabelText.Text = alarmText;
                     editlabelText.TextChanged += (sender, e) =>
                     {
                         alarmText = e.Text.ToString();
@@ -79,6 +80,7 @@ namespace EVVOVEL.Droid
                     break;
                 case 1:
                     labelText.SetText(Resource.String.alarmsource);
+                    editlabelText.Text = sourceName;
                     editlabelText.TextChanged += (sender, e) =>
                     {
                         sourceName = e.Text.ToString();
@@ -86,6 +88,7 @@ namespace EVVOVEL.Droid
                     break;
                 case 2:
                     labelText.SetText(Resource.String.sourceid);
+                    editlabelText.Text = source;
                     editlabelText.TextChanged += (sender, e) =>
                     {
                         source = e.Text.ToString();

@@ -11,14 +11,12 @@ using Android.Views;
 
 using Obmedor.Core;
 using Obmedor.Core.Droid;
-using Obmedor.Core.Interfaces;
 
 using EVVOVEL.Common;
 using EVVOVEL.Common.Business;
 using EVVOVEL.Common.Model;
 
 using ModelType = EVVOVEL.Common.Model.ModelType;
-using EVVOVEL.Common.Helper;
 using Android.Support.V4.Widget;
 using Android.Content.Res;
 

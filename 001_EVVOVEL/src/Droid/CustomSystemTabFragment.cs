@@ -53,7 +53,6 @@ namespace EVVOVEL.Droid
         /// restored.
         /// </summary>
         private Dictionary<string, string> searchNavigatedDictionary = new Dictionary<string, string>();// parentId, Search string.
-        public string HomeButtonTitle { get; set; }
         public string ParentId { get; set; }
         public bool FirstPollFromDB { get; set; }
         private bool selectionState;
@@ -335,7 +334,7 @@ namespace EVVOVEL.Droid
             {
                 if (!BootStrapper.IsAlertViewVisible && localParentId == ParentId)
                 {
-                    this.StartActivityForResult(new Intent(Activity, typeof(NetworkAlertActivity)).PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.RequestTimedOut.ToString()), ArgumentConstants.ALERTRESPONSECODE);
+                    this.StartActivityForResult(new Intent(Activity, typeof(NetworkAlertActivity)).PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.ClientTimeOut.ToString()), ArgumentConstants.ALERTRESPONSECODE);
                 }
             }
         }
@@ -929,7 +928,7 @@ namespace EVVOVEL.Droid
                 Logger.Warning("Not connected to network. No System/Custom polling occured!");
                 if (!BootStrapper.ApplicationInBackground && BootStrapper.HasLoggedIn && !BootStrapper.IsAlertViewVisible)
                 {
-                    this.StartActivity(new Intent(Activity, typeof(NetworkAlertActivity)).PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.RequestAborted.ToString()));
+                    this.StartActivity(new Intent(Activity, typeof(NetworkAlertActivity)).PutExtra(ArgumentConstants.UIRESPONSE, ResponseCode.NotConnectedToNetwork.ToString()));
                 }
                 return;
             }

@@ -1,5 +1,4 @@
 using Android.Webkit;
-using EVVOVEL.Common.Framework;
 using Android.Content;
 using Android.Support.V4.Widget;
 using Android.Util;

@@ -9,7 +9,6 @@ using Android.Support.V4.Widget;
 using EVVOVEL.Common.Model;
 using EVVOVEL.Common.Business;
 using Android.Content;
-using Obmedor.Core.Bacnet;
 
 namespace EVVOVEL.Droid
 {

@@ -13,7 +13,6 @@ namespace EVVOVEL.Droid
     using EVVOVEL.Common.Args;
     using EVVOVEL.Common.Business;
     using EVVOVEL.Common.Model;
-    using EVVOVEL.Common.Utilities;
     using EVVOVELCore;
     using Obmedor.Core;
     using Color = Android.Graphics.Color;

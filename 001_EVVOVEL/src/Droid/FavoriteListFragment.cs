@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Runtime;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
@@ -218,10 +219,8 @@ namespace EVVOVEL.Droid
 
         private void EditFavorites(FavoritesModel selectedItem)
         {
-            // Compares the enum's name against the strings "AutomationServer" and
-            // "EnterpriseServer"; any other type is edited as a folder.
-            if (selectedItem.ModelType.ToString().Equals(ArgumentConstants.SERVER_AS)
-                || selectedItem.ModelType.ToString().Equals(ArgumentConstants.SERVER_ES))
+            // A server favourite is edited as a server; any other type is edited as a folder.
+            if (selectedItem is FavoritesServerModel)
             {
                 EditServer(selectedItem);
             }
@@ -267,8 +266,7 @@ namespace EVVOVEL.Droid
 
             var alert = new AlertDialog.Builder(Activity).Create();
             alert.SetTitle(selectedItem.Name.ToString());
-            if (selectedItem.ModelType == ModelType.AutomationServer
-                || selectedItem.ModelType == ModelType.EnterpriseServer)
+            if (selectedItem is FavoritesServerModel)
             {
                 alert.SetMessage(ResourceStringConstants.DELETEFAVORITESERVERCONFIRMATION);
             }

@@ -5,8 +5,6 @@ using Android.OS;
 using Android.Views;
 
 using Obmedor.Core;
-using Obmedor.Core.Interfaces;
-using Obmedor.Core.Domain;
 using Obmedor.Core.Droid;
 
 using EVVOVEL.Common.Model;

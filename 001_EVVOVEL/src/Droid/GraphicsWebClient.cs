@@ -10,7 +10,6 @@ using Android.Graphics;
 using Android.Net.Http;
 using Android.Views;
 using Java.Util.Logging;
-using EVVOVEL.Common.Framework;
 
 namespace EVVOVEL.Droid
 {

@@ -6,7 +6,6 @@ using Obmedor.Core;
 using Android.Runtime;
 using Android.Views;
 using EVVOVEL.Common;
-using EVVOVEL.Common.Framework;
 using CyvoVo;
 using EVVOVEL.Common.Model;
 using EVVOVEL.Common.Business;

@@ -239,7 +239,7 @@ namespace EVVOVEL.Droid
             if (waitForFirstPageShown && !BootStrapper.IsAlertViewVisible)
             {
                 Intent i = new Intent(Activity, typeof(NetworkAlertActivity));
-                var strin = new UIResponseArgs(ResponseCode.CredentialsExpired); //default case
+                var strin = new UIResponseArgs(ResponseCode.ClientTimeOut); //default case
                 string s = JsonSerializer<UIResponseArgs>.Serialize(strin);
                 i.PutExtra(ArgumentConstants.UIRESPONSE, s);
 
@@ -771,7 +771,7 @@ namespace EVVOVEL.Droid
 				if (!BootStrapper.ApplicationInBackground && BootStrapper.HasLoggedIn && !BootStrapper.IsAlertViewVisible)
 				{
 					Intent i = new Intent(Activity, typeof(NetworkAlertActivity));
-					var strin = new UIResponseArgs(ResponseCode.NetworkNotFound);
+					var strin = new UIResponseArgs(ResponseCode.NotConnectedToNetwork);
 					string s = JsonSerializer<UIResponseArgs>.Serialize(strin);
 					i.PutExtra(ArgumentConstants.UIRESPONSE, s);
 					StartActivity(i);

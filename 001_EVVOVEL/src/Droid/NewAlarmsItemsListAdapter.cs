@@ -13,10 +13,7 @@ using Android.Views;
 using Android.Widget;
 using EVVOVEL.Common;
 using EVVOVEL.Common.DataAccess;
-using EVVOVEL.Common.Manager;
 using EVVOVEL.Common.Model;
-using EVVOVEL.Common.Resources;
-using EVVOVEL.Common.Services;
 using Java.Lang;
 using Java.Text;
 using Java.Util;
@@ -28,7 +25,7 @@ namespace EVVOVEL.Droid
     /// Binds alarm events to list rows and marks those waiting for acknowledgement. The Context
     /// must be an Activity, since it is cast to one for the inflater and resources.
     /// </summary>
-    internal class NewAlarmsItemsListAdapter : BaseAdapter<AlarmEventModel>
+    internal class NewAlarmsItemsListAdapter : Android.Widget.BaseAdapter<AlarmEventModel>
     {
         private readonly Context mContext;
 

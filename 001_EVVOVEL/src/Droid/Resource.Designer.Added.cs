@@ -413,6 +413,48 @@ namespace EVVOVEL.Droid {
 			public const int username=2131600197;
 			
 			public const int version=2131600198;
+			
+			public const int pointDetailNameCaptionTextView=2131800000;
+			
+			public const int pointDetailNameDataTextView=2131800001;
+			
+			public const int pointDetailDescriptionCaptionTextView=2131800002;
+			
+			public const int pointDetailDescriptionDataTextView=2131800003;
+			
+			public const int pointDetailValueCaptionTextView=2131800004;
+			
+			public const int pointDetailValueDataTextView=2131800005;
+			
+			public const int pointDetailUnitTextView=2131800006;
+			
+			public const int pointDetailStateCaptionTextView=2131800007;
+			
+			public const int pointDetailStateDataTextView=2131800008;
+			
+			public const int valueEdit=2131800009;
+			
+			public const int pointDetailEnumSpinner=2131800010;
+			
+			public const int pointDetailForceCheckBox=2131800011;
+			
+			public const int settingsTabDataTextView=2131900000;
+			
+			public const int settingsTrimCaptionTextView=2131900001;
+			
+			public const int settingsTrimDataTextView=2131900002;
+			
+			public const int settingsTrimSpinner=2131900003;
+			
+			public const int settingsBackgroundLogOffSpinner=2131900004;
+			
+			public const int settingsPollRateSpinner=2131900005;
+			
+			public const int settingsNumberOfDecimalsSpinner=2131900006;
+			
+			public const int settingsNameAsHeaderCheckBox=2131900007;
+			
+			public const int settingsShowPropertiesCheckBox=2131900008;
 		}
 		
 		public partial class Layout {

@@ -119,13 +119,13 @@ namespace EVVOVEL.Droid
                 {
                     var timespan = System.DateTime.Now.Subtract(BootStrapper.AutomaticLogOffTimeStamp);
 
-                    if (BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Log_off_immediately && 
+                    if (BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Direct && 
                         BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Never && 
                         timespan.TotalMinutes > DataAccess.SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticlogOffOption]) 
                     {
                         UIHelper.LogOff(this);
                     }
-                    else if (BootStrapper.AutomaticlogOffOption == DataAccess.AutoLogOffOption.Log_off_immediately && 
+                    else if (BootStrapper.AutomaticlogOffOption == DataAccess.AutoLogOffOption.Direct && 
                             BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Never)
                     {
                         UIHelper.LogOff(this);

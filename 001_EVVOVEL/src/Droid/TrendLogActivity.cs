@@ -254,13 +254,13 @@ namespace EVVOVEL.Droid
                 {
                     TimeSpan timeElapsedInBackground = DateTime.Now.Subtract(BootStrapper.AutomaticLogOffTimeStamp);
 
-                    if ((BootStrapper.AutomaticlogOffOption != AutoLogOffOption.NotSet) &&
+                    if ((BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Direct) &&
                         (BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Never) &&
                         timeElapsedInBackground.TotalMinutes > SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticlogOffOption])
                     {
                         UIHelper.LogOff(this);
                     }
-                    else if (BootStrapper.AutomaticlogOffOption == AutoLogOffOption.NotSet && BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Never)
+                    else if (BootStrapper.AutomaticlogOffOption == AutoLogOffOption.Direct && BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Never)
                     {
                         UIHelper.LogOff(this);
                     }
