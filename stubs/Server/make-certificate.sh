@@ -7,6 +7,7 @@ if [ ! -f localhost.crt ] || [ ! -f localhost.key ]; then
 	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost" \
 		-addext "subjectAltName=DNS:localhost" -keyout localhost.key -out localhost.crt
 fi
-cp localhost.crt /usr/local/share/ca-certificates/evvovel-stand-in-localhost.crt
+# One file per certificate, so checkouts side by side on one machine are all trusted.
+cp localhost.crt /usr/local/share/ca-certificates/evvovel-stand-in-$(openssl x509 -noout -fingerprint -sha1 -in localhost.crt | tr -dc '0-9A-F').crt
 update-ca-certificates
 cert-sync /etc/ssl/certs/ca-certificates.crt
