@@ -5,8 +5,8 @@ using System.Runtime.Serialization;
 namespace EVVOVEL.Common.Model
 {
     /// <summary>
-    /// Point-like item with value, unit, staleness and optional enum labels; serialized both by
-    /// data contract and by the custom GetObjectData below.
+    /// Point-like item with value, unit, staleness and optional enum labels; serialized by data
+    /// contract and by its fields ([Serializable]); the GetObjectData below is not called.
     /// </summary>
     [Serializable, DataContract(Name = "ItemModel"), KnownType(typeof (StatusEnum))]
     public class ItemModel : BaseItemModel, ICloneable
