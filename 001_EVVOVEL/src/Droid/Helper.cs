@@ -86,6 +86,7 @@ namespace EVVOVEL.Droid
                             case ModelType.EnterpriseServer: baseItemModel.Icon = Resource.Drawable.ES20_icon; break;
                             case ModelType.FavoritesFolder: baseItemModel.Icon = Resource.Drawable.folder; break;
                             case ModelType.FavoritesServer: baseItemModel.Icon = Resource.Drawable.AS20_GIcon; break;
+                            case ModelType.FavoritesLocal: baseItemModel.Icon = Resource.Drawable.ES20_icon; break;
                             case ModelType.AnalogPoint: baseItemModel.Icon = Resource.Drawable.TI24_GIcon; break;
                             case ModelType.DigitalPoint: baseItemModel.Icon = Resource.Drawable.BV24_GIcon; break;
                             case ModelType.Folder: baseItemModel.Icon = Resource.Drawable.folder; break;
