@@ -118,12 +118,13 @@ app.MapPost("/{**path}", async c =>
 	await c.Response.WriteAsync(envelope.ToString(SaveOptions.DisableFormatting));
 });
 
-// Graphics: a browser without a web session goes to the login page, which starts one.
+// Graphics: a browser without a web session goes to the login page, which starts one. A session
+// serves one page: the app logs in for each page it opens and shows it on the load after the login.
 app.MapGet("/gwt.html", c =>
 {
 	lock (gate)
 	{
-		if (!webSessions.Contains(c.Request.Cookies["WSID"] ?? ""))
+		if (!webSessions.Remove(c.Request.Cookies["WSID"] ?? ""))
 		{
 			c.Response.Redirect("/login.html");
 			return System.Threading.Tasks.Task.CompletedTask;
@@ -160,7 +161,7 @@ void StartWebSession(HttpContext c)
 	{
 		webSessions.Add(wsid);
 	}
-	c.Response.Headers.SetCookie = "WSID=" + wsid;
+	c.Response.Headers.SetCookie = "WSID=" + wsid + "; path=/";
 }
 
 System.Threading.Tasks.Task Html(HttpContext c, string body)
@@ -218,7 +219,11 @@ XElement Answer(XElement op, XNamespace ns, string sid, ref string cookie)
 				bool regexp = id.EndsWith("|regexp");
 				var item = byId.GetValueOrDefault(regexp ? id.Substring(0, id.Length - 7) : id);
 				return item == null || !IsValue(item) ? null : ValueItem(item, item.Id + (regexp && item.Regexp != null ? "|regexp=" + item.Regexp : ""));
-			}))));
+			})),
+				// An alarm event names the point it watches; the alarm points on an asked item come
+				// too, so the client finds the alarm's source (ValueItemId).
+				Group("AlarmItems", byId.Values.Where(i => i.Type == "alarmpoint" && (ids.Contains(i.Source) || ids.Contains(i.Source + "|regexp")))
+					.Select(i => E("AlarmItem", Head(i), E("ValueItemId", i.Source), E("State", i.State))))));
 		case "GetValuesRequest":
 			return E("GetValuesResponse", E("GetValuesItems", ids.Select(id => byId.GetValueOrDefault(id)).Where(i => i != null && IsValue(i))
 				.Select(i => E("ValueItem", E("Id", i.Id), E("Value", i.Value), E("State", i.State)))));

@@ -44,6 +44,12 @@ namespace EVVOVEL.Tests
 
 		public string Address => "localhost:" + Port;
 
+		/// <summary>Stops the server's process (SIGSTOP): it still accepts connections but answers nothing.</summary>
+		public void Pause()
+		{
+			Process.Start("kill", "-STOP " + process.Id).WaitForExit();
+		}
+
 		public void Dispose()
 		{
 			Stop(process);
