@@ -1046,7 +1046,6 @@ namespace EVVOVEL.Droid
 
 			if (AlarmBusiness.isAlarmFilterEnabledFromUser)
 			{
-				this.RestartPolling();
 				if (filterMenu != null && CurrentAlarmModel!=null)
 				{
 					filterMenu.SetIcon(Resource.Drawable.ic_action_filter);
@@ -1054,6 +1053,10 @@ namespace EVVOVEL.Droid
 					UpdateAlarmView();
 					UpdateCount(CurrentAlarmModel);
 				}
+				// Polled after the view is filtered, as the clearing path does: a poll answered
+				// while this thread filters would share the filter's buffers and the lists, and
+				// show every alarm twice.
+				this.RestartPolling();
 			}
 			else
 			{
