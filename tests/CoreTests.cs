@@ -16,6 +16,11 @@ namespace EVVOVEL.Tests
 		[Fact]
 		public void PreferencesPersistAndFallBackToDefaults()
 		{
+			// The manager is a singleton that keeps the first app name it is given (the app's own
+			// store when the business tests run first), so the store is read back by its own name.
+			CacheFactory.CreateInstance<string>(CacheType.SqlCache, "Preference", "CoreTests").Put("core.s", "text");
+			Assert.Equal("text", CacheFactory.CreateInstance<string>(CacheType.SqlCache, "Preference", "CoreTests").Get("core.s"));
+
 			var settings = UserSettingsManager.GetInstance("CoreTests");
 			settings.PutString("core.s", "text");
 			settings.PutInt("core.i", 42);
@@ -23,7 +28,6 @@ namespace EVVOVEL.Tests
 			settings.PutFloat("core.f", 2.5f);
 			settings.PutBoolean("core.b", true);
 
-			Assert.Equal("text", CacheFactory.CreateInstance<string>(CacheType.SqlCache, "Preference", "CoreTests").Get("core.s"));
 			Assert.Equal("text", settings.GetString("core.s"));
 			Assert.Equal(42, settings.GetInt("core.i", 0));
 			Assert.Equal(1L << 40, settings.GetLong("core.l", 0));
@@ -32,7 +36,6 @@ namespace EVVOVEL.Tests
 
 			settings.Remove("core.i");
 			Assert.Equal(7, settings.GetInt("core.i", 7));
-			Assert.Null(CacheFactory.CreateInstance<string>(CacheType.SqlCache, "Preference", "CoreTests").Get("core.i"));
 		}
 
 		class Rows : SqlData

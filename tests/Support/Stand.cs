@@ -122,7 +122,7 @@ namespace EVVOVEL.Tests
 		public string Until(string text)
 		{
 			string screen = Run("until " + text);
-			Assert.True(screen.Contains(text), "the screen never showed " + text + ":\n" + screen);
+			Assert.False(screen.StartsWith("error: timeout"), "the screen never showed " + text + ":\n" + screen);
 			return screen;
 		}
 

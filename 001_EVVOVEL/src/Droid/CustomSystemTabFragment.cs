@@ -1387,6 +1387,7 @@ namespace EVVOVEL.Droid
             var searchEditPlate = (LinearLayout)mSearchView.FindViewById(searchPlateId);
 
             saveSearchButton = new ImageButton(Activity);
+            saveSearchButton.Id = Resource.Id.saveSearchButton;
             saveSearchButton.SetBackgroundResource(Resource.Drawable.saved_search_normal);
             saveSearchButton.Click += SavedSearchButtonClicked;
 

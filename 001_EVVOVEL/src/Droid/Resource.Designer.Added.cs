@@ -358,6 +358,8 @@ namespace EVVOVEL.Droid {
 			
 			public const int row_Source=2131600170;
 			
+			public const int saveSearchButton=2131600290;
+			
 			public const int searchTrend=2131600171;
 			
 			public const int searchView=2131600172;

@@ -739,8 +739,21 @@ namespace Android.Widget
 			get { yield break; }
 		}
 
-		public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
-		public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
+		EventHandler<QueryTextChangeEventArgs> queryTextChange;
+		EventHandler<QueryTextSubmitEventArgs> queryTextSubmit;
+
+		// As on the platform, handling an event replaces the query text listener set before it.
+		public event EventHandler<QueryTextChangeEventArgs> QueryTextChange
+		{
+			add { queryListener = null; queryTextChange += value; }
+			remove { queryTextChange -= value; }
+		}
+
+		public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit
+		{
+			add { queryListener = null; queryTextSubmit += value; }
+			remove { queryTextSubmit -= value; }
+		}
 
 		public string Query
 		{
@@ -781,7 +794,7 @@ namespace Android.Widget
 		{
 			this.query = query ?? "";
 			if (queryListener == null || !queryListener.OnQueryTextChange(this.query))
-				QueryTextChange?.Invoke(this, new QueryTextChangeEventArgs(this.query));
+				queryTextChange?.Invoke(this, new QueryTextChangeEventArgs(this.query));
 			if (submit)
 				Submit();
 		}
@@ -789,7 +802,7 @@ namespace Android.Widget
 		internal void Submit()
 		{
 			if (queryListener == null || !queryListener.OnQueryTextSubmit(query))
-				QueryTextSubmit?.Invoke(this, new QueryTextSubmitEventArgs(query));
+				queryTextSubmit?.Invoke(this, new QueryTextSubmitEventArgs(query));
 		}
 
 		internal void Close()

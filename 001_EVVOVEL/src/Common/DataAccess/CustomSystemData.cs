@@ -13,6 +13,11 @@ namespace EVVOVEL.Common.DataAccess
     /// </summary>
     public static class CustomSystemData
     {
+        // The fragments write a list from several threads at once (OnPause and OnDestroyView each
+        // start one), so file access is taken in turn, else the second open fails as a sharing
+        // violation.
+        private static readonly object fileLock = new object();
+
         //Adding a delete method
         public static void DeleteCustomSystem(string parentId)
         {
@@ -57,6 +62,7 @@ namespace EVVOVEL.Common.DataAccess
 
                     // FileMode.Create truncates an existing file, so a shorter list fully replaces
                     // the old contents.
+                    lock (fileLock)
                     using (var stream = System.IO.File.Open(filePath, System.IO.FileMode.Create))
                     {
                         stream.Write(byteArray, 0, byteArray.Length);
@@ -126,7 +132,9 @@ namespace EVVOVEL.Common.DataAccess
             {
                 if (System.IO.File.Exists(filePath))
                 {
-                    byte[] byteArray = System.IO.File.ReadAllBytes(filePath);
+                    byte[] byteArray;
+                    lock (fileLock)
+                        byteArray = System.IO.File.ReadAllBytes(filePath);
 
                     if (byteArray.Length > 0)
                     {

@@ -230,17 +230,20 @@ namespace Android.Host
 				TopActivity.ContextMenu = menu;
 		}
 
-		// The activity's options menu with its fragments' items, built when it is missing.
+		// The activity's options menu with its fragments' items, built when it is missing and
+		// prepared each time it is shown, as the overflow menu is.
 		internal Android.Views.Menu OptionsMenu(Activity activity)
 		{
-			if (activity.OptionsMenu != null)
-				return activity.OptionsMenu;
-			var menu = new Android.Views.Menu();
-			activity.OptionsMenu = menu;
-			activity.OnCreateOptionsMenu(menu);
+			var menu = activity.OptionsMenu;
 			var fragments = MenuFragments(activity);
-			foreach (var fragment in fragments)
-				fragment.OnCreateOptionsMenu(menu, activity.MenuInflater);
+			if (menu == null)
+			{
+				menu = new Android.Views.Menu();
+				activity.OptionsMenu = menu;
+				activity.OnCreateOptionsMenu(menu);
+				foreach (var fragment in fragments)
+					fragment.OnCreateOptionsMenu(menu, activity.MenuInflater);
+			}
 			activity.OnPrepareOptionsMenu(menu);
 			foreach (var fragment in fragments)
 				fragment.OnPrepareOptionsMenu(menu);
@@ -389,7 +392,8 @@ namespace Android.Host
 
 		void PrintView(View view, StringBuilder text, string indent)
 		{
-			if (view == null || view.Visibility != ViewStates.Visible)
+			// A view laid out 0 by 0 takes no room on the screen.
+			if (view == null || view.Visibility != ViewStates.Visible || (view.LayoutParameters?.Width == 0 && view.LayoutParameters.Height == 0))
 				return;
 			string name = view.Id == 0 ? null : Resources.IdName(view.Id);
 			string shown = Shown(view);

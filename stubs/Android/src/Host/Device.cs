@@ -212,7 +212,8 @@ namespace Android.Host
 			var type = intent.Component;
 			if (type == null || type.IsAbstract || !type.IsDefined(typeof(ActivityAttribute), false))
 				throw new ActivityNotFoundException("Unable to find explicit activity class " + type + "; have you declared it with an [Activity] attribute?");
-			Post(() => Launch(type, intent, (from as Activity) ?? fragment?.Activity, fragment, requestCode));
+			// As on Android, the activity starts after the caller returns, in the order asked.
+			Enqueue(() => Launch(type, intent, (from as Activity) ?? fragment?.Activity, fragment, requestCode));
 		}
 
 		static ActivityAttribute Attribute(Activity activity)
@@ -284,7 +285,7 @@ namespace Android.Host
 					return;
 				activity.IsFinishing = true;
 				if (activity.State != Activity.States.Created)
-					Close(activity);
+					Enqueue(() => Close(activity));
 			});
 		}
 
@@ -309,6 +310,15 @@ namespace Android.Host
 			}
 			if (wasTop && below != null && InForeground)
 				Resume(below);
+			// The app's last activity stops after one it has just started shows, as on Android.
+			if (below == null)
+				Enqueue(() => Destroy(activity));
+			else
+				Destroy(activity);
+		}
+
+		static void Destroy(Activity activity)
+		{
 			if (activity.State == Activity.States.Paused || activity.State == Activity.States.Started)
 				activity.PerformStop();
 			activity.PerformDestroy();

@@ -69,8 +69,19 @@ namespace Android.Host
 			var group = view as ViewGroup;
 			if (group != null)
 				foreach (var child in e.Elements())
-					group.AddView(Build(child, context, group));
+					group.AddView(Build(child, context, group), Params(group));
 			return view;
+		}
+
+		// Layout parameters of the parent's kind, as Android's inflater gives each child.
+		static ViewGroup.LayoutParams Params(ViewGroup group)
+		{
+			const int wrap = ViewGroup.LayoutParams.WrapContent;
+			if (group is RelativeLayout)
+				return new RelativeLayout.LayoutParams(wrap, wrap);
+			if (group is LinearLayout)
+				return new LinearLayout.LayoutParams(wrap, wrap);
+			return new ViewGroup.LayoutParams(wrap, wrap);
 		}
 
 		static void Apply(XElement e, View view)
