@@ -4,7 +4,8 @@
 set -e
 cd "$(dirname "$0")"
 if [ ! -f localhost.crt ] || [ ! -f localhost.key ]; then
-	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost" \
+	# Its own organisation name keeps it apart from another checkout's certificate for localhost.
+	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost/O=stand-in $(date +%s%N)" \
 		-addext "subjectAltName=DNS:localhost" -keyout localhost.key -out localhost.crt
 fi
 # One file per certificate, so checkouts side by side on one machine are all trusted.
