@@ -196,13 +196,14 @@ namespace Android.Host
 				dialogs.Remove(dialog);
 		}
 
-		// The dialog on top, leaving out those of activities that are gone.
+		// The dialog on top: as on Android, an activity's dialogs show only while it is on top.
 		internal Dialog TopDialog
 		{
 			get
 			{
+				var top = TopActivity;
 				lock (dialogs)
-					return dialogs.LastOrDefault(d => (d.Context as Activity)?.State != Activity.States.Destroyed);
+					return dialogs.LastOrDefault(d => !(d.Context is Activity) || d.Context == top);
 			}
 		}
 
