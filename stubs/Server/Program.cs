@@ -211,7 +211,7 @@ XElement Answer(XElement op, XNamespace ns, string sid, ref string cookie)
 				Group("ContainerItems", children.Where(i => containerTypes.Contains(i.Type)).Select(i => E("ContainerItem", Head(i)))),
 				Group("ValueItems", children.Where(IsValue).Select(i => ValueItem(i, i.Id))),
 				Group("HistoryItems", children.Where(i => i.Type == "trendlog").Select(i => E("HistoryItem", Head(i), E("ValueItemId", i.Source)))),
-				Group("AlarmItems", children.Where(i => i.Type == "alarmpoint").Select(i => E("AlarmItem", Head(i), E("ValueItemId", i.Source), E("State", i.State))))))));
+				Group("AlarmItems", children.Where(i => i.Type == "alarmpoint").Select(AlarmItem))))));
 		case "GetItemsRequest":
 			// "x|regexp" asks for the value pattern too: the answer's Id is then "x|regexp=PATTERN".
 			return E("GetItemsResponse", E("GetItemsItems", E("ValueItems", ids.Select(id =>
@@ -223,7 +223,7 @@ XElement Answer(XElement op, XNamespace ns, string sid, ref string cookie)
 				// An alarm event names the point it watches; the alarm points on an asked item come
 				// too, so the client finds the alarm's source (ValueItemId).
 				Group("AlarmItems", byId.Values.Where(i => i.Type == "alarmpoint" && (ids.Contains(i.Source) || ids.Contains(i.Source + "|regexp")))
-					.Select(i => E("AlarmItem", Head(i), E("ValueItemId", i.Source), E("State", i.State))))));
+					.Select(AlarmItem))));
 		case "GetValuesRequest":
 			return E("GetValuesResponse", E("GetValuesItems", ids.Select(id => byId.GetValueOrDefault(id)).Where(i => i != null && IsValue(i))
 				.Select(i => E("ValueItem", E("Id", i.Id), E("Value", i.Value), E("State", i.State)))));
@@ -305,6 +305,8 @@ XElement ValueItem(Item i, string id) => E("ValueItem", E("Id", id), E("Name", i
 	E("State", i.State), E("Type", i.Type), i.Unit == null ? null : E("Unit", i.Unit), E("Writeable", i.Writeable ? "true" : "false"),
 	E("Forceable", i.Forceable ? "true" : "false"),
 	i.Enums == null ? null : E("Enums", i.Enums.Select(kv => E("Enum", E("Value", kv.Key), E("Text", kv.Value)))));
+
+XElement AlarmItem(Item i) => E("AlarmItem", Head(i), E("ValueItemId", i.Source), E("State", i.State));
 
 XElement Group(string name, IEnumerable<XElement> items) => items.Any() ? E(name, items) : null;
 

@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Widget;
 using EVVOVEL.Common;
 using CyvoVo;
-using Obmedor.Core.Notification;
 
 namespace EVVOVEL.Droid
 {
@@ -47,18 +46,13 @@ namespace EVVOVEL.Droid
 
         private void SaveClicked(object sender, EventArgs e)
         {
-            DateTime startDate = DateTimePickerFragment.ReadValue(startDatePicker, startTimePicker);
-            DateTime endDate = DateTimePickerFragment.ReadValue(endDatePicker, endTimePicker);
-            if (DateTime.Compare(startDate, endDate) > 0)
+            Intent intent = DateTimePickerFragment.RangeResult(DateTimePickerFragment.ReadValue(startDatePicker, startTimePicker),
+                                                               DateTimePickerFragment.ReadValue(endDatePicker, endTimePicker), this);
+            if (intent == null)
             {
-                new ObmedorNotification().GenerateAlert(ResourceStringConstants.FROMDATEGREATER, ResourceStringConstants.VERIFYSELECTEDDATE,
-                                                        ResourceStringConstants.OK, "", (s, args) => { }, this);
                 return;
             }
 
-            var intent = new Intent();
-            intent.PutExtra(ArgumentConstants.STARTDATE, JsonSerializer<DateTime>.Serialize(startDate));
-            intent.PutExtra(ArgumentConstants.ENDDATE, JsonSerializer<DateTime>.Serialize(endDate));
             SetResult(Result.Ok, intent);
             Finish();
         }

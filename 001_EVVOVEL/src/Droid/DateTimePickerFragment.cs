@@ -65,20 +65,33 @@ namespace EVVOVEL.Droid
 
         private void SaveClicked(object sender, EventArgs e)
         {
-            DateTime startDate = ReadValue(startDatePicker, startTimePicker);
-            DateTime endDate = ReadValue(endDatePicker, endTimePicker);
+            Intent intent = RangeResult(ReadValue(startDatePicker, startTimePicker), ReadValue(endDatePicker, endTimePicker), Activity);
+            if (intent == null)
+            {
+                return;
+            }
+
+            TargetFragment.OnActivityResult(TargetRequestCode, Result.Ok, intent);
+            Dismiss();
+        }
+
+        /// <summary>
+        /// The result both pickers give: the range as JsonSerializer&lt;DateTime&gt; text. An end
+        /// before the start is refused with an alert, and gives null.
+        /// </summary>
+        internal static Intent RangeResult(DateTime startDate, DateTime endDate, Context context)
+        {
             if (DateTime.Compare(startDate, endDate) > 0)
             {
                 new ObmedorNotification().GenerateAlert(ResourceStringConstants.FROMDATEGREATER, ResourceStringConstants.VERIFYSELECTEDDATE,
-                                                        ResourceStringConstants.OK, "", (s, args) => { }, Activity);
-                return;
+                                                        ResourceStringConstants.OK, "", (s, args) => { }, context);
+                return null;
             }
 
             var intent = new Intent();
             intent.PutExtra(ArgumentConstants.STARTDATE, JsonSerializer<DateTime>.Serialize(startDate));
             intent.PutExtra(ArgumentConstants.ENDDATE, JsonSerializer<DateTime>.Serialize(endDate));
-            TargetFragment.OnActivityResult(TargetRequestCode, Result.Ok, intent);
-            Dismiss();
+            return intent;
         }
 
         internal static void AssignValues(DatePicker datePicker, TimePicker timePicker, DateTime value)
