@@ -74,6 +74,9 @@ namespace EVVOVEL.Tests
 				device.Run("menu menu_refresh");
 				device.Run("wait 2");
 				Assert.Equal(sorted, Rows(device.Until(Loaded), "alarm_alarmListView"));
+				device.Run("refresh refresher");
+				device.Run("wait 3");
+				Assert.Contains("refresher ScrollChildSwipeRefreshLayout\n", device.Until(Loaded));
 
 				AcknowledgeElsewhere("AE-0002");
 				screen = device.Until("tabs [Alarm (" + (active.Length - 1) + "/9)]");
@@ -127,6 +130,15 @@ namespace EVVOVEL.Tests
 
 				device.Run("tap alarmDetailSourceLayout");
 				Assert.Contains("pointDetailNameDataTextView TextView \"Room Temp\"", device.Until("activity PointDetailActivity"));
+
+				// An alarm with no alarm point in the tree opens its source too.
+				device.Run("back");
+				device.Run("back");
+				screen = device.Until(Loaded);
+				list = Rows(screen, "alarm_alarmListView").Any(r => r.Contains("| Supply Temp |")) ? "alarm_alarmListView" : "alarm_acknowledgeListView";
+				device.Run("hold " + list + " " + Array.FindIndex(Rows(screen, list), r => r.Contains("| Supply Temp |")));
+				device.Run("tap alarmDetailSourceLayout");
+				Assert.Contains("pointDetailNameDataTextView TextView \"Supply Temp\"", device.Until("activity PointDetailActivity"));
 			}
 		}
 

@@ -146,7 +146,7 @@ namespace EVVOVEL.Tests
 				AddServer(device, "menu_addnew_favorite_server", "Plant", "localhost:1");
 				AddFolder(device, "Campus");
 				device.Run("hold android:List 0");
-				Assert.Contains("\"" + ResourceStringConstants.DELETEFAVORITESERVERCONFIRMATION + "\"", device.Run("menu 1"));
+				Assert.Contains("\"Delete this server?\"", device.Run("menu 1"));
 				string screen = device.Run("dialog positive");
 				Assert.Contains("[0] Campus", screen);
 				Assert.DoesNotContain("Plant", screen);

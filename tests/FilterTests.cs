@@ -36,7 +36,8 @@ namespace EVVOVEL.Tests
 		{
 			using (var device = OpenFilters())
 			{
-				Assert.Contains("[0] Lows | Details", Save(device, "Lows", "low", "300 - 600"));
+				// Overlapping ranges list an alarm once.
+				Assert.Contains("[0] Lows | Details", Save(device, "Lows", "low", "300 - 600, 500 - 600"));
 				string screen = device.Run("item filterListView 0");
 				Assert.Contains("tabs [Alarm (1/2)]", screen);
 				Assert.Contains("Tank level low", screen);
@@ -45,6 +46,13 @@ namespace EVVOVEL.Tests
 				Assert.DoesNotContain("Room temperature high", screen);
 				device.Run("menu menu_filter");
 				Assert.Contains("Water flow low", device.Until("tabs [Alarm (3/9)]"));
+
+				// The editor's Apply filter, after the saved filter is cleared, filters on its text alone.
+				device.Run("menu menu_filter");
+				device.Run("menu action_new");
+				device.Run("type editlabelText low");
+				Assert.Contains("Water flow low", device.Run("tap FilterWithoutSavingID"));
+				device.Until("tabs [Alarm (1/3)]");
 			}
 		}
 

@@ -37,6 +37,22 @@ namespace EVVOVEL.Tests
 		}
 
 		[Fact]
+		public void OpensALinkFollowedInTheGraphicOnAScreenOfItsOwn()
+		{
+			using (var device = new Device())
+			{
+				OpenPlant(device, server);
+				device.Run("item android:List 1");
+				device.Until("[1] Floor Plan");
+				device.Run("item android:List 1");
+				device.Until("CustomWebView \"https://" + server.Address + "/gwt.html");
+				Assert.Contains("activity GraphicNewUrlLoadActivity \"Site Overview\"", device.Run("link 0"));
+				string screen = device.Until("CustomWebView \"https://" + server.Address + "/pages/Site%20Overview ");
+				Assert.DoesNotContain("dialog", screen);
+			}
+		}
+
+		[Fact]
 		public void ShowsTheTimeOutWhenTheServerStopsAnswering()
 		{
 			using (var stopping = new ServerFixture())

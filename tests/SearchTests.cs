@@ -36,6 +36,15 @@ namespace EVVOVEL.Tests
 				Assert.Contains("Power", screen);
 				Assert.DoesNotContain("Floor 1", screen);
 				Assert.DoesNotContain("Flow", screen);
+
+				// Entering a folder clears the query; the empty query is no recent search.
+				device.Run("search searchView fl*");
+				device.Run("submit searchView");
+				device.Run("item android:List 0");
+				device.Until("Room Temp");
+				screen = device.Run("tap searchView");
+				Assert.Contains("[0] fl*\n", screen);
+				Assert.DoesNotContain("[1]", screen);
 			}
 		}
 

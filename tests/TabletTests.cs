@@ -52,6 +52,19 @@ namespace EVVOVEL.Tests
 		}
 
 		[Fact]
+		public void AcknowledgesASelectedAlarm()
+		{
+			using (var device = new Device(tablet: true))
+			{
+				device.LogOn(server);
+				device.Until("alarm_count TextView \"9\"");
+				Assert.Contains("AcknowledgeButton Button \"Acknowledge\"\n", device.Run("item alarm_alarmListView 1"));
+				device.Run("tap AcknowledgeButton");
+				device.Until("AcknowledgeAlarms Button \"4\"");
+			}
+		}
+
+		[Fact]
 		public void OpensATrendLogInThePane()
 		{
 			using (var device = OpenPlant(server))

@@ -63,6 +63,11 @@ namespace EVVOVEL.Tests
 				string screen = device.Until("Outside Temp");
 				Assert.Contains("[0] Outside Temp | Outside air temperature | 8.50 | °C", screen);
 				Assert.Contains("activity CustomSystemAlarmActivity \"" + ResourceStringConstants.CUSTOMVIEW + "\"", screen);
+
+				// Back at the root sends the app to the background; the search box still works after.
+				device.Run("back");
+				device.Run("open");
+				Assert.Contains("activity SavedSearchViewActivity", device.Run("tap searchView"));
 			}
 		}
 

@@ -114,10 +114,17 @@ namespace EVVOVEL.Tests
 				Assert.Contains("activity TrendLogActivity \"" + ResourceStringConstants.PROPERTIES + "\"", screen);
 				Assert.Contains("PropertiesViewDesc TextView \"Power, every hour\"", screen);
 				Assert.Contains("propTrendSource TextView \"Power\"", screen);
+				Assert.DoesNotContain("searchTrend", screen);
+				Assert.DoesNotContain("[0] ", screen);
 				device.Run("tap propTrendSourceRowLayout");
 				screen = device.Until("activity PointDetailActivity");
 				Assert.Contains("pointDetailNameDataTextView TextView \"Power\"", screen);
 				Assert.Contains("pointDetailUnitTextView TextView \"kW\"", screen);
+
+				device.Run("back");
+				screen = device.Run("menu action_back");
+				Assert.Contains("searchTrend SearchView", screen);
+				Assert.Contains("[23] ", screen);
 			}
 		}
 	}

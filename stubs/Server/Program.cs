@@ -44,6 +44,11 @@ foreach (var a in data.Alarms)
 {
 	a.Occurred = a.Transition = start.AddMinutes(-a.MinutesAgo);
 }
+// Every alarm's source has an alarm point watching it; those the tree lacks are indexed outside it.
+foreach (var a in data.Alarms.Where(a => !byId.Values.Any(i => i.Type == "alarmpoint" && i.Source == a.Source)).ToList())
+{
+	Index(new Item { Id = a.Source + " Alarm", Name = a.Message, Type = "alarmpoint", Source = a.Source, State = a.State });
+}
 
 var sessions = new Dictionary<string, string>();
 var webSessions = new HashSet<string>();
@@ -120,6 +125,7 @@ app.MapPost("/{**path}", async c =>
 
 // Graphics: a browser without a web session goes to the login page, which starts one. A session
 // serves one page: the app logs in for each page it opens and shows it on the load after the login.
+// A graphic links to another page, which a browser that has logged in gets without a new login.
 app.MapGet("/gwt.html", c =>
 {
 	lock (gate)
@@ -130,7 +136,17 @@ app.MapGet("/gwt.html", c =>
 			return System.Threading.Tasks.Task.CompletedTask;
 		}
 	}
-	return Html(c, "<p id=\"graphic\"></p><script>document.getElementById('graphic').textContent = decodeURIComponent(location.hash).split('<>').pop();</script>");
+	return Html(c, "<p id=\"graphic\"></p><script>document.getElementById('graphic').textContent = decodeURIComponent(location.hash).split('<>').pop();</script>"
+		+ "<a href=\"/pages/Site%20Overview\">Site Overview</a>");
+});
+app.MapGet("/pages/{name}", c =>
+{
+	if (c.Request.Cookies["WSID"] == null)
+	{
+		c.Response.Redirect("/login.html");
+		return System.Threading.Tasks.Task.CompletedTask;
+	}
+	return Html(c, "<h1>" + WebUtility.HtmlEncode((string)c.Request.RouteValues["name"]) + "</h1>");
 });
 app.MapGet("/login.html", c =>
 {

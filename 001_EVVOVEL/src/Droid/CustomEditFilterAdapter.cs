@@ -49,6 +49,7 @@ namespace EVVOVEL.Droid
             AlarmBusiness.AlarmFilterText = alarmText;
             AlarmBusiness.SourceFilterText = source;
             AlarmBusiness.SourceNameFilter = sourceName;
+            AlarmBusiness.IsPriorityFilterApplied = AlarmBusiness.IsTimeStampFilterApplied = AlarmBusiness.IsTriggeredTimeFilterApplied = false;
 
             AlarmBusiness.isAlarmFilterEnabledFromUser = true;
 

@@ -746,11 +746,11 @@ namespace EVVOVEL.Droid
 			{
 				case (int)TabIndex.Custom:
 					{
-						customFragment.HasNavigatedBack = true;
 						// Going back pops the parent container id; with only the root left, the
 						// app is sent to the background instead of closing.
 						if (customViewStack.Count > 1)
 						{
+							customFragment.HasNavigatedBack = true;
 							DeleteFragment();
 						    customFragment.NavigateToFolder(customViewStack.Pop());
 						    SetHomeAndBackButtonEnabled(true);
@@ -775,9 +775,9 @@ namespace EVVOVEL.Droid
 					}
 				case (int)TabIndex.System:
 					{
-						systemFragment.HasNavigatedBack = true;
 						if (systemViewStack.Count > 1)
 						{
+							systemFragment.HasNavigatedBack = true;
 							DeleteFragment();
 						    systemFragment.NavigateToFolder(systemViewStack.Pop());
 						    SetHomeAndBackButtonEnabled(true);

@@ -51,6 +51,18 @@ namespace EVVOVEL.Droid
             Obmedor.Core.Logger.Error(failingUrl);
         }
 
+        public override bool ShouldOverrideUrlLoading(Android.Webkit.WebView view, string url)
+        {
+            if ((view as CustomWebView).HasObjectLoaded && !url.EndsWith("login.html"))
+            {
+                Intent intent = new Intent(graphicsDetailFragment.Activity, typeof(GraphicNewUrlLoadActivity));
+                intent.PutStringArrayListExtra(ArgumentConstants.SELECTED_ITEM, new System.Collections.Generic.List<string> { url });
+                graphicsDetailFragment.StartActivity(intent);
+                return true;
+            }
+            return base.ShouldOverrideUrlLoading(view, url);
+        }
+
         public override void OnPageStarted(Android.Webkit.WebView view, string url, Bitmap favicon)
         {
             if (!url.Equals(fierdUri))

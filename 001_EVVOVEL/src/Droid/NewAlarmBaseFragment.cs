@@ -395,6 +395,7 @@ namespace EVVOVEL.Droid
                     if (RefreshControl != null && !IsDetached)
                     {
                         RefreshControl.Refreshing = false;
+                        ((CustomSystemAlarmActivity)Activity).PullToRefresh.Refreshing = false;
                     }
                 });
             }

@@ -129,6 +129,7 @@ namespace Android.Webkit
 		WebViewClient client = new WebViewClient();
 		WebChromeClient chromeClient = new WebChromeClient();
 		int load;
+		string page;
 
 		public WebView(Context context) : base(context)
 		{
@@ -195,6 +196,19 @@ namespace Android.Webkit
 			new Thread(() => Fetch(url, mine)) { IsBackground = true }.Start();
 		}
 
+		// Follows link N of the page (from 0) as a tap on it does: the client may take the address
+		// over, else the web view loads it.
+		internal void FollowLink(int n)
+		{
+			var links = Regex.Matches(page ?? "", "<a\\s[^>]*href=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+			if (n < 0 || n >= links.Count)
+				throw new ArgumentException("the page has no link " + n);
+			var href = links[n].Groups[1].Value;
+			var url = new System.Uri(new System.Uri(Url), WebUtility.HtmlDecode(href)).AbsoluteUri;
+			if (!client.ShouldOverrideUrlLoading(this, url))
+				LoadUrl(url);
+		}
+
 		// Fetches on a worker thread, following redirects, and reports back on the UI thread.
 		void Fetch(string url, int mine)
 		{
@@ -236,6 +250,7 @@ namespace Android.Webkit
 				if (mine != load)
 					return;
 				Url = url;
+				page = html;
 				if (error != null && html == null)
 				{
 					client.OnReceivedError(this, ClientError.Connect, error, url);

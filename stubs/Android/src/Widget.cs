@@ -801,6 +801,8 @@ namespace Android.Widget
 
 		internal void Submit()
 		{
+			if (query.Trim().Length == 0)
+				return;
 			if (queryListener == null || !queryListener.OnQueryTextSubmit(query))
 				queryTextSubmit?.Invoke(this, new QueryTextSubmitEventArgs(query));
 		}

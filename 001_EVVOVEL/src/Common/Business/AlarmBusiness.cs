@@ -482,8 +482,8 @@ namespace EVVOVEL.Common.Business
             if (IsPriorityFilterApplied)
             {
                 // Ranges are inclusive at both ends: range 2..4 keeps priorities 2, 3 and 4.
-                // Results are appended per range, so an alarm inside two overlapping ranges
-                // appears twice. A non-numeric Priority makes int.Parse throw out of FilterAlarms.
+                // Results are appended per range, and an alarm inside two overlapping ranges is
+                // kept once. A non-numeric Priority makes int.Parse throw out of FilterAlarms.
                 foreach (PrioritiesModel priority in prioritiesSelected)
                 {
 
@@ -499,9 +499,9 @@ namespace EVVOVEL.Common.Business
                 }
                 // ToList copies the buffers before they are cleared below. Without the copy the
                 // returned lists would be emptied too.
-                alarmContainer.NormalAlarms = filteredNormalAlarms.ToList();
-                alarmContainer.ResetAlarms = filteredResetAlarms.ToList();
-                alarmContainer.AcknowledgedAlarms = filteredAcknowledgeAlarms.ToList();
+                alarmContainer.NormalAlarms = filteredNormalAlarms.Distinct().ToList();
+                alarmContainer.ResetAlarms = filteredResetAlarms.Distinct().ToList();
+                alarmContainer.AcknowledgedAlarms = filteredAcknowledgeAlarms.Distinct().ToList();
 
                 filteredNormalAlarms.Clear();
                 filteredResetAlarms.Clear();

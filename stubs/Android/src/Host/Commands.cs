@@ -128,6 +128,12 @@ namespace Android.Host
 				case "refresh":
 					((SwipeRefreshLayout)Find(arg)).Swipe();
 					break;
+				case "link":
+					var web = Views<WebView>(top.Content).FirstOrDefault();
+					if (web == null)
+						throw new InvalidOperationException("no web view on the screen");
+					web.FollowLink(int.Parse(arg));
+					break;
 				case "home":
 					ToBackground();
 					break;
@@ -154,21 +160,22 @@ namespace Android.Host
 			var found = TopDialog?.ContentView?.FindView(id) ?? TopActivity?.FindViewById(id);
 			var menu = TopActivity == null ? null : OptionsMenu(TopActivity);
 			found = found ?? menu?.Items.Select(i => i.ActionView?.FindView(id)).FirstOrDefault(v => v != null);
-			found = found ?? Lists(TopActivity?.Content).SelectMany(l => Rows(l)).Select(r => r?.FindView(id)).FirstOrDefault(v => v != null);
+			found = found ?? Views<AdapterView>(TopActivity?.Content).SelectMany(l => Rows(l)).Select(r => r?.FindView(id)).FirstOrDefault(v => v != null);
 			if (found == null)
 				throw new ArgumentException("no view " + name + " on the screen");
 			return found;
 		}
 
-		static IEnumerable<AdapterView> Lists(View view)
+		// The views of a type in a tree, as far as it is shown.
+		static IEnumerable<T> Views<T>(View view) where T : View
 		{
 			if (view == null)
 				yield break;
-			if (view is AdapterView)
-				yield return (AdapterView)view;
+			if (view is T)
+				yield return (T)view;
 			foreach (var child in view.ShownChildren)
-				foreach (var list in Lists(child))
-					yield return list;
+				foreach (var found in Views<T>(child))
+					yield return found;
 		}
 
 		static View[] Rows(AdapterView list)
