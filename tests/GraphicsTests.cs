@@ -49,6 +49,11 @@ namespace EVVOVEL.Tests
 				Assert.Contains("activity GraphicNewUrlLoadActivity \"Site Overview\"", device.Run("link 0"));
 				string screen = device.Until("CustomWebView \"https://" + server.Address + "/pages/Site%20Overview ");
 				Assert.DoesNotContain("dialog", screen);
+				// Back on the graphic's screen its own page is shown again, not the log-in page.
+				Assert.Contains("activity GraphicsWebViewActivity", device.Run("up"));
+				screen = device.Run("wait 3");
+				Assert.Contains("CustomWebView \"https://" + server.Address + "/gwt.html##", screen);
+				Assert.DoesNotContain("dialog", screen);
 			}
 		}
 

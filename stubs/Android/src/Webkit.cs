@@ -190,6 +190,14 @@ namespace Android.Webkit
 					Scripts.Add(url);
 				return;
 			}
+			// As in a browser, a URL that is the shown page's up to the fragment it carries moves within
+			// that page: nothing is fetched and the page is reported finished.
+			if (page != null && url.Contains("#") && url.Split('#')[0] == Url.Split('#')[0])
+			{
+				Url = url;
+				Device.Current.Post(() => client.OnPageFinished(this, url));
+				return;
+			}
 			int mine = Interlocked.Increment(ref load);
 			Url = url;
 			client.OnPageStarted(this, url, null);
