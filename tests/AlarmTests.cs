@@ -99,13 +99,17 @@ namespace EVVOVEL.Tests
 				Assert.Contains("AcknowledgeButton Button \"Acknowledge\"\n", screen);
 				device.Run("back");
 				device.Run("tap alarm_resetButton");
+				// An alarm picked by hand before select-all is let go again by one tap.
+				string kept = Rows(device.Run("item alarm_resetListView 0"), "alarm_resetListView")[0];
 				Assert.Contains("AcknowledgeButton Button \"Acknowledge\"\n", device.Run("tap ResetAlarms"));
+				device.Run("item alarm_resetListView 0");
 				device.Run("tap AcknowledgeButton");
 
-				screen = device.Until("ResetAlarms Button \"0\"");
+				screen = device.Until("ResetAlarms Button \"1\"");
+				Assert.Equal(new[] { kept }, Rows(screen, "alarm_resetListView"));
 				Assert.DoesNotContain(Rows(screen, "alarm_alarmListView"), r => r.Contains("| Room Temp |"));
 				string[] acknowledged = Rows(screen, "alarm_acknowledgeListView");
-				foreach (string source in new[] { "Room Temp", "Flow", "Valve", "AS1" })
+				foreach (string source in new[] { "Room Temp", "Valve", "AS1" })
 					Assert.Contains(acknowledged, r => r.Contains("| " + source + " |"));
 			}
 		}

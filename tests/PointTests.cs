@@ -12,9 +12,9 @@ namespace EVVOVEL.Tests
 			this.server = server;
 		}
 
-		// Logs on, opens Plant → Floor 1 on the System tab and taps the point in the given row
-		// (0 Fan, 4 Mode, 6 Room Temp).
-		Device OpenPoint(int row, string name)
+		// Logs on, opens Plant → Floor 1 on the System tab, filters it if asked and taps the point
+		// in the given row (unfiltered: 0 Fan, 4 Mode, 6 Room Temp).
+		Device OpenPoint(int row, string name, string filter = null)
 		{
 			var device = new Device();
 			device.LogOn(server);
@@ -24,6 +24,8 @@ namespace EVVOVEL.Tests
 			device.Until("Supply Temp");
 			device.Run("item android:List 1");
 			device.Until("Room Temp");
+			if (filter != null)
+				device.Run("search searchView " + filter);
 			device.Run("item android:List " + row);
 			device.Until("pointDetailNameDataTextView TextView \"" + name + "\"");
 			return device;
@@ -44,6 +46,15 @@ namespace EVVOVEL.Tests
 			}
 			using (var device = OpenPoint(6, "Room Temp"))
 				Assert.Contains("pointDetailValueDataTextView TextView \"23.50\"", device.Run("screen"));
+
+			// In a filtered list the change goes to the row that was opened.
+			using (var device = OpenPoint(0, "Room Temp", "room*"))
+			{
+				device.Run("type valueEdit 24.5");
+				device.Run("tap saveButton");
+				device.Until("pointDetailValueDataTextView TextView \"24.50\"");
+				Assert.Contains("[0] Room Temp | Room temperature | 24.50 | °C", device.Run("back"));
+			}
 		}
 
 		[Fact]

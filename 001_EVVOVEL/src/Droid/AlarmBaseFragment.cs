@@ -187,10 +187,13 @@ namespace EVVOVEL.Droid
                 {
                     BootStrapper.AlarmPollingNotAllowed = false;
                 }
-                if (RefreshControl != null && !IsDetached)
+                Activity.RunOnUiThread(() =>
                 {
-                    RefreshControl.Refreshing = false;
-                }
+                    if (RefreshControl != null && !IsDetached)
+                    {
+                        RefreshControl.Refreshing = false;
+                    }
+                });
             }
 
             // A null container means the request failed. The alert is shown only after login, and
@@ -409,8 +412,8 @@ namespace EVVOVEL.Droid
             {
                 RetainListView();
             }
-            // When a saved state exists, the rootView inflated earlier is returned again.
-            if (savedInstanceState == null)
+            // When a saved state exists, the rootView inflated earlier is returned again, if there is one.
+            if (savedInstanceState == null || rootView == null)
             {
                 rootView = inflater.Inflate(Resource.Layout.list_fragment, container, false);
             }
@@ -438,11 +441,11 @@ namespace EVVOVEL.Droid
             // Only alarm rows get the menu, not headers, which have a single child; acknowledged
             // alarms are skipped too. While the menu is open, polling and list redraws stop so
             // positions do not move.
-            if (((temp.TargetView as RelativeLayout) as ViewGroup).ChildCount != 1 && CompleteList[temp.Position].State != AlarmState.Acknowledged)
+            if (((temp.TargetView as RelativeLayout) as ViewGroup).ChildCount != 1 && alarmItemsListAdapter.Data[temp.Position].State != AlarmState.Acknowledged)
             {
                 IsContextMenuBeingShown = true;
                 BootStrapper.AlarmPollingNotAllowed = true;
-                menu.SetHeaderTitle(CompleteList[temp.Position].Message);
+                menu.SetHeaderTitle(alarmItemsListAdapter.Data[temp.Position].Message);
                 menu.Add(ResourceStringConstants.ACKNOWLEDGE);
 
             }
@@ -465,6 +468,7 @@ namespace EVVOVEL.Droid
         AlarmEventModel AlarmToAcknowledge;
         public override void OnDestroy()
         {
+            AlarmBusiness.StopAlarmPolling();
             concatenatedList = null;
             CompleteList = null;
             alarmItemsListAdapter = null;
@@ -504,9 +508,8 @@ namespace EVVOVEL.Droid
         public override bool OnContextItemSelected(IMenuItem item)
         {
             var info = (AdapterView.AdapterContextMenuInfo)item.MenuInfo;
-            // The position indexes CompleteList, which may already be newer than the rows on
-            // screen when the menu was opened.
-            AlarmToAcknowledge = CompleteList[info.Position];
+            // The position indexes the rows on screen, which CompleteList may already be newer than.
+            AlarmToAcknowledge = alarmItemsListAdapter.Data[info.Position];
             Logger.Verbose("acknowledge request sent");
             if (AlarmToAcknowledge.Acknowledgeable)
             {
@@ -555,7 +558,7 @@ namespace EVVOVEL.Droid
         {
 
             // The first check uses <, so position == Count is not caught by it.
-            if (alarmItemsListAdapter.Data.Count < position || alarmItemsListAdapter.Data[position] == null)
+            if (alarmItemsListAdapter.Data.Count <= position || alarmItemsListAdapter.Data[position] == null)
             {
                 return;
             }

@@ -36,12 +36,14 @@ namespace EVVOVEL.Droid
             {
                 mActionBar.SetSelectedNavigationItem(savedInstanceState.GetInt(STATE_SELECTED_NAVIGATION_ITEM));
             }
+            base.OnRestoreInstanceState(savedInstanceState);
         }
 
         protected override void OnSaveInstanceState(Bundle outState)
         {
             // Serialize the current tab position.
             outState.PutInt(STATE_SELECTED_NAVIGATION_ITEM, mActionBar.SelectedNavigationIndex);
+            base.OnSaveInstanceState(outState);
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

@@ -255,9 +255,9 @@ namespace EVVOVEL.Droid
                     this.waitForLogOn.SetCancelable(false);
                     this.waitForLogOn.SetCanceledOnTouchOutside(false);
                     this.loginDetails = new LoginModel(
-                        ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text,
-                        ((TextView)this.GetEditTextById(Resource.Id.username)).Text,
-                        ((TextView)this.GetEditTextById(Resource.Id.password)).Text,
+                        ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text.Trim(),
+                        ((TextView)this.GetEditTextById(Resource.Id.username)).Text.Trim(),
+                        ((TextView)this.GetEditTextById(Resource.Id.password)).Text.Trim(),
                         ((CheckBox)this.GetCheckBoxById(Resource.Id.rememberme)).Checked,
                         ((CheckBox)this.GetCheckBoxById(Resource.Id.connect_usb)).Checked);
                     BootStrapper.DeviceId = global::Android.OS.Build.Serial;
@@ -361,6 +361,7 @@ namespace EVVOVEL.Droid
         #region destructors
         protected override void Dispose(bool isDisposing)
         {
+            base.Dispose(isDisposing);
         }
 
         public override void OnDestroy()

@@ -26,6 +26,7 @@ namespace EVVOVEL.Droid
         public string source;
         
         EditText editlabelText;
+        View[] rows = new View[3];
 
         public CustomEditFilterAdapter(Context context) : base()
         {
@@ -57,12 +58,17 @@ namespace EVVOVEL.Droid
         }
 
         /// <summary>
-        /// Rows are inflated fresh on every call, not recycled, so a handler is never left attached
-        /// to a reused row meant for another field.
+        /// Each row is inflated once for its field and kept, not recycled, so a handler is never
+        /// left attached to a reused row meant for another field, and a re-layout keeps the typed
+        /// field with its focus.
         /// </summary>
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            View row = (((Activity)myContext).LayoutInflater).Inflate(Resource.Layout.custom_edit_filter, parent, false);
+            if (rows[position] != null)
+            {
+                return rows[position];
+            }
+            View row = rows[position] = (((Activity)myContext).LayoutInflater).Inflate(Resource.Layout.custom_edit_filter, parent, false);
             
             TextView labelText = (TextView)row.FindViewById(Resource.Id.labelText);
 

@@ -44,12 +44,13 @@ namespace EVVOVEL.Droid
         {
             base.OnCreate(bundle);
             // A non-null bundle means Android recreated the activity after killing it; the session
-            // is not carried over, so the user is logged off and this instance finishes.
+            // is not carried over, so the user is logged off and this instance finishes unbuilt.
             if (bundle != null)
             {
                 bundle = null; //Make it null
                 UIHelper.LogOff(this);
                 Finish();
+                return;
             }
 
             // Registered before the layout is set so a screen-off during setup still logs off;
@@ -867,7 +868,10 @@ namespace EVVOVEL.Droid
 
         protected override void OnDestroy()
         {
-            UnregisterReceiver(Receiver);
+            if (Receiver != null)
+            {
+                UnregisterReceiver(Receiver);
+            }
             base.OnDestroy();
         }
 

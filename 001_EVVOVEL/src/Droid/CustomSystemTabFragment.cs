@@ -122,14 +122,12 @@ namespace EVVOVEL.Droid
 
         /// <summary>
         /// Patches only the row that was last opened. This relies on PositionBeforeExit pointing at
-        /// a point in listOfItems; folders set it to -1.
+        /// a point in the rows shown, filtered or not; folders set it to -1.
         /// </summary>
         public void UpdateEditedValueOnly(ValueItemState newState, string newValue = null)
         {
 
-            // Indexes listOfItems, not the filtered list, so a position taken while a search was
-            // active can refer to a different item here.
-            ItemModel model = listOfItems[PositionBeforeExit] as ItemModel;
+            ItemModel model = listForAdapter[PositionBeforeExit];
             if (newValue != null)
             {
                 model.Value = newValue;
@@ -152,7 +150,7 @@ namespace EVVOVEL.Droid
                 return;
             }
 
-            ItemModel updateModel = listOfItems[PositionBeforeExit] as ItemModel;
+            ItemModel updateModel = listForAdapter[PositionBeforeExit];
             string newValue = model.Value;
             (updateModel as PointModel).State = model.State;
 
@@ -218,7 +216,8 @@ namespace EVVOVEL.Droid
 
         /// <summary>
         /// Central redraw path, called from background threads as well as the UI thread. Only
-        /// NotifyDataSetChanged and the list positioning are posted to the UI thread.
+        /// the adapter's data swap, NotifyDataSetChanged and the list positioning are posted to the
+        /// UI thread.
         /// </summary>
         private void UpdateListAdapter(List<BaseModel> items)
         {
@@ -226,9 +225,9 @@ namespace EVVOVEL.Droid
             // were passed in.
             if (isSearching)
             {
-                customSystemAdapter.DataToLoad = searchList;
                 Activity.RunOnUiThread(() =>
                 {
+                    customSystemAdapter.DataToLoad = searchList;
                     customSystemAdapter.NotifyDataSetChanged();
                 });
                 return;
@@ -241,13 +240,13 @@ namespace EVVOVEL.Droid
             }
             listForAdapter = new List<ItemModel>(items.ConvertAll<ItemModel>(ConvertToItemModel));
             listForAdapter = Helper.FixItemIcons(listForAdapter);
-            customSystemAdapter.DataToLoad = listForAdapter;
 
             Activity.RunOnUiThread(() =>
             {
 
                 try
                 {
+                    customSystemAdapter.DataToLoad = listForAdapter;
                     customSystemAdapter.NotifyDataSetChanged();
 
                     // Restores the row and offset saved when this folder's child was opened. It
@@ -379,7 +378,7 @@ namespace EVVOVEL.Droid
                 {
                     UpdateListAdapter(listOfItems);
                 }
-                else if (string.IsNullOrEmpty(e.ContainerItemId) && (e.ContainerItems[0] as BaseItemModel).ContainerItemId == ParentId)
+                else if (string.IsNullOrEmpty(e.ContainerItemId) && (e.ContainerItems.Count == 0 || (e.ContainerItems[0] as BaseItemModel).ContainerItemId == ParentId))
                 {
                     UpdateListAdapter(listOfItems);
                 }

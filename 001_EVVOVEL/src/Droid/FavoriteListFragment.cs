@@ -445,9 +445,10 @@ namespace EVVOVEL.Droid
             // Pop throws when the stack is empty; the up arrow is hidden at the root, which keeps
             // this from being reached there.
             parentId = favoriteContainerIdStack.Pop();
+            containerItemId = parentId;
 
             // Back at the root, nothing is popped from the name stack because the title is then
-            // the app name.
+            // the app name, and the root has no container name.
             if (parentId != "0")
             {
                 // Drops the current folder's name, then takes the parent's name and pushes it
@@ -457,6 +458,10 @@ namespace EVVOVEL.Droid
                 containerName = favoriteContainerNameStack.Pop();
                 favoriteContainerNameStack.Push(containerName);
                 
+            }
+            else
+            {
+                containerName = null;
             }
             GetItemsList(parentId);
             CreateFavoriteListAdapter();
@@ -489,6 +494,7 @@ namespace EVVOVEL.Droid
 
         public bool OnQueryTextChange(string newText)
         {
+            isSearching = !string.IsNullOrEmpty(newText);
             if (mListAdapter != null)
                 listOfItems = mListAdapter.SearchInAdapter(newText);
             return true;

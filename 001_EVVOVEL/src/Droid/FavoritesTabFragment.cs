@@ -71,9 +71,12 @@ namespace EVVOVEL.Droid
             ft.Replace(Resource.Id.listFragmentContainer, listFragment);
 
             //Fragment containing details view ( if it's a tablet )
-            var detailFragment = new FavoriteDetailFragment(Resource.Layout.CustomSystemFolderDetailTab);
-            // The details container exists only in the tablet layout, per the comment above.
-            ft.Replace(Resource.Id.detailsFragmentContainer, detailFragment);
+            if (BootStrapper.IsTablet)
+            {
+                var detailFragment = new FavoriteDetailFragment(Resource.Layout.CustomSystemFolderDetailTab);
+                // The details container exists only in the tablet layout, per the comment above.
+                ft.Replace(Resource.Id.detailsFragmentContainer, detailFragment);
+            }
             ft.Commit();
         }
     }

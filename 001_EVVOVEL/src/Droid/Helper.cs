@@ -49,9 +49,7 @@ namespace EVVOVEL.Droid
                             case ModelType.Point: baseItemModel.Icon = Resource.Drawable.DTV24; break;
                             case ModelType.AlarmPoint: baseItemModel.Icon = Resource.Drawable.AL24_GIcon; break;
                             case ModelType.TrendLog: baseItemModel.Icon = Resource.Drawable.trendicon_27; break;
-                            // The raw resource id is tied to this build's generated resource table
-                            // and must be checked again whenever drawables are added or removed.
-                            case ModelType.Device: baseItemModel.Icon = 2130837530; break;
+                            case ModelType.Device: baseItemModel.Icon = Resource.Drawable.device; break;
                             case ModelType.Graphic: baseItemModel.Icon = Resource.Drawable.ge20; break;
                             // Any type not listed here falls back to the date-time icon.
                             default: baseItemModel.Icon = Resource.Drawable.DTV24; break;
@@ -99,9 +97,7 @@ namespace EVVOVEL.Droid
                             case ModelType.Point: baseItemModel.Icon = Resource.Drawable.DTV24; break;
                             case ModelType.AlarmPoint: baseItemModel.Icon = Resource.Drawable.AL24_GIcon; break;
                             case ModelType.TrendLog: baseItemModel.Icon = Resource.Drawable.trendicon_27; break;
-                            // The raw resource id is tied to this build's generated resource
-                            // table, the same as in the List overload.
-                            case ModelType.Device: baseItemModel.Icon = 2130837530; break;
+                            case ModelType.Device: baseItemModel.Icon = Resource.Drawable.device; break;
                             case ModelType.Graphic: baseItemModel.Icon = Resource.Drawable.ge20; break;
                             default: baseItemModel.Icon = Resource.Drawable.DTV24; break;
                         }

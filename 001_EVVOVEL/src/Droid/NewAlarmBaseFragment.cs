@@ -898,8 +898,8 @@ namespace EVVOVEL.Droid
 
 		/// <summary>
 		/// On tablets RetainListView changes the activity layout first. The root view is inflated
-		/// only when there is no saved state, so with a saved bundle the retained rootView is
-		/// returned again.
+		/// when there is no saved state or no retained rootView, so with a saved bundle the retained
+		/// rootView is returned again.
 		/// </summary>
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
@@ -907,7 +907,7 @@ namespace EVVOVEL.Droid
 			{
 				RetainListView();
 			}
-			if (savedInstanceState == null)
+			if (savedInstanceState == null || rootView == null)
 			{
 				rootView = inflater.Inflate(Resource.Layout.ActivityNewAlarms, container, false);
 			}
@@ -1077,7 +1077,7 @@ namespace EVVOVEL.Droid
 				return;
 			}
 
-			if (resetItemsListAdapter.Data.Count < e.Position || resetItemsListAdapter.Data[e.Position] == null)
+			if (resetItemsListAdapter.Data.Count <= e.Position || resetItemsListAdapter.Data[e.Position] == null)
 			{
 				return;
 			}
@@ -1112,8 +1112,7 @@ namespace EVVOVEL.Droid
 
 		/// <summary>
 		/// Toggles select-all for the reset list. The button is disabled during the update to
-		/// ignore repeated taps. AddRange does not remove ids already picked by hand, so those can
-		/// appear twice.
+		/// ignore repeated taps. Ids already picked by hand are not added a second time.
 		/// </summary>
 		void ResetCountButton_Click(object sender, EventArgs e)
 		{
@@ -1123,7 +1122,7 @@ namespace EVVOVEL.Droid
 			{
 				if (isResetSelectAll)
 				{
-					IEnumerable<string> items = CompleteListOfResetAlarms.Where(item => item.Acknowledgeable).Select(item => item.IdForAcknowledge);
+					IEnumerable<string> items = CompleteListOfResetAlarms.Where(item => item.Acknowledgeable && !resetalarmsToBeAcknowledged.Contains(item.IdForAcknowledge)).Select(item => item.IdForAcknowledge);
 					resetalarmsToBeAcknowledged.AddRange(items);
 				}
 				else
@@ -1155,8 +1154,7 @@ namespace EVVOVEL.Droid
 		}
 
 		/// <summary>
-		/// Select-all for active alarms. It works the same way as the reset version, and entries
-		/// can repeat the same way.
+		/// Select-all for active alarms. It works the same way as the reset version.
 		/// </summary>
 		void AlarmCountButton_Click(object sender, EventArgs e)
 		{
@@ -1167,7 +1165,7 @@ namespace EVVOVEL.Droid
 			{
 				if (isAlarmSelectAll)
 				{
-					IEnumerable<string> items = CompleteListOfAlarms.Where(item => item.Acknowledgeable).Select(item => item.IdForAcknowledge);
+					IEnumerable<string> items = CompleteListOfAlarms.Where(item => item.Acknowledgeable && !alarmsToBeAcknowledged.Contains(item.IdForAcknowledge)).Select(item => item.IdForAcknowledge);
 					alarmsToBeAcknowledged.AddRange(items);
 				}
 				else
@@ -1285,7 +1283,7 @@ namespace EVVOVEL.Droid
 				return;
 			}
 
-			if (alarmItemsListAdapter.Data.Count < e.Position || alarmItemsListAdapter.Data[e.Position] == null)
+			if (alarmItemsListAdapter.Data.Count <= e.Position || alarmItemsListAdapter.Data[e.Position] == null)
 			{
 				return;
 			}
@@ -1337,11 +1335,11 @@ namespace EVVOVEL.Droid
 			base.OnDestroyView();
 		}
         /// <summary>
-        /// The adapters are set to null. Callbacks that arrive after destroy and dereference them
-        /// can throw.
+        /// Polling stops and the adapters are set to null.
         /// </summary>
         public override void OnDestroy()
         {
+			AlarmBusiness.StopAlarmPolling();
 			alarmItemsListAdapter = null;
 			acknowledgeItemsListAdapter = null;
 			resetItemsListAdapter = null;
@@ -1510,7 +1508,7 @@ namespace EVVOVEL.Droid
 					adapter = alarmItemsListAdapter;
 				break;
 			}
-			if (adapter.Data.Count < pos || adapter.Data[pos] == null)
+			if (adapter.Data.Count <= pos || adapter.Data[pos] == null)
 			{
 				return false;
 			}
