@@ -63,6 +63,14 @@ namespace EVVOVEL.Tests
 				Assert.DoesNotContain("[50] ", screen);
 				Assert.Contains("btnPrev Button \"Previous\" disabled", screen);
 				string first = FirstRow(screen);
+				// Next brings no page without network; Previous then leads back to the first page.
+				device.Run("network off");
+				device.Run("tap btnNext");
+				device.Run("tap btnNext");
+				device.Run("network on");
+				screen = device.Run("tap btnPrev");
+				Assert.Equal(first, FirstRow(screen));
+				Assert.Contains("btnPrev Button \"Previous\" disabled", screen);
 				device.Run("tap btnNext");
 				screen = device.Until("btnNext Button \"Next\" disabled");
 				Assert.Contains("[45] ", screen);

@@ -213,9 +213,10 @@ namespace EVVOVEL.Droid
                 return;
 
             // An empty result still replaces the list so the screen shows no stale rows from the
-            // previous range or page.
+            // previous range or page, and Next follows what the server now reports.
             if (e.ContainerItems.Count == 0)
             {      
+               RunOnUiThread(() => nextButton.Enabled = (BootStrapper.IsMoreTrendDataAvailable || (pageCounter < listTrendPageInfo.Count - 1)));
                listOfTrends = new JavaList<BaseModel>(e.ContainerItems);
                UpdateListAdapter(listOfTrends);
                return;
@@ -360,8 +361,9 @@ namespace EVVOVEL.Droid
         {
             waitForPointsLoad.Show();
             // The counter is advanced before the index check, so pageCounter equal to the cache
-            // size means the page has not been fetched yet.
-            pageCounter++;
+            // size means the page has not been fetched yet; it goes no further while that page
+            // has not come.
+            pageCounter = Math.Min(pageCounter + 1, listTrendPageInfo.Count);
             ResetSearchView();
             trendsDataQuery.TrendMoreDataRef = BootStrapper.TrendMoreDataRef;
             if (pageCounter < listTrendPageInfo.Count)

@@ -141,13 +141,13 @@ namespace EVVOVEL.Droid
 
         /// <summary>
         /// pageCounter is incremented before the range check, so it also counts a page being
-        /// fetched for the first time. That page's entry is appended to listTrendPageInfo when its
-        /// response arrives.
+        /// fetched for the first time, but not past it while that page has not come. That page's
+        /// entry is appended to listTrendPageInfo when its response arrives.
         /// </summary>
         void LoadNextTrendLogClicked(object sender, EventArgs e)
         {
             waitForPointsLoad.Show();
-            pageCounter++;
+            pageCounter = Math.Min(pageCounter + 1, listTrendPageInfo.Count);
             ResetSearchView();
             trendsDataQuery.TrendMoreDataRef = BootStrapper.TrendMoreDataRef;
             // Pages already visited are read from the local database; past the known pages, the
@@ -161,8 +161,7 @@ namespace EVVOVEL.Droid
             }
             else
             {
-                // When no more data is available, no request is made, but the progress dialog
-                // shown above stays open and pageCounter stays advanced.
+                // Past the known pages, Next is enabled only while the server reports more data.
                 if (BootStrapper.IsMoreTrendDataAvailable)
                 {
                     CustomSystemBusiness.GetHistoryFromWebService(trendsDataQuery,
@@ -496,14 +495,15 @@ namespace EVVOVEL.Droid
 
             if (e.ContainerItems.Count == 0)
             {
-                // An empty page clears the list but leaves the buttons and the page index
-                // unchanged.
+                // An empty page clears the list and leaves the page index unchanged; Next follows
+                // what the server now reports.
+                (TrendContext as Activity).RunOnUiThread(() => nextButton.Enabled = BootStrapper.IsMoreTrendDataAvailable || pageCounter < listTrendPageInfo.Count-1);
                 listOfTrends = new JavaList<BaseModel>(e.ContainerItems);
                 UpdateListAdapter(listOfTrends);
                 return;
             }
 
-            Activity.RunOnUiThread(() =>
+            (TrendContext as Activity).RunOnUiThread(() =>
             {
                 listOfTrends = new JavaList<BaseModel>(e.ContainerItems);
 

@@ -5,6 +5,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using EVVOVEL.Common;
+using EVVOVEL.Common.Business;
 using EVVOVEL.Common.Model;
 
 namespace EVVOVEL.Droid
@@ -44,10 +45,20 @@ namespace EVVOVEL.Droid
 
         public void OnClick(View v)
         {
-            // The intent carries no point data, unlike the fragment's flow that serializes the
-            // looked-up point into SELECTED_ITEM.
-            Intent detailPointActivity = new Intent(this, typeof(PointDetailActivity));
-            StartActivity(detailPointActivity);
+            // The trend's source point is looked up and passed serialized in SELECTED_ITEM, as the
+            // trend log screen does.
+            CustomSystemBusiness.GetItem(trendModel.TrendSourceId, (sender, e) =>
+            {
+                PointModel point = e.itemModel as PointModel;
+                if (point == null)
+                    return;
+                RunOnUiThread(() =>
+                {
+                    Intent detailPointActivity = new Intent(this, typeof(PointDetailActivity));
+                    detailPointActivity.PutExtra(ArgumentConstants.SELECTED_ITEM, JsonSerializer<PointModel>.Serialize(point));
+                    StartActivity(detailPointActivity);
+                });
+            });
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)
@@ -76,11 +87,9 @@ namespace EVVOVEL.Droid
             return base.OnOptionsItemSelected(menuItem);
         }
 
-        /// <summary>
-        /// base.OnDestroy is not called.
-        /// </summary>
         protected override void OnDestroy()
         {
+            base.OnDestroy();
         }
     }
 }

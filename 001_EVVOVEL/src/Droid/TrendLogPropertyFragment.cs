@@ -6,6 +6,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using EVVOVEL.Common;
+using EVVOVEL.Common.Business;
 using EVVOVEL.Common.Model;
 using Object = Java.Lang.Object;
 
@@ -39,13 +40,25 @@ namespace EVVOVEL.Droid
 
         public void OnClick(View v)
         {
-            PointDetailFragment detailFragment = new PointDetailFragment();
-            Bundle args = new Bundle();
-            // The arguments bundle is empty, so PointDetailFragment receives no selected item.
-            detailFragment.Arguments = args;               
-            FragmentTransaction transaction = FragmentManager.BeginTransaction();
-            transaction.Replace(Resource.Id.detailContainer, detailFragment);
-            transaction.Commit();
+            // The trend's source point is looked up and given to PointDetailFragment as its
+            // selected item.
+            Activity activity = Activity;
+            CustomSystemBusiness.GetItem(trendModel.TrendSourceId, (sender, e) =>
+            {
+                PointModel point = e.itemModel as PointModel;
+                if (point == null)
+                    return;
+                activity.RunOnUiThread(() =>
+                {
+                    PointDetailFragment detailFragment = new PointDetailFragment();
+                    Bundle args = new Bundle();
+                    args.PutString(ArgumentConstants.SELECTED_ITEM, JsonSerializer<PointModel>.Serialize(point));
+                    detailFragment.Arguments = args;               
+                    FragmentTransaction transaction = activity.FragmentManager.BeginTransaction();
+                    transaction.Replace(Resource.Id.detailContainer, detailFragment);
+                    transaction.Commit();
+                });
+            });
         }
 
         void SetUpDetailActivity()
