@@ -288,8 +288,12 @@ namespace EVVOVEL.Droid
 
             if (rootView != null) {
                 (rootView as RelativeLayout).RemoveView(zoomControls);
+                // The next view gets fresh zoom controls, so their click handlers are not added twice.
+                zoomControls = new ZoomControls(Activity.ApplicationContext);
+                zoomControls.Visibility = ViewStates.Invisible;
                 (rootView as RelativeLayout).RemoveView(mGraphicsWebView);
                 mGraphicsWebView.ClearFocus();
+                mGraphicsWebView.Destroy();
                 mGraphicsWebView = null;
                 (rootView as RelativeLayout).ClearFocus();
                 rootView = null;

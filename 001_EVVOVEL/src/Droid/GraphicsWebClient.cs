@@ -89,7 +89,7 @@ namespace EVVOVEL.Droid
 
             var userName = BootStrapper.UserName;
             var password = BootStrapper.Password;
-            if (url.Contains("login.html"))
+            if (url.Contains("login.html") && IsLoggedOnServer(url))
             {
                 var command = string.Format("send('{0}','{1}','','1')", EscapeForJavaScript(userName), EscapeForJavaScript(password));
                 var js = "javascript:" + command;
@@ -101,9 +101,23 @@ namespace EVVOVEL.Droid
             }
         }
 
+        /// <summary>
+        /// Whether the page's scheme, host and port are those of the server the user logged on to,
+        /// whose pages are https:// and the server name.
+        /// </summary>
+        internal static bool IsLoggedOnServer(string url)
+        {
+            System.Uri page, server;
+            return System.Uri.TryCreate(url, System.UriKind.Absolute, out page)
+                && System.Uri.TryCreate("https://" + BootStrapper.ServerName, System.UriKind.Absolute, out server)
+                && System.Uri.Compare(page, server, System.UriComponents.SchemeAndServer, System.UriFormat.Unescaped, System.StringComparison.OrdinalIgnoreCase) == 0;
+        }
+
+        // The javascript: URL is percent-decoded and loses line breaks before it runs, so '%' and
+        // line breaks are written as escapes of the string literal.
         private static string EscapeForJavaScript(string value)
         {
-            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\x25").Replace("\r", "\\r").Replace("\n", "\\n");
         }
     }
 }

@@ -69,7 +69,7 @@ namespace EVVOVEL.Droid
 
                 var userName = BootStrapper.UserName;
                 var password = BootStrapper.Password;
-                if (url.Contains("login.html"))
+                if (url.Contains("login.html") && GraphicsWebClient.IsLoggedOnServer(url))
                 {
                     var command = string.Format("send('{0}','{1}','','1')", EscapeForJavaScript(userName), EscapeForJavaScript(password));
                     var js = "javascript:" + command;
@@ -90,9 +90,10 @@ namespace EVVOVEL.Droid
             }
         }
 
+        // '%' and line breaks as escapes: the javascript: URL is percent-decoded and loses line breaks.
         private static string EscapeForJavaScript(string value)
         {
-            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\x25").Replace("\r", "\\r").Replace("\n", "\\n");
         }
     }
 }
