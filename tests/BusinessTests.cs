@@ -8,6 +8,7 @@ using EVVOVEL.Common;
 using EVVOVEL.Common.Args;
 using EVVOVEL.Common.Business;
 using EVVOVEL.Common.Model;
+using EVVOVEL.Common.WebService;
 using EVVOVELCore;
 using Xunit;
 
@@ -61,6 +62,45 @@ namespace EVVOVEL.Tests
 			Assert.True(BootStrapper.SBOVersion >= 1.6f);
 			Assert.Equal("01/Server 1", BootStrapper.CurrentSystemViewId);
 			Assert.Equal("01/Server 1/Custom View", BootStrapper.CurrentCustomViewId);
+			// The password is kept only when remember-me is ticked.
+			Assert.Equal("", LoginBusiness.GetLoginFromPreferenceCache().Password);
+			LoginBusiness.PutLoginInPreferenceCache(new LoginModel(server.Address, "admin", "admin", true));
+			Assert.Equal("admin", LoginBusiness.GetLoginFromPreferenceCache().Password);
+			// A custom-id answer without items leaves no system view: the chain still answers.
+			BootStrapper.CurrentSystemViewId = string.Empty;
+			Assert.True(Wait(CustomSystemBusiness.GetAlarmColorValues).Result.IsSuccess);
+		}
+
+		[Fact]
+		public void EachRequestOfOneAgentGetsItsOwnAnswer()
+		{
+			LogOn();
+			foreach (ISBOAgent agent in new ISBOAgent[] { new BWSAgent(), new EWSAgent() })
+			{
+				var first = new TaskCompletionSource<bool>();
+				var second = new TaskCompletionSource<bool>();
+				agent.GetSBOVersionAndStoreIt((s, e) => first.TrySetResult(true));
+				agent.GetSBOVersionAndStoreIt((s, e) => second.TrySetResult(true));
+				Assert.True(Task.WaitAll(new Task[] { first.Task, second.Task }, 30000), agent + ": a request got no answer");
+			}
+		}
+
+		[Fact]
+		public void AFailedAlarmSourceLookupAnswers()
+		{
+			LogOn();
+			BootStrapper.Cookie = string.Empty;
+			BootStrapper.Password = "wrong";
+			Assert.Null(Wait(h => AlarmBusiness.GetAlarmSourceItemId("01/Server 1/Plant/Floor 1/Room Temp", h)));
+		}
+
+		[Fact]
+		public void AFavouriteKeepsItsContainerName()
+		{
+			var favorites = new FavoriteBusiness();
+			favorites.CreateFavoritesTable();
+			favorites.InsertFavorite(new FavoritesFolderModel(null, "Plant", "", "7", "Site"));
+			Assert.Equal("Site", favorites.GetFavorites("7", "Plant").Single().ContainerItemName);
 		}
 
 		[Fact]

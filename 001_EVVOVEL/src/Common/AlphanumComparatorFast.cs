@@ -26,18 +26,18 @@ namespace EVVOVEL.Common
         }
 
         /// <summary>
-        /// Returns 0 if either string is null, so a null value compares as equal to everything.
+        /// A null string sorts before every other string and equals only another null.
         /// </summary>
         private static int StringComparison(string s1, string s2)
         {
             if (s1 == null)
             {
-                return 0;
+                return s2 == null ? 0 : -1;
             }
 
             if (s2 == null)
             {
-                return 0;
+                return 1;
             }
 
             int len1 = s1.Length;

@@ -122,7 +122,7 @@ namespace EVVOVEL.Common
                     formattedString = Math.Round(Convert.ToDouble(num, CultureInfo.InvariantCulture), places).ToString(myCulture);
                     break;
                 case DecimalOption.All:
-                    formattedString = num.ToString();
+                    formattedString = num.ToString(CultureInfo.InvariantCulture);
                     break;
             }
 

@@ -30,7 +30,15 @@ namespace EVVOVELCore
             var userSettingsManager = UserSettingsManager.GetInstance(BootStrapper.AppName);
             userSettingsManager.PutString("ServerName", loginDetails.ServerName.Trim());
             userSettingsManager.PutString("UserName", loginDetails.UserName.Trim());
-            userSettingsManager.PutString("Password", loginDetails.Password.Trim());
+            // The password is kept only for remember-me; otherwise one kept before is cleared.
+            if (loginDetails.ShouldRememberCredentials)
+            {
+                userSettingsManager.PutString("Password", loginDetails.Password.Trim());
+            }
+            else
+            {
+                userSettingsManager.Remove("Password");
+            }
             userSettingsManager.PutBoolean("RememberMe", loginDetails.ShouldRememberCredentials);
             userSettingsManager.PutBoolean("USBConnectStatus", loginDetails.ConnectUSBLink);
         }

@@ -276,11 +276,11 @@ namespace EVVOVEL.Common.Business
                 //SBO v1.6.0 or higher. -> Use item browse command to retrieve attribute "ItemID" reference of alarm instead of "alarm-item-id" property
                 SBOHelper.GetItems(idList, delegate (object sender, BWSEventArgs e)
                 {
-                    // On a failed status the handler is never invoked. Callers waiting on it get
-                    // no reply.
+                    // A failed status reaches the handler as null args, as in GetAlarmSourceItem.
                     if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error("Alarm Event Response status " + e.StatusCode);
+                        uiEventHandler.Invoke(null, null);
                         return;
                     }
 
@@ -293,6 +293,7 @@ namespace EVVOVEL.Common.Business
                     if (e.StatusCode != ResponseCode.OK)
                     {
                         Logger.Error("Alarm Event Response status " + e.StatusCode);
+                        uiEventHandler.Invoke(null, null);
                         return;
                     }
 
@@ -308,7 +309,7 @@ namespace EVVOVEL.Common.Business
                 string itemId = XMLParser.ParseGetAlarmSourceItemIdResponse(responseString);
 
                 // No ItemID in the response still completes the request, with empty args and no
-                // second lookup. A parse exception is only logged, and the handler gets no call.
+                // second lookup. A parse exception is logged and completes it with empty args too.
                 if (string.IsNullOrEmpty(itemId))
                 {
                     uiEventHandler.Invoke(null, new UIResponseArgs());
@@ -320,6 +321,7 @@ namespace EVVOVEL.Common.Business
             catch (Exception ex)
             {
                 Logger.Error(ex.Message);
+                uiEventHandler.Invoke(null, new UIResponseArgs());
             }
         }
 

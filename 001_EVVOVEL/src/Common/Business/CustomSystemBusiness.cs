@@ -395,8 +395,8 @@ namespace EVVOVEL.Common.Business
                         // that status id back to the device id, so the response can be matched to
                         // its row.
                         statusId = "11" + statusId.Substring(2);
-                        // Add throws on a duplicate key. The catch below then only logs it, and
-                        // the handler is not invoked.
+                        // Add throws on a duplicate key. The catch below then logs it and hands
+                        // the container items to the handler.
                         listOfDevideStatusIds.Add(statusId, model.Id);
                     }
 
@@ -544,9 +544,10 @@ namespace EVVOVEL.Common.Business
             }
             catch (Exception exception)
             {
-                // An exception here is only logged, and the UI receives no callback.
+                // An exception here is logged, and the UI gets the container items as on a failed
+                // status.
                 Logger.Error(exception.ToString());
-
+                uiHandler.Invoke(null, new UIResponseArgs(containerItems, false));
             }
         }
 
@@ -1084,10 +1085,16 @@ namespace EVVOVEL.Common.Business
             // fixes which BootStrapper colour each response value sets.
             string[] idArray = new string[10];
 
+            // Without a system view (an empty custom-id answer) there are no styles to read: the
+            // stored colours stay as they were and the handler is still invoked.
+            if (BootStrapper.CurrentSystemViewId.Length < 3)
+            {
+                uiHandler.Invoke(null, new UIResponseArgs());
+                return;
+            }
+
             // The first three characters of the system view id are replaced by "11/". For example,
-            // "01/Srv" becomes "11/Srv/System/Alarm Control Panel/Alarm Styles/". This needs
-            // CurrentSystemViewId to be set and to be at least three characters long, otherwise
-            // Remove throws.
+            // "01/Srv" becomes "11/Srv/System/Alarm Control Panel/Alarm Styles/".
             string alarmStylesPath = "11/" + BootStrapper.CurrentSystemViewId.Remove(0, 3) + "/System/Alarm Control Panel/Alarm Styles/";
 
 

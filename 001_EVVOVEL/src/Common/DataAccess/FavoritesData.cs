@@ -70,6 +70,7 @@ namespace EVVOVEL.Common.DataAccess
             {
                 Dictionary<string, string> columnNameToValueMap = new Dictionary<string, string>();
                 columnNameToValueMap.Add(ContainerIdColumn, Item.ContainerItemId);
+                columnNameToValueMap.Add(ContainerNameColumn, Item.ContainerItemName);
                 columnNameToValueMap.Add(NameColumn, Item.Name);
                 columnNameToValueMap.Add(DescriptionColumn, Item.Description);
 
@@ -199,6 +200,7 @@ namespace EVVOVEL.Common.DataAccess
             {
                 Dictionary<string, string> columnNameToValueMap = new Dictionary<string, string>();
                 columnNameToValueMap.Add(ContainerIdColumn, Item.ContainerItemId);
+                columnNameToValueMap.Add(ContainerNameColumn, Item.ContainerItemName);
                 columnNameToValueMap.Add(NameColumn, Item.Name);
                 columnNameToValueMap.Add(DescriptionColumn, Item.Description);
 

@@ -21,7 +21,7 @@ namespace EVVOVEL.Common.WebService
         /// Any non-OK status clears the session cookie, so the next request falls back to user name
         /// and password.
         /// </summary>
-        private void ProcessCommandResponse(HttpResponseEventArgs e)
+        private void ProcessCommandResponse(HttpResponseEventArgs e, BWSEventHandler bwsResponseHandler)
         {
             BWSEventArgs bwsArgs;
 
@@ -74,26 +74,20 @@ namespace EVVOVEL.Common.WebService
             }
         }
 
-        /// <summary>
-        /// Only one handler is held per agent, so a second command issued before the first answers
-        /// redirects the first response to the second handler.
-        /// </summary>
-        private BWSEventHandler bwsResponseHandler;
-
         private void ExecuteCommand(string command, object[] list, BWSEventHandler receivedResponse)
         {
+            BWSConnector connector = null;
             try
             {
-                bwsResponseHandler = receivedResponse;
                 // A null connector means nothing is sent and the handler is never called.
-                BWSConnector connector = BWSConnectorPool.GetInstance().GetConnection(command);
+                connector = BWSConnectorPool.GetInstance().GetConnection(command);
                 if (connector != null)
                 {
                     connector.FireQueryImmediate(command, list, (sender, args) => {
                         // The connector goes back to the pool before the response is processed, so
                         // a handler that throws cannot keep it leased.
                         BWSConnectorPool.GetInstance().Free(connector.PoolIndex);
-                        ProcessCommandResponse(args);
+                        ProcessCommandResponse(args, receivedResponse);
                     }); 
                 }
 
@@ -102,9 +96,14 @@ namespace EVVOVEL.Common.WebService
             catch (Exception e)
             {
                 // Failures while acquiring or firing clear the cookie, forcing credential login
-                // next time.
+                // next time, return the connector to the pool and reach the handler as an error.
                 BootStrapper.Cookie = string.Empty;
                 Logger.Error("ERROR USING BWS CONNECTION:" + e.Message);
+                if (connector != null)
+                {
+                    BWSConnectorPool.GetInstance().Free(connector.PoolIndex);
+                }
+                ProcessCommandResponse(new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError), receivedResponse);
             }
         }
 

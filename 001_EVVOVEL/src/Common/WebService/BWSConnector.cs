@@ -42,7 +42,10 @@ namespace EVVOVEL.Common.WebService
             }
             catch (Exception e)
             {
+                // Without a packet nothing is sent; the handler gets the error.
                 Logger.Error(e.Message);
+                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError));
+                return;
             }
 
             string server = BootStrapper.ServerName.Trim();
@@ -107,8 +110,10 @@ namespace EVVOVEL.Common.WebService
             }
             catch (Exception e)
             {
-                // If reflection fails the packet stays empty and is still sent.
+                // If reflection or the generator fails nothing is sent; the handler gets the error.
                 Logger.Error(e.Message);
+                httpResponseHandler(null, new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError));
+                return;
             }
 
             string server = BootStrapper.ServerName.Trim();

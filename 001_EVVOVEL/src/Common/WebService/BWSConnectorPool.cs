@@ -59,41 +59,45 @@ namespace EVVOVEL.Common.WebService
         /// </summary>
         public BWSConnector GetConnection(string command)
         {
-            int freeIndex = -1;
-
-            this.ReleaseHungConnectors();
-
-            for (int i = 0; i < MAXPOOLCOUNT; ++i)
+            // The same lock as Free, so two leases cannot take one slot.
+            lock (this.usedPoolIndex)
             {
-                if (false == this.usedPoolIndex[i])
-                {
-                    freeIndex = i;
-                    break;
-                }
-            }
+                int freeIndex = -1;
 
-            if (-1 == freeIndex)
-            {
-                // dump the commands of all connectors
-                Logger.Warning("No free BWSConnector available. BWSConnector dump given below:");
+                this.ReleaseHungConnectors();
+
                 for (int i = 0; i < MAXPOOLCOUNT; ++i)
                 {
-                    Logger.Verbose("BWSConnector id: " + i.ToString() + "  Command:" + this.commands[i]);
+                    if (false == this.usedPoolIndex[i])
+                    {
+                        freeIndex = i;
+                        break;
+                    }
                 }
 
-                return null;
+                if (-1 == freeIndex)
+                {
+                    // dump the commands of all connectors
+                    Logger.Warning("No free BWSConnector available. BWSConnector dump given below:");
+                    for (int i = 0; i < MAXPOOLCOUNT; ++i)
+                    {
+                        Logger.Verbose("BWSConnector id: " + i.ToString() + "  Command:" + this.commands[i]);
+                    }
+
+                    return null;
+                }
+
+                this.usedPoolIndex[freeIndex] = true;
+                // The holder passes this index back to Free to return the slot.
+                this.connections[freeIndex].PoolIndex = freeIndex;
+                this.commands[freeIndex] = command;
+
+                // Counted after the slot is marked used, so the first lease logs pool 19.
+                Logger.Verbose(string.Format("BWSConnector id: {0}, pool: {1}, Command: {2}", freeIndex, this.GetAvailablePoolCount(), command));
+                this.connections[freeIndex].LeasedOn = DateTime.Now;
+
+                return this.connections[freeIndex];
             }
-
-            this.usedPoolIndex[freeIndex] = true;
-            // The holder passes this index back to Free to return the slot.
-            this.connections[freeIndex].PoolIndex = freeIndex;
-            this.commands[freeIndex] = command;
-
-            // Counted after the slot is marked used, so the first lease logs pool 19.
-            Logger.Verbose(string.Format("BWSConnector id: {0}, pool: {1}, Command: {2}", freeIndex, this.GetAvailablePoolCount(), command));
-            this.connections[freeIndex].LeasedOn = DateTime.Now;
-
-            return this.connections[freeIndex];
         }
 
         /// <summary>

@@ -2,21 +2,15 @@ namespace EVVOVEL.Common.WebService
 {
 	/// <summary>
 	/// Sends web-service requests through pooled connections and reports each reply to the handler
-	/// given with the latest request.
+	/// given with its request.
 	/// </summary>
 	public class EWSAgent : ISBOAgent
 	{
-		/// <summary>
-		/// Holds only the handler of the most recent request; a reply to an earlier request is
-		/// reported to whichever handler was set last.
-		/// </summary>
-		private Args.BWSEventHandler bwsResponseHandler;
-
 		public EWSAgent()
 		{
 		}
 
-		private void ProcessCommandResponse(Obmedor.Core.WebService.HttpResponseEventArgs e)
+		private void ProcessCommandResponse(Obmedor.Core.WebService.HttpResponseEventArgs e, Args.BWSEventHandler bwsResponseHandler)
 		{
 			EVVOVEL.Common.Args.BWSEventArgs args;
 
@@ -71,11 +65,10 @@ namespace EVVOVEL.Common.WebService
 
 		private void ExecuteCommand(string command, Args.BWSEventHandler receivedResponse)
 		{
+			BWSConnector bwsConnector = null;
 			try
 			{
-				// Set before the call is fired so the handler is in place when the reply arrives.
-				bwsResponseHandler = receivedResponse;
-				var bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
+				bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
 				// With no free connection nothing is sent and the handler is never called.
 				if (null != bwsConnector)
 				{
@@ -84,33 +77,37 @@ namespace EVVOVEL.Common.WebService
 						// The connection goes back to the pool before the reply is processed, so a
 						// handler that starts a new request can use it.
 						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
-		                ProcessCommandResponse(args);
+		                ProcessCommandResponse(args, receivedResponse);
                     });
 				}
 			}
 			catch (System.Exception ex)
 			{
-				// A failure while sending clears the cookie and is only logged; the handler is not
-				// called.
+				// A failure while sending clears the cookie, returns the connection to the pool and
+				// reaches the handler as an error.
 				BootStrapper.Cookie = string.Empty;
 				Obmedor.Core.Logger.Error("ERROR USING BWS CONNECTION:" + ex.Message);
+				if (null != bwsConnector)
+				{
+					BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+				}
+				ProcessCommandResponse(new Obmedor.Core.WebService.HttpResponseEventArgs(null, null, Obmedor.Core.WebService.ResponseCode.UnexpectedError), receivedResponse);
 			}
 		}
 
 
 		private void ExecuteCommand(string command, object[] list, Args.BWSEventHandler receivedResponse)
 		{
+			BWSConnector bwsConnector = null;
 			try
 			{
-				bwsResponseHandler = receivedResponse;
-
-				var bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
+				bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
 				if (null != bwsConnector)
 				{
 					bwsConnector.FireQueryImmediate(command, list, (sender, args) =>
 					{
 						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
-						ProcessCommandResponse(args);
+						ProcessCommandResponse(args, receivedResponse);
 					});
 				}
 
@@ -119,6 +116,11 @@ namespace EVVOVEL.Common.WebService
 			{
 				BootStrapper.Cookie = string.Empty;
 				Obmedor.Core.Logger.Error("ERROR USING BWS CONNECTION:" + ex.Message);
+				if (null != bwsConnector)
+				{
+					BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+				}
+				ProcessCommandResponse(new Obmedor.Core.WebService.HttpResponseEventArgs(null, null, Obmedor.Core.WebService.ResponseCode.UnexpectedError), receivedResponse);
 			}
 		}
 
