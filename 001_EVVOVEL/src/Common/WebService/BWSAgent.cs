@@ -77,6 +77,7 @@ namespace EVVOVEL.Common.WebService
         private void ExecuteCommand(string command, object[] list, BWSEventHandler receivedResponse)
         {
             BWSConnector connector = null;
+            bool answered = false;
             try
             {
                 // A null connector means nothing is sent and the handler is never called.
@@ -86,6 +87,7 @@ namespace EVVOVEL.Common.WebService
                     connector.FireQueryImmediate(command, list, (sender, args) => {
                         // The connector goes back to the pool before the response is processed, so
                         // a handler that throws cannot keep it leased.
+                        answered = true;
                         BWSConnectorPool.GetInstance().Free(connector.PoolIndex);
                         ProcessCommandResponse(args, receivedResponse);
                     }); 
@@ -96,14 +98,18 @@ namespace EVVOVEL.Common.WebService
             catch (Exception e)
             {
                 // Failures while acquiring or firing clear the cookie, forcing credential login
-                // next time, return the connector to the pool and reach the handler as an error.
+                // next time; unless an answer already came (a handler that threw), they return the
+                // connector to the pool and reach the handler as an error.
                 BootStrapper.Cookie = string.Empty;
                 Logger.Error("ERROR USING BWS CONNECTION:" + e.Message);
-                if (connector != null)
+                if (!answered)
                 {
-                    BWSConnectorPool.GetInstance().Free(connector.PoolIndex);
+                    if (connector != null)
+                    {
+                        BWSConnectorPool.GetInstance().Free(connector.PoolIndex);
+                    }
+                    ProcessCommandResponse(new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError), receivedResponse);
                 }
-                ProcessCommandResponse(new HttpResponseEventArgs(null, null, ResponseCode.UnexpectedError), receivedResponse);
             }
         }
 

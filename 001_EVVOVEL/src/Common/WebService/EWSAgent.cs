@@ -66,6 +66,7 @@ namespace EVVOVEL.Common.WebService
 		private void ExecuteCommand(string command, Args.BWSEventHandler receivedResponse)
 		{
 			BWSConnector bwsConnector = null;
+			bool answered = false;
 			try
 			{
 				bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
@@ -76,6 +77,7 @@ namespace EVVOVEL.Common.WebService
                     {
 						// The connection goes back to the pool before the reply is processed, so a
 						// handler that starts a new request can use it.
+						answered = true;
 						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
 		                ProcessCommandResponse(args, receivedResponse);
                     });
@@ -83,15 +85,18 @@ namespace EVVOVEL.Common.WebService
 			}
 			catch (System.Exception ex)
 			{
-				// A failure while sending clears the cookie, returns the connection to the pool and
-				// reaches the handler as an error.
+				// A failure while sending clears the cookie; unless an answer already came (a handler
+				// that threw), it returns the connection to the pool and reaches the handler as an error.
 				BootStrapper.Cookie = string.Empty;
 				Obmedor.Core.Logger.Error("ERROR USING BWS CONNECTION:" + ex.Message);
-				if (null != bwsConnector)
+				if (!answered)
 				{
-					BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+					if (null != bwsConnector)
+					{
+						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+					}
+					ProcessCommandResponse(new Obmedor.Core.WebService.HttpResponseEventArgs(null, null, Obmedor.Core.WebService.ResponseCode.UnexpectedError), receivedResponse);
 				}
-				ProcessCommandResponse(new Obmedor.Core.WebService.HttpResponseEventArgs(null, null, Obmedor.Core.WebService.ResponseCode.UnexpectedError), receivedResponse);
 			}
 		}
 
@@ -99,6 +104,7 @@ namespace EVVOVEL.Common.WebService
 		private void ExecuteCommand(string command, object[] list, Args.BWSEventHandler receivedResponse)
 		{
 			BWSConnector bwsConnector = null;
+			bool answered = false;
 			try
 			{
 				bwsConnector = BWSConnectorPool.GetInstance().GetConnection(command);
@@ -106,6 +112,7 @@ namespace EVVOVEL.Common.WebService
 				{
 					bwsConnector.FireQueryImmediate(command, list, (sender, args) =>
 					{
+						answered = true;
 						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
 						ProcessCommandResponse(args, receivedResponse);
 					});
@@ -116,11 +123,14 @@ namespace EVVOVEL.Common.WebService
 			{
 				BootStrapper.Cookie = string.Empty;
 				Obmedor.Core.Logger.Error("ERROR USING BWS CONNECTION:" + ex.Message);
-				if (null != bwsConnector)
+				if (!answered)
 				{
-					BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+					if (null != bwsConnector)
+					{
+						BWSConnectorPool.GetInstance().Free(bwsConnector.PoolIndex);
+					}
+					ProcessCommandResponse(new Obmedor.Core.WebService.HttpResponseEventArgs(null, null, Obmedor.Core.WebService.ResponseCode.UnexpectedError), receivedResponse);
 				}
-				ProcessCommandResponse(new Obmedor.Core.WebService.HttpResponseEventArgs(null, null, Obmedor.Core.WebService.ResponseCode.UnexpectedError), receivedResponse);
 			}
 		}
 
