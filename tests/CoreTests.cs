@@ -1,11 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Obmedor.Core;
 using Obmedor.Core.Cache;
 using Obmedor.Core.Configuration;
 using Obmedor.Core.Data;
+using Obmedor.Core.IO;
 using Obmedor.Core.Unit;
 using Xunit;
 
@@ -38,9 +41,25 @@ namespace EVVOVEL.Tests
 			Assert.Equal(7, settings.GetInt("core.i", 7));
 		}
 
+		[Fact]
+		public void DeviceCacheAndFilesKeepWhatWasStored()
+		{
+			// Each new instance stands for the app started again.
+			CacheFactory.CreateInstance<string>(CacheType.SmartCache, "core", "CoreTests").Put("a", "1");
+			CacheFactory.CreateInstance<string>(CacheType.SmartCache, "core", "CoreTests").Put("b", "2");
+			Assert.Equal("1", CacheFactory.CreateInstance<string>(CacheType.SmartCache, "core", "CoreTests").Get("a"));
+
+			var numbers = CacheFactory.CreateInstance<int>(CacheType.SmartCache, "corei", "CoreTests");
+			CacheFactory.CreateInstance<int>(CacheType.SmartCache, "corei", "CoreTests").Put("n", 5);
+			Assert.Equal(5, numbers.Get("n"));
+
+			IOUtils.WriteFile("CoreTests", "note.txt", "Café at 21 °C");
+			Assert.Equal("Café at 21 °C", IOUtils.ReadFromFile("CoreTests", "note.txt"));
+		}
+
 		class Rows : SqlData
 		{
-			public Rows() : base("CoreTests.db") { }
+			public Rows(string file = "CoreTests.db") : base(file) { }
 
 			public List<Dictionary<string, string>> Run()
 			{
@@ -59,6 +78,33 @@ namespace EVVOVEL.Tests
 				Assert.Equal("1", row["Id"]);
 				Assert.Equal("it's", row["Name"]);
 			}
+		}
+
+		[Fact]
+		public void SqlDataOpensAgainAfterAFailedOpen()
+		{
+			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CoreTestsRetry.db");
+			File.WriteAllText(file, "not a database yet");
+			using (var rows = new Rows("CoreTestsRetry.db"))
+			{
+				Assert.Throws<ObmedorException>(() => rows.Run());
+				File.WriteAllText(file, "");
+				Assert.Single(rows.Run());
+			}
+		}
+
+		[Fact]
+		public void GenericSQLiteKeepsEachFileItsBytesAndItsErrors()
+		{
+			var first = GenericSQLite.GetInstance("CoreTestsFirst.db");
+			var second = GenericSQLite.GetInstance("CoreTestsSecond.db");
+			first.ExecuteQuery("Blobs", new Dictionary<string, string> { { "Id", "integer primary key" }, { "Data", "blob" } }, QueryType.Create, null);
+			first.ExecuteQuery("Blobs", new Dictionary<string, string> { { "Id", "1" } }, QueryType.Insert, null);
+			first.ExecuteQuery("Blobs", first.FormUpdateQuery("Blobs", new Dictionary<string, byte[]> { { "Data", new byte[] { 1, 2, 255 } } }, "Id = 1"));
+
+			Assert.Equal("0102FF", Assert.Single(first.ExecuteSelectQuery("SELECT hex(Data) AS Data FROM Blobs"))["Data"]);
+			Assert.Empty(second.ExecuteSelectQuery("SELECT name FROM sqlite_master WHERE name = 'Blobs'"));
+			Assert.Throws<ObmedorException>(() => first.ExecuteQuery("Blobs", new Dictionary<string, string> { { "Id", "1" } }, QueryType.Insert, null));
 		}
 
 		static double Number(string text) => double.Parse(text, CultureInfo.InvariantCulture);
@@ -81,6 +127,11 @@ namespace EVVOVEL.Tests
 
 			Assert.Equal("°C", UnitConversion.Convert("21", "°C", UnitTypeSystem.SI).UnitWithoutPrefix);
 			Assert.Equal("50", UnitConversion.Convert("50", "%", UnitTypeSystem.US).Value);
+
+			Assert.Equal(5000, Number(UnitConversion.Convert("5", "km", "m")), 6);
+			var volts = UnitConversion.Convert("3", "V", UnitTypeSystem.SI);
+			Assert.Equal("V", volts.UnitWithoutPrefix);
+			Assert.Equal("3", volts.Value);
 		}
 
 		[Theory]

@@ -51,6 +51,7 @@ namespace Obmedor.Core.Cache
 			cacheFileName = cacheName + ".cache";
 			appPath = IOUtils.GetDataPathForApp(appName);
 			IOUtils.EnsurePath(appPath);
+			this.ReadVaultFromFile();
 
 		}
 
@@ -108,7 +109,7 @@ namespace Obmedor.Core.Cache
 		public override T Get(string key)
 		{
 			 var value= base.Get (key);
-			if(UseFileCacheAlways || value==null)
+			if(UseFileCacheAlways || !Vault.ContainsKey(key))
 			{
 				this.ReadVaultFromFile ();
 				value = base.Get (key);

@@ -23,22 +23,21 @@ namespace Obmedor.Core.Data
             {
                 throw new ArgumentNullException("dbFileName");
             }
-            if (instance == null)
+            lock (lockObj)
             {
-                lock (lockObj)
+                if (instance == null || instance.DbFileName != dbFileName)
                 {
-                    instance = new GenericSQLite();
+                    instance = new GenericSQLite { DbFileName = dbFileName };
                 }
+                return instance;
             }
-            DbFileName = dbFileName;
-            return instance;
         }
 
         private static GenericSQLite instance { get; set; }
 
-        private static string DbFileName { get; set; }
+        private string DbFileName { get; set; }
 
-        private static SqliteConnection GetSqlConnection()
+        private SqliteConnection GetSqlConnection()
         {
             var docsFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             string dbFile = Path.Combine(docsFolder, DbFileName);
@@ -68,6 +67,7 @@ namespace Obmedor.Core.Data
             catch (Exception ex)
             {
                 Logger.Verbose("Command failed '" + cmd + "' with exception: " + ex.Message);
+                throw;
             }
         }
 
@@ -217,16 +217,14 @@ namespace Obmedor.Core.Data
             foreach (KeyValuePair<string, string> item in columnsAndType)
             {
                 columns += item.Key;
-                values += "'";
                 if (item.Value != null)
                 {
-                    values += EscapeCharacter(item.Value);
+                    values += "'" + EscapeCharacter(item.Value) + "'";
                 }
                 else
                 {
-                    values += item.Value;
+                    values += "NULL";
                 }
-                values += "'";
                 count++;
                 if (count != columnsAndType.Count)
                 {
@@ -250,17 +248,16 @@ namespace Obmedor.Core.Data
             foreach (KeyValuePair<string, string> item in columnsAndType)
             {
                 columnAssignment += item.Key;
-                columnAssignment += "= '";
+                columnAssignment += "= ";
 
                 if (item.Value != null)
                 {
-                    columnAssignment += EscapeCharacter(item.Value);
+                    columnAssignment += "'" + EscapeCharacter(item.Value) + "'";
                 }
                 else
                 {
-                    columnAssignment += item.Value;
+                    columnAssignment += "NULL";
                 }
-                columnAssignment += "'";
                 count++;
                 if (count != columnsAndType.Count)
                 {
@@ -287,17 +284,16 @@ namespace Obmedor.Core.Data
             foreach (KeyValuePair<string, byte[]> item in columnsAndType)
             {
                 columnAssignment += item.Key;
-                columnAssignment += "= '";
+                columnAssignment += "= ";
 
                 if (item.Value != null)
                 {
-                    columnAssignment += item.Value;
+                    columnAssignment += "X'" + BitConverter.ToString(item.Value).Replace("-", string.Empty) + "'";
                 }
                 else
                 {
-                    columnAssignment += item.Value;
+                    columnAssignment += "NULL";
                 }
-                columnAssignment += "'";
                 count++;
                 if (count != columnsAndType.Count)
                 {

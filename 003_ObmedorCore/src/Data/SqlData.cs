@@ -66,6 +66,7 @@ namespace Obmedor.Core.Data
             }
             catch (Exception ex)
             {
+                this.connection = null;
                 Logger.Error("Error opening connection to : " + this.DBFileName);
                 throw new ObmedorException(ex, "Error opening connection to : " + this.DBFileName);
             }
@@ -169,8 +170,7 @@ namespace Obmedor.Core.Data
                         {
                             sqlCommand.CommandText = queryToExecute;
                             sqlCommand.CommandType = CommandType.Text;
-                            Mono.Data.Sqlite.SqliteDataReader r = sqlCommand.ExecuteReader();
-
+                            using (Mono.Data.Sqlite.SqliteDataReader r = sqlCommand.ExecuteReader())
                             while (r.Read())
                             {
                                 Dictionary<string, string> row = new Dictionary<string, string>();
@@ -274,7 +274,7 @@ namespace Obmedor.Core.Data
                 }
             }
 
-            sqlCmd += columnAssignment + " WHERE " + whereClause;
+            sqlCmd += columnAssignment + (whereClause != null ? " WHERE " + whereClause : string.Empty);
 
             return sqlCmd;
         }

@@ -27,9 +27,10 @@ namespace Obmedor.Core.Droid
 			if (tetheringIntent == null)
 				return false;
 
+			// "connected" only tells that a cable is attached; "rndis" that USB tethering carries a network.
 			bool tetheringEnabled = tetheringIntent
 				.GetBooleanExtra("connected",
-				false);
+				false) && tetheringIntent.GetBooleanExtra("rndis", false);
 
 			if (tetheringEnabled)
 				return true;

@@ -89,9 +89,8 @@ namespace Obmedor.Core.IO
             // content.
             using (var stream = File.Open(path, FileMode.Create, FileAccess.Write))
             {
-                // Encoding.ASCII writes every non-ASCII character as '?'. ReadFromFile decodes
-                // with the same encoding.
-                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(fileContent);
+                // UTF-8, which ReadFromFile decodes; files written before as ASCII read the same.
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(fileContent);
 
                 stream.Write(bytes, 0, bytes.Count());
             }
@@ -134,7 +133,7 @@ namespace Obmedor.Core.IO
 
                 fs.Read(b, 0, (int)fs.Length);
 
-                fileContent = System.Text.Encoding.ASCII.GetString(b);
+                fileContent = System.Text.Encoding.UTF8.GetString(b);
             }
 
             return fileContent;

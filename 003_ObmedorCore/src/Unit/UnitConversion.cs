@@ -173,8 +173,8 @@ namespace Obmedor.Core.Unit
 
             // Get raw unit from the from unit name
             var fromRawUnit = GetRawUnit(FromValueWithUnit.UnitWithoutPrefix);
-            // All conditions if mobile convert later
-            if (fromRawUnit.TypeSystem == locale.ToString() || fromRawUnit.ConvertTo == null || fromRawUnit.ConvertTo == string.Empty || fromRawUnit.ConvertTo == " ")
+            // All conditions if mobile convert later; a unit not in the table is returned as it is.
+            if (fromRawUnit == null || fromRawUnit.TypeSystem == locale.ToString() || fromRawUnit.ConvertTo == null || fromRawUnit.ConvertTo == string.Empty || fromRawUnit.ConvertTo == " ")
             {
                 // Prefix may be null, and concatenation treats null as empty, so "W" stays "W".
                 FromValueWithUnit.UnitWithoutPrefix = FromValueWithUnit.Prefix + FromValueWithUnit.UnitWithoutPrefix;
@@ -237,6 +237,10 @@ namespace Obmedor.Core.Unit
             RawUnit fromUnitWithoutPrefix = GetRawUnit(fromValueWithUnit.UnitWithoutPrefix);
             Logger.Verbose("To value unit : " + toValueWithUnit.UnitWithoutPrefix);
             RawUnit toUnitWithoutPrefix = GetRawUnit(toValueWithUnit.UnitWithoutPrefix);
+            if (fromUnitWithoutPrefix == null || toUnitWithoutPrefix == null)
+            {
+                throw new InvalidOperationException("Cannot convert value from or to a unit that is not known.");
+            }
             // Units from different categories throw before any parsing happens.
             if (fromUnitWithoutPrefix.UnitCategoryId != toUnitWithoutPrefix.UnitCategoryId)
             {
@@ -244,8 +248,8 @@ namespace Obmedor.Core.Unit
             }
 
             // RawUnit has no Equals override, so this is reference equality. Both names resolving
-            // to the same table entry return the input text unparsed.
-            if (fromUnitWithoutPrefix.Equals(toUnitWithoutPrefix))
+            // to the same table entry with the same prefix return the input text unparsed.
+            if (fromUnitWithoutPrefix.Equals(toUnitWithoutPrefix) && fromValueWithUnit.Prefix == toValueWithUnit.Prefix)
             {
                 toValueWithUnit.Value = fromValueWithUnit.Value;
                 return;
