@@ -113,9 +113,11 @@ namespace EVVOVEL.Droid
                 && System.Uri.Compare(page, server, System.UriComponents.SchemeAndServer, System.UriFormat.Unescaped, System.StringComparison.OrdinalIgnoreCase) == 0;
         }
 
+        // The javascript: URL is percent-decoded and loses line breaks before it runs, so '%' and
+        // line breaks are written as escapes of the string literal.
         private static string EscapeForJavaScript(string value)
         {
-            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\x25").Replace("\r", "\\r").Replace("\n", "\\n");
         }
     }
 }

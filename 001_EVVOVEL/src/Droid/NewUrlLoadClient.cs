@@ -90,9 +90,10 @@ namespace EVVOVEL.Droid
             }
         }
 
+        // '%' and line breaks as escapes: the javascript: URL is percent-decoded and loses line breaks.
         private static string EscapeForJavaScript(string value)
         {
-            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\x25").Replace("\r", "\\r").Replace("\n", "\\n");
         }
     }
 }
