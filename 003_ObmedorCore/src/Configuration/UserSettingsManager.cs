@@ -48,9 +48,9 @@ namespace Obmedor.Core.Configuration
 
 		// StringPreference
 		//-----------------------------------------
-		public void PutString(string key, string defaultValue)
+		public void PutString(string key, string value)
 		{
-			preferenceCache.Put(key, defaultValue);
+			preferenceCache.Put(key, value);
 		}
 
 		public string GetString(string key , string defaultValue = "")
@@ -68,9 +68,9 @@ namespace Obmedor.Core.Configuration
 
 		// IntPreference
 		//-----------------------------------------
-		public void PutInt(string key, int defaultValue)
+		public void PutInt(string key, int value)
 		{
-			preferenceCache.Put(key, defaultValue.ToString());
+			preferenceCache.Put(key, value.ToString());
 		}
 
 		public int GetInt(string key, int defaultValue)
@@ -89,9 +89,9 @@ namespace Obmedor.Core.Configuration
 
 		// LongPreference
 		//-----------------------------------------
-		public void PutLong(string key, long defaultValue)
+		public void PutLong(string key, long value)
 		{
-			preferenceCache.Put(key, defaultValue.ToString());
+			preferenceCache.Put(key, value.ToString());
 		}
 
 		public long GetLong(string key, long defaultValue)
@@ -110,9 +110,9 @@ namespace Obmedor.Core.Configuration
 
 		// FloatPreference
 		//-----------------------------------------
-		public void PutFloat(string key, float defaultValue)
+		public void PutFloat(string key, float value)
 		{
-			preferenceCache.Put(key, defaultValue.ToString());
+			preferenceCache.Put(key, value.ToString());
 		}
 
 		public float GetFloat(string key, float defaultValue)
@@ -131,9 +131,9 @@ namespace Obmedor.Core.Configuration
 
 		// BooleanPreference
 		//-----------------------------------------
-		public void PutBoolean(string key, bool defaultValue)
+		public void PutBoolean(string key, bool value)
 		{
-			preferenceCache.Put(key, defaultValue.ToString());
+			preferenceCache.Put(key, value.ToString());
 		}
 
 		public bool GetBoolean(string key ,bool defaultValue =false)

@@ -308,16 +308,16 @@ namespace Obmedor.Core.Data
 
         private string FormDeleteQuery(string tableName, String whereClause)
         {
-            string sqlComamnd = String.Empty;
+            string sqlCommand = String.Empty;
             if (whereClause != null)
             {
-                sqlComamnd = "DELETE FROM " + tableName + " WHERE " + whereClause;
+                sqlCommand = "DELETE FROM " + tableName + " WHERE " + whereClause;
             }
             else
             {
-                sqlComamnd = "DELETE FROM " + tableName + " ";
+                sqlCommand = "DELETE FROM " + tableName + " ";
             }
-            return sqlComamnd;
+            return sqlCommand;
         }
 
         /// <summary>
@@ -421,9 +421,7 @@ namespace Obmedor.Core.Data
 
         private static string DropQuery(string tableName)
         {
-            string sqlComamnd = string.Empty;
-            sqlComamnd = "DROP TABLE IF EXISTS " + tableName + " ";
-            return sqlComamnd;
+            return "DROP TABLE IF EXISTS " + tableName + " ";
         }
 
         private static string EscapeCharacter(string value)

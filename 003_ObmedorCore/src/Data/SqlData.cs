@@ -281,23 +281,21 @@ namespace Obmedor.Core.Data
 
         protected string FormDeleteQuery(string tableName, String whereClause)
         {
-            string sqlComamnd = String.Empty;
+            string sqlCommand = String.Empty;
             if (whereClause != null)
             {
-                sqlComamnd = "DELETE FROM " + tableName + " WHERE " + whereClause;
+                sqlCommand = "DELETE FROM " + tableName + " WHERE " + whereClause;
             }
             else
             {
-                sqlComamnd = "DELETE FROM " + tableName + " ";
+                sqlCommand = "DELETE FROM " + tableName + " ";
             }
-            return sqlComamnd;
+            return sqlCommand;
         }
 
         private static string FormDropQuery(string tableName)
         {
-            string sqlComamnd = string.Empty;
-            sqlComamnd = "DROP TABLE IF EXISTS " + tableName + " ";
-            return sqlComamnd;
+            return "DROP TABLE IF EXISTS " + tableName + " ";
         }
 
         private static string EscapeCharacter(string value)

@@ -11,16 +11,12 @@ namespace Obmedor.Core.IO
     {
         public static string GetUserPath()
         {
-            string mobilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-
-            return mobilePath;
+            return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
         }
 
         public static string GetDocumentsPath()
         {
-            string mobilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-
-            return mobilePath;
+            return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
         }
 
         public static string GetDataPathForApp(string app)

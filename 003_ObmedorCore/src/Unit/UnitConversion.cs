@@ -59,7 +59,7 @@ namespace Obmedor.Core.Unit
         public static IList<string> unitsThatCannotBeConverted = new List<string>() { "g/m²", "W/(m²·K)", "ph", "Js", "Ns", "a.", "mile²", "BTU", "thm", "Vah", "BTU/lb", "btu/lb", "cfs", "cfm", "1/min", "gal/min", "1/h", "galUK/min", "ton/h", "cpm", "cph", "1/s", "°daysC", "°daysF", "W/m²K", "%RH", "lx", "yd", "Am²", "ton", "%obsc/m", "%obsc/ft", "degPh", "BTU/h", "tR", "VAr", "m Hg", "in/wc", "atm", "m/wc", "in Hg", "dB", "?m", "J/g K", "gH20/kgAir", "W/m K", "yr", "mo", "wk", "ntu", "mph", "rpm", "gal", "l", "galUK" };
 
         private const int TemperatureUnitCategoryId = 40;
-        private const int TemperatureFarenheitUnitId = 3;
+        private const int TemperatureFahrenheitUnitId = 3;
 
         /// <summary>
         /// On first access, copies the embedded DataFile.db into the personal folder. An existing
@@ -208,9 +208,9 @@ namespace Obmedor.Core.Unit
             }
 
             ToValueAndUnitWithPrefix.UnitWithoutPrefix = toUnit;
-            bool CheckUnitForMobile = CheckIfUnitPresent(toUnit);
+            bool IsToUnitPresent = CheckIfUnitPresent(toUnit);
             // Only if to unit display name is not present. We need to get data from prefix and other values
-            if (!CheckUnitForMobile)
+            if (!IsToUnitPresent)
             {
                 char toFirstValueChar = toUnit[0];
                 toUnit = toUnit.Substring(1);
@@ -293,7 +293,7 @@ namespace Obmedor.Core.Unit
                 // Temperature UnitIds are parsed as integers and used as indices, so they must be
                 // 1 to 3.
                 var coefficient = temperatureCoefficientTable[int.Parse(fromUnitWithoutPrefix.UnitId) - 1, int.Parse(toUnitWithoutPrefix.UnitId) - 1];
-                if (int.Parse(fromUnitWithoutPrefix.UnitId) == TemperatureFarenheitUnitId)
+                if (int.Parse(fromUnitWithoutPrefix.UnitId) == TemperatureFahrenheitUnitId)
                 {
                     // A source with UnitId 3 gets its offset before scaling. Example: 212 with
                     // offset -32 and factor 5/9 gives (212 - 32) × 5/9 = 100.

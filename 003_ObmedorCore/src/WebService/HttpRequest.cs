@@ -23,11 +23,10 @@ namespace Obmedor.Core.WebService
 		{
 
 			// Create the web request
-			WebResponse asyncResult = null;
+			WebResponse response = null;
 			ObmedorException exceptionData = null;
 			bool authenticationError = false;
 			ResponseCode status = ResponseCode.NotConnectedToNetwork;
-			bool result = false;
 
 			try
 			{
@@ -36,12 +35,12 @@ namespace Obmedor.Core.WebService
 				InsertMessageIntoWebRequest(request, httpRequest);
 
 			
-				asyncResult = await httpRequest.GetResponseAsync();
+				response = await httpRequest.GetResponseAsync();
 
 				Logger.Verbose("asyncResult returns");
 
 
-				status = (ResponseCode)(int)((HttpWebResponse)asyncResult).StatusCode;
+				status = (ResponseCode)((HttpWebResponse)response).StatusCode;
 
 			}
 			catch (WebException callbackEx)
@@ -52,14 +51,14 @@ namespace Obmedor.Core.WebService
 				Logger.Error(callbackEx.ToString());
 
 
-				asyncResult = callbackEx.Response;
+				response = callbackEx.Response;
 				if (callbackEx.Response == null)
 				{
-					status = (ResponseCode)(int)callbackEx.Status;
+					status = (ResponseCode)callbackEx.Status;
 				}
 				else
 				{
-					status = (ResponseCode)(int)((HttpWebResponse)callbackEx.Response).StatusCode;
+					status = (ResponseCode)((HttpWebResponse)callbackEx.Response).StatusCode;
 				}
 
 				exceptionData = new ObmedorException(callbackEx, error, callbackEx.Status.GetDescription());
@@ -80,9 +79,8 @@ namespace Obmedor.Core.WebService
 				return false;
 			}
 
-			handler(null, new HttpResponseEventArgs(asyncResult, exceptionData, status));
-			result = true;
-			return result;
+			handler(null, new HttpResponseEventArgs(response, exceptionData, status));
+			return true;
 
 		}
 
@@ -96,7 +94,7 @@ namespace Obmedor.Core.WebService
 			HttpResponseEventHandler handler)
 		{
 			// Create the web request
-			WebResponse asyncResult = null;
+			WebResponse response = null;
 			ObmedorException exceptionData = null;
 			bool authenticationError = false;
 			ResponseCode status = ResponseCode.NotConnectedToNetwork;
@@ -109,11 +107,11 @@ namespace Obmedor.Core.WebService
 				InsertMessageIntoWebRequest(request, httpRequest);
 
 							
-				asyncResult = await httpRequest.GetResponseAsync();
+				response = await httpRequest.GetResponseAsync();
 				
 				Logger.Verbose("asyncResult returns");
 
-				status = (ResponseCode)(int)((HttpWebResponse)asyncResult).StatusCode;
+				status = (ResponseCode)((HttpWebResponse)response).StatusCode;
 				
 
 			}
@@ -125,14 +123,14 @@ namespace Obmedor.Core.WebService
 				Logger.Error(callbackEx.ToString());
 
 
-				asyncResult = callbackEx.Response;
+				response = callbackEx.Response;
 				if (callbackEx.Response == null)
 				{
-					status = (ResponseCode)(int)callbackEx.Status;
+					status = (ResponseCode)callbackEx.Status;
 				}
 				else
 				{
-					status = (ResponseCode)(int)((HttpWebResponse)callbackEx.Response).StatusCode;
+					status = (ResponseCode)((HttpWebResponse)callbackEx.Response).StatusCode;
 				}
 
 				exceptionData = new ObmedorException(callbackEx, error, callbackEx.Status.GetDescription());
@@ -150,7 +148,7 @@ namespace Obmedor.Core.WebService
 
 			if (!authenticationError )
 			{
-				handler(null, new HttpResponseEventArgs(asyncResult, exceptionData, status));
+				handler(null, new HttpResponseEventArgs(response, exceptionData, status));
 				result = true;
 				
 			}
