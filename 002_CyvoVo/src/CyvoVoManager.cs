@@ -46,13 +46,11 @@ namespace CyvoVo
         /// </summary>
         public string GetLocalizedStringFromKey(string key, string resourceLocation)
         {
-            ResourceManager aresourceManager = new ResourceManager(resourceLocation, GetType().GetTypeInfo().Assembly);
+            ResourceManager resourceManager = new ResourceManager(resourceLocation, GetType().GetTypeInfo().Assembly);
 
             // Uses the calling thread's current culture, so the same key can give different text
             // on different threads.
-            string value = aresourceManager.GetString(key, CultureInfo.CurrentCulture);
-
-            return value;
+            return resourceManager.GetString(key, CultureInfo.CurrentCulture);
         }
 
         /// <summary>
@@ -65,11 +63,9 @@ namespace CyvoVo
             // A new ResourceManager is built on every call, so lookups are not cached here.
             // resourceLocation must name a resource set embedded in this class's own assembly, not
             // the caller's.
-            ResourceManager aresourceManager = new ResourceManager(resourceLocation, GetType().GetTypeInfo().Assembly);
+            ResourceManager resourceManager = new ResourceManager(resourceLocation, GetType().GetTypeInfo().Assembly);
 
-            string value = aresourceManager.GetString(key, culture);
-
-            return value;
+            return resourceManager.GetString(key, culture);
         }
     }
 }
