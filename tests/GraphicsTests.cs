@@ -68,7 +68,7 @@ namespace EVVOVEL.Tests
 				Assert.Contains("activity GraphicsWebViewActivity \"Occupancy\"", device.Run("item android:List 3"));
 				device.Run("wait 25");
 				string screen = device.Until(ResourceStringConstants.TIMEOUTTITLE);
-				Assert.Contains(ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERRORL, screen);
+				Assert.Contains(ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERROR, screen);
 				Assert.DoesNotContain("CustomWebView", screen);
 			}
 		}

@@ -67,7 +67,7 @@ namespace EVVOVEL.Tests
 			listener.Start();
 			int freePort = ((IPEndPoint)listener.LocalEndpoint).Port;
 			listener.Stop();
-			string badServer = "toast \"" + ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE + ": \n" + ResourceStringConstants.INVLALIDCHARACTERSMESSAGE + "\"";
+			string badServer = "toast \"" + ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE + ": \n" + ResourceStringConstants.INVALIDCHARACTERSMESSAGE + "\"";
 			string badUser = "toast \"" + ResourceStringConstants.LOGON_AUTHENTICATION_ERROR + "\"";
 			using (var device = new Device(tablet: true))
 			{

@@ -53,11 +53,7 @@ namespace CyvoVo
 		/// </summary>
 		public static readonly string INVALIDIP = stringManager.GetLocalizedStringFromKey("InvalidIP", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string INVALIDIPORDNSADDRESS = stringManager.GetLocalizedStringFromKey("InvalidIPOrDnsAddress", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
-		/// <summary>
-		/// The field name and the key are spelled differently here. Callers refer to the field
-		/// name, while the resources use the key "InvalidCharactersMessage".
-		/// </summary>
-		public static readonly string INVLALIDCHARACTERSMESSAGE = stringManager.GetLocalizedStringFromKey("InvalidCharactersMessage", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string INVALIDCHARACTERSMESSAGE = stringManager.GetLocalizedStringFromKey("InvalidCharactersMessage", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string OK = stringManager.GetLocalizedStringFromKey("OK", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string INVALIDFOLDERNAME = stringManager.GetLocalizedStringFromKey("InvalidFolderName", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string FOLDER = stringManager.GetLocalizedStringFromKey("Folder", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
@@ -146,11 +142,7 @@ namespace CyvoVo
 
 		public static readonly string LOGON_SUCCESSFUL = stringManager.GetLocalizedStringFromKey("LogonSuccessful", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string LOGON_AUTHENTICATION_ERROR = stringManager.GetLocalizedStringFromKey("LogonAuthenticationError", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
-		/// <summary>
-		/// The field name ends in ERRORL, while the key is "LogonConnectionTimeOutError". Callers
-		/// use the field name as it stands.
-		/// </summary>
-		public static readonly string LOGON_CONNECTION_TIMEOUT_ERRORL = stringManager.GetLocalizedStringFromKey("LogonConnectionTimeOutError", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string LOGON_CONNECTION_TIMEOUT_ERROR = stringManager.GetLocalizedStringFromKey("LogonConnectionTimeOutError", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string LOGON_SERVER_NOT_FOUND_ERROR = stringManager.GetLocalizedStringFromKey("LogonServerNotFoundError", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		/// <summary>
 		/// This field and LOGON_INCOMPATABLE_SERVER_ERROR below read two different keys
@@ -182,20 +174,17 @@ namespace CyvoVo
 		public static readonly string LOGON_DEFAULT_TITLE = stringManager.GetLocalizedStringFromKey("LogonDefaultTitle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string LOGON_PERMISSION_DENIED_ERROR = stringManager.GetLocalizedStringFromKey("LogonPermissionDeniedError", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string LOGON_PERMISSION_DENIED_TITLE = stringManager.GetLocalizedStringFromKey("LogonPermissionDeniedTitle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
-		/// <summary>
-		/// This field name has a double underscore and reads the key "NetworkConnectionLost".
-		/// </summary>
-		public static readonly string LOGON__CONNECTION_LOST_ERROR_TITLE = stringManager.GetLocalizedStringFromKey("NetworkConnectionLost", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string LOGON_CONNECTION_LOST_ERROR_TITLE = stringManager.GetLocalizedStringFromKey("NetworkConnectionLost", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string EMPTY_SERVER_MESSAGE = stringManager.GetLocalizedStringFromKey("EmptyServerText", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		/// <summary>
-		/// The EMPTY_*_TITTLE fields read keys spelled "Tittle" for server and username, but
+		/// The EMPTY_*_TITLE fields read keys spelled "Tittle" for server and username, but
 		/// "EmptyPasswordTitle" for password. Each key must match its own resource entry.
 		/// </summary>
-		public static readonly string EMPTY_SERVER_TITTLE = stringManager.GetLocalizedStringFromKey("EmptyServerTittle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string EMPTY_SERVER_TITLE = stringManager.GetLocalizedStringFromKey("EmptyServerTittle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string EMPTY_USERNAME_MESSAGE = stringManager.GetLocalizedStringFromKey("EmptyUsernameText", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
-		public static readonly string EMPTY_USERNAME_TITTLE = stringManager.GetLocalizedStringFromKey("EmptyUsernameTittle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string EMPTY_USERNAME_TITLE = stringManager.GetLocalizedStringFromKey("EmptyUsernameTittle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string EMPTY_PASSWORD_MESSAGE = stringManager.GetLocalizedStringFromKey("EmptyPasswordText", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
-		public static readonly string EMPTY_PASSWORD_TITTLE = stringManager.GetLocalizedStringFromKey("EmptyPasswordTitle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string EMPTY_PASSWORD_TITLE = stringManager.GetLocalizedStringFromKey("EmptyPasswordTitle", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string LOGON_PROGRESS_DIALOG_MESSAGE = stringManager.GetLocalizedStringFromKey("LogonProgressDialogMessage", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		/// <summary>
 		/// The key is spelled "LogonAuthenticationAlertTilte", and it must match the resources as
@@ -281,10 +270,7 @@ namespace CyvoVo
 		public static readonly string TO = stringManager.GetLocalizedStringFromKey("To", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string TRANSITION = stringManager.GetLocalizedStringFromKey("Transition", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string TIMETO = stringManager.GetLocalizedStringFromKey("TimeTo", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
-		/// <summary>
-		/// The field name is spelled TIMESEINCE, while the key is "TimeSince".
-		/// </summary>
-		public static readonly string TIMESEINCE = stringManager.GetLocalizedStringFromKey("TimeSince", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
+		public static readonly string TIMESINCE = stringManager.GetLocalizedStringFromKey("TimeSince", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string RETRY = stringManager.GetLocalizedStringFromKey("Retry", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		public static readonly string SCHEDULE = stringManager.GetLocalizedStringFromKey("Schedule", "CyvoVo.Resources", System.Globalization.CultureInfo.CurrentCulture);
 		/// <summary>

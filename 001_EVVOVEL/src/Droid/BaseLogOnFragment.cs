@@ -232,7 +232,7 @@ namespace EVVOVEL.Droid
             if (string.IsNullOrEmpty(((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text) ||
                 !FieldValidation.EvaluateIpAddressFormat(((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text))
             {
-                this.ShowToastMessage(ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE + ": \n" + ResourceStringConstants.INVLALIDCHARACTERSMESSAGE);
+                this.ShowToastMessage(ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE + ": \n" + ResourceStringConstants.INVALIDCHARACTERSMESSAGE);
             }
             else if (string.IsNullOrEmpty(((TextView)this.GetEditTextById(Resource.Id.username)).Text) ||
                      string.IsNullOrEmpty(((TextView)this.GetEditTextById(Resource.Id.password)).Text))

@@ -70,7 +70,7 @@ namespace EVVOVEL.Droid
             var okButton = alertView.FindViewById<Button>(Resource.Id.alertButton);
             var messageText = alertView.FindViewById<TextView>(Resource.Id.alertMessage);
             var titleText = alertView.FindViewById<TextView>(Resource.Id.alertTitle);
-            messageText.Text = CyvoVo.ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERRORL;
+            messageText.Text = CyvoVo.ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERROR;
             titleText.Text = CyvoVo.ResourceStringConstants.TIMEOUTTITLE;
             builder.SetView(alertView);
             okButton.Text = CyvoVo.ResourceStringConstants.OK;

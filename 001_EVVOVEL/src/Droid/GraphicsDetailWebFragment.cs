@@ -57,7 +57,7 @@ namespace EVVOVEL.Droid
             var okButton = alertView.FindViewById<Button>(Resource.Id.alertButton);
             var messageText = alertView.FindViewById<TextView>(Resource.Id.alertMessage);
             var titleText = alertView.FindViewById<TextView>(Resource.Id.alertTitle);
-            messageText.Text = ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERRORL;
+            messageText.Text = ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERROR;
             titleText.Text = ResourceStringConstants.TIMEOUTTITLE;
             builder.SetView(alertView);
             okButton.Text = ResourceStringConstants.OK;

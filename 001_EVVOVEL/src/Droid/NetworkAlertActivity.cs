@@ -38,8 +38,8 @@ namespace EVVOVEL.Droid
 
             // A request that got no answer in time has its own texts; the others are those of a
             // failed log-on.
-            string title = ResourceStringConstants.LOGON__CONNECTION_LOST_ERROR_TITLE;
-            string message = ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERRORL;
+            string title = ResourceStringConstants.LOGON_CONNECTION_LOST_ERROR_TITLE;
+            string message = ResourceStringConstants.LOGON_CONNECTION_TIMEOUT_ERROR;
             if (code != ResponseCode.ClientTimeOut)
             {
                 BaseBusiness.ProcessWebError(new BWSEventArgs { StatusCode = code }, (s, e) =>
