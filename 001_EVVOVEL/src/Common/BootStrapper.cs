@@ -50,7 +50,7 @@ namespace EVVOVEL.Common
 
         public static TrimLongNameOption TrimOption;
 
-        public static AutoLogOffOption AutomaticlogOffOption;
+        public static AutoLogOffOption AutomaticLogOffOption;
 
         public static PollRateOption PollRateOption;
 
@@ -142,7 +142,7 @@ namespace EVVOVEL.Common
 
         public static bool IsAutomaticLogOff = false;
 
-        public static char DecimalSeperator;
+        public static char DecimalSeparator;
 
         /// <summary>
         /// Both lists are stored as one string joined with '/'. A filter that itself contains '/'

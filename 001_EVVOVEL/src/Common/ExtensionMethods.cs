@@ -44,7 +44,7 @@ namespace EVVOVEL.Common
 
         /// <summary>
         /// Formats a numeric string to the chosen number of decimals, using
-        /// BootStrapper.DecimalSeperator. Null or empty input returns "". If parsing fails, the
+        /// BootStrapper.DecimalSeparator. Null or empty input returns "". If parsing fails, the
         /// error is logged and the input is returned unchanged.
         /// </summary>
         public static string ToDoubleFormatted(this String number, DecimalOption decimalOption)
@@ -66,7 +66,7 @@ namespace EVVOVEL.Common
                     {
                         // With All, the text is not parsed; only '.' is swapped for the separator.
                         if (decimalOption == DecimalOption.All)
-                            formattedString = number.Replace('.', BootStrapper.DecimalSeperator);
+                            formattedString = number.Replace('.', BootStrapper.DecimalSeparator);
                         else
                             formattedString = TruncateDecimalValues(number, decimalOption);
                     }
@@ -90,7 +90,7 @@ namespace EVVOVEL.Common
         {
             char[] splitter = { 'e', 'E' };
             string[] numStr = number.Split(splitter);
-            numStr[0] = numStr[0].Replace(BootStrapper.DecimalSeperator, '.');
+            numStr[0] = numStr[0].Replace(BootStrapper.DecimalSeparator, '.');
             return TruncateDecimalValues(numStr[0], decimalOption) + "E" + numStr[1];
         }
 
@@ -100,7 +100,7 @@ namespace EVVOVEL.Common
             int places = 0;
             // The local separator is normalised to '.' so that the invariant-culture parse accepts
             // the text.
-            number = number.Replace(BootStrapper.DecimalSeperator, '.');
+            number = number.Replace(BootStrapper.DecimalSeparator, '.');
             double num = Convert.ToDouble(number, CultureInfo.InvariantCulture);
 
             switch (decimalOption)
@@ -128,7 +128,7 @@ namespace EVVOVEL.Common
 
             // Any '.' in the result is swapped for the separator so the output shows the user's
             // decimal mark.
-            return formattedString.Replace('.', BootStrapper.DecimalSeperator);
+            return formattedString.Replace('.', BootStrapper.DecimalSeparator);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace EVVOVEL.Droid
 			// itself selects imperial units; any other value selects metric.
 			BootStrapper.UsesMetricSystem = (object)UnitLocale.getDefault() == (object)UnitLocale.Imperial ? false : true;
 			// Read once at launch from the default locale.
-			BootStrapper.DecimalSeperator = new Java.Text.DecimalFormatSymbols().DecimalSeparator;
+			BootStrapper.DecimalSeparator = new Java.Text.DecimalFormatSymbols().DecimalSeparator;
 		}
 
 		public override void OnTerminate()

@@ -138,17 +138,17 @@ namespace EVVOVEL.Droid
                     // The chosen option's integer value indexes AutoLogOffValues, so that list
                     // must hold an entry for every option value. Example: an entry of 5 with 7
                     // minutes away gives 7 > 5, so the user is logged off.
-                    bool isTimeDifference = elapsedTimeSpan.TotalMinutes > SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticlogOffOption];
+                    bool isTimeDifference = elapsedTimeSpan.TotalMinutes > SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticLogOffOption];
                     // The Direct option logs off on any return from the background, whatever the
                     // elapsed time.
-                    bool wasUserEvent = BootStrapper.AutomaticlogOffOption == AutoLogOffOption.Direct;
+                    bool wasUserEvent = BootStrapper.AutomaticLogOffOption == AutoLogOffOption.Direct;
 
                     Logger.Verbose("wasUserEvent: " + wasUserEvent + " isTimeDifference: " + isTimeDifference);
 
                     // Polling resumes by default and is switched off again only if the log-off
                     // below happens.
                     BootStrapper.AlarmPollingNotAllowed = false;
-                    if (BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Never && (wasUserEvent || isTimeDifference))
+                    if (BootStrapper.AutomaticLogOffOption != AutoLogOffOption.Never && (wasUserEvent || isTimeDifference))
                     {
                         BootStrapper.IsAutomaticLogOff = true;
                         UIHelper.LogOff(this);

@@ -764,12 +764,12 @@ namespace EVVOVEL.Droid
             {
                 //Start the activity dialog only for the tablet.
                 Intent i = new Intent(Activity, typeof(SavedSearchViewActivityDialog));
-                this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCRESQUESTCODE);
+                this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCHREQUESTCODE);
             }
             else
             {
                 Intent i = new Intent(Activity, typeof(SavedSearchViewActivity));
-                this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCRESQUESTCODE);
+                this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCHREQUESTCODE);
             }          
         }
 
@@ -1181,12 +1181,12 @@ namespace EVVOVEL.Droid
                 {
                     //Start the activity dialog only for the tablet.
                     Intent i = new Intent(Activity, typeof(SavedSearchViewActivityDialog));
-                    this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCRESQUESTCODE);
+                    this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCHREQUESTCODE);
                 }
                 else//Phone activity
                 {
                     Intent i = new Intent(Activity, typeof(SavedSearchViewActivity));
-                    this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCRESQUESTCODE);
+                    this.StartActivityForResult(i, ArgumentConstants.SAVEDSEARCHREQUESTCODE);
                 }
             }
             else
@@ -1225,7 +1225,7 @@ namespace EVVOVEL.Droid
         /// <param name="data"></param>
         public override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
-            if (requestCode == ArgumentConstants.SAVEDSEARCRESQUESTCODE)
+            if (requestCode == ArgumentConstants.SAVEDSEARCHREQUESTCODE)
             {
                 if ((int)resultCode == (int)Result.Ok)
                 {

@@ -574,7 +574,7 @@ namespace EVVOVEL.Droid
         public static string SEARCHDATA = "SEARCHDATA";
         public static string UIRESPONSE = "Uiresponse";
         public static int ALERTRESPONSECODE = 111;
-        public static int SAVEDSEARCRESQUESTCODE = 777;
+        public static int SAVEDSEARCHREQUESTCODE = 777;
         public static string SETRESULT = "setresult";
     }
  }

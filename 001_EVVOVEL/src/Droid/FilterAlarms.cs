@@ -144,14 +144,14 @@ namespace EVVOVEL.Droid
                 {
                     var timespan = System.DateTime.Now.Subtract(BootStrapper.AutomaticLogOffTimeStamp);
 
-                    if (BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Direct &&
-                        BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Never &&
-                        timespan.TotalMinutes > DataAccess.SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticlogOffOption])
+                    if (BootStrapper.AutomaticLogOffOption != DataAccess.AutoLogOffOption.Direct &&
+                        BootStrapper.AutomaticLogOffOption != DataAccess.AutoLogOffOption.Never &&
+                        timespan.TotalMinutes > DataAccess.SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticLogOffOption])
                     {
                         UIHelper.LogOff(this);
                     }
-                    else if (BootStrapper.AutomaticlogOffOption == DataAccess.AutoLogOffOption.Direct &&
-                            BootStrapper.AutomaticlogOffOption != DataAccess.AutoLogOffOption.Never)
+                    else if (BootStrapper.AutomaticLogOffOption == DataAccess.AutoLogOffOption.Direct &&
+                            BootStrapper.AutomaticLogOffOption != DataAccess.AutoLogOffOption.Never)
                     {
                         UIHelper.LogOff(this);
                     }

@@ -155,7 +155,7 @@ namespace EVVOVEL.Droid
             else
             {
                 // The shown value uses the device's decimal separator; the server takes '.'.
-                value = valueEdit.Text.Trim().Replace(BootStrapper.DecimalSeperator, '.');
+                value = valueEdit.Text.Trim().Replace(BootStrapper.DecimalSeparator, '.');
                 double number;
                 bool isNumeric = pointModel.ModelType == ModelType.AnalogPoint || pointModel.ModelType == ModelType.MultistatePoint;
                 if (value.Length == 0 || (isNumeric && !double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)))

@@ -49,7 +49,7 @@ namespace EVVOVEL.Droid
                     (int)BootStrapper.TrimOption, i => BootStrapper.TrimOption = (TrimLongNameOption)i);
                 SetUpSpinner(Resource.Id.settingsBackgroundLogOffSpinner, Enum.GetValues(typeof(AutoLogOffOption)).Length,
                     i => settingsData.GetAutoLogOffOptionText((AutoLogOffOption)i),
-                    (int)BootStrapper.AutomaticlogOffOption, i => BootStrapper.AutomaticlogOffOption = (AutoLogOffOption)i);
+                    (int)BootStrapper.AutomaticLogOffOption, i => BootStrapper.AutomaticLogOffOption = (AutoLogOffOption)i);
                 SetUpSpinner(Resource.Id.settingsPollRateSpinner, Enum.GetValues(typeof(PollRateOption)).Length,
                     i => settingsData.GetPollRateOptionText((PollRateOption)i),
                     (int)BootStrapper.PollRateOption, i => BootStrapper.PollRateOption = (PollRateOption)i);

@@ -255,13 +255,13 @@ namespace EVVOVEL.Droid
                 {
                     TimeSpan timeElapsedInBackground = DateTime.Now.Subtract(BootStrapper.AutomaticLogOffTimeStamp);
 
-                    if ((BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Direct) &&
-                        (BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Never) &&
-                        timeElapsedInBackground.TotalMinutes > SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticlogOffOption])
+                    if ((BootStrapper.AutomaticLogOffOption != AutoLogOffOption.Direct) &&
+                        (BootStrapper.AutomaticLogOffOption != AutoLogOffOption.Never) &&
+                        timeElapsedInBackground.TotalMinutes > SettingsData.AutoLogOffValues[(int)BootStrapper.AutomaticLogOffOption])
                     {
                         UIHelper.LogOff(this);
                     }
-                    else if (BootStrapper.AutomaticlogOffOption == AutoLogOffOption.Direct && BootStrapper.AutomaticlogOffOption != AutoLogOffOption.Never)
+                    else if (BootStrapper.AutomaticLogOffOption == AutoLogOffOption.Direct && BootStrapper.AutomaticLogOffOption != AutoLogOffOption.Never)
                     {
                         UIHelper.LogOff(this);
                     }

@@ -390,7 +390,7 @@ namespace EVVOVEL.Common.Business
                         {
                             // The value is normalised to a '.' decimal point before conversion.
                             // With ',' as the separator, "21,5" becomes "21.5".
-                            var converted = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeperator, '.'),
+                            var converted = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeparator, '.'),
                                                 item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                             item.ConvertedUnit = converted.UnitWithoutPrefix;
                             item.DisplayValue = converted.Value;

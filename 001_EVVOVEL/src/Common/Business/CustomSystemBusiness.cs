@@ -800,7 +800,7 @@ namespace EVVOVEL.Common.Business
                         CultureInfo usCulture = new CultureInfo("en-GB");
                         // The device decimal separator is replaced with '.' before conversion. The
                         // target is SI or English, depending on the user setting.
-                        var convertedValue = UnitConversion.Convert(retrievedItem.Value.Replace(BootStrapper.DecimalSeperator, '.'), retrievedItem.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
+                        var convertedValue = UnitConversion.Convert(retrievedItem.Value.Replace(BootStrapper.DecimalSeparator, '.'), retrievedItem.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                         retrievedItem.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                         retrievedItem.DisplayValue = convertedValue.Value.ToDoubleFormatted(BootStrapper.DecimalOption);
                     }
@@ -968,7 +968,7 @@ namespace EVVOVEL.Common.Business
                 if (!String.IsNullOrEmpty(model.Value))
                 {
                     CultureInfo usCulture = new CultureInfo("en-GB");
-                    var convertedValue = UnitConversion.Convert(model.Value.Replace(BootStrapper.DecimalSeperator, '.'), model.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
+                    var convertedValue = UnitConversion.Convert(model.Value.Replace(BootStrapper.DecimalSeparator, '.'), model.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                     model.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                     // Unlike the other conversions, DisplayValue here is the raw converted string,
                     // without decimal formatting.
@@ -1035,7 +1035,7 @@ namespace EVVOVEL.Common.Business
                 CultureInfo usCulture = new CultureInfo("en-GB");
                 if (!String.IsNullOrEmpty(item.Value))
                 {
-                    var convertedValue = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeperator, '.'), item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
+                    var convertedValue = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeparator, '.'), item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                     item.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                     var displayValue = double.Parse(convertedValue.Value, CultureInfo.InvariantCulture);
                     // ToString uses the current culture, so the separator is normalised before
@@ -1045,12 +1045,12 @@ namespace EVVOVEL.Common.Business
                     {
                         if (!item.DisplayValue.Contains('e') && !item.DisplayValue.Contains('E'))
                         {
-                            item.DisplayValue = item.DisplayValue.Replace(BootStrapper.DecimalSeperator, '.');
+                            item.DisplayValue = item.DisplayValue.Replace(BootStrapper.DecimalSeparator, '.');
                             item.DisplayValue = item.DisplayValue.ToDoubleFormatted(DecimalOption.None); ;
                         }
                         else
                         {
-                            convertedValue.Value = convertedValue.Value.Replace(BootStrapper.DecimalSeperator, '.');
+                            convertedValue.Value = convertedValue.Value.Replace(BootStrapper.DecimalSeparator, '.');
                             string str = double.Parse(convertedValue.Value, CultureInfo.InvariantCulture).ToString("#");
                             // When a value printed as plain digits runs past twenty characters, it
                             // is shown as blank.

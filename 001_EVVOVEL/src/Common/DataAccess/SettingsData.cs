@@ -140,7 +140,7 @@ namespace EVVOVEL.Common.DataAccess
             var userSettingsManager = UserSettingsManager.GetInstance(BootStrapper.AppName);
             BootStrapper.DefaultTabOption = (DefaultTabOption)userSettingsManager.GetInt(DefaultTabOnLoginKey, (int)DefaultTabOption.Alarm);
             BootStrapper.TrimOption = (TrimLongNameOption)userSettingsManager.GetInt(TrimOptionKey, (int)TrimLongNameOption.Middle);
-            BootStrapper.AutomaticlogOffOption = (AutoLogOffOption)userSettingsManager.GetInt(AutoLogOffOptionKey, (int)AutoLogOffOption.FiveMin);
+            BootStrapper.AutomaticLogOffOption = (AutoLogOffOption)userSettingsManager.GetInt(AutoLogOffOptionKey, (int)AutoLogOffOption.FiveMin);
             BootStrapper.PollRateOption = (PollRateOption)userSettingsManager.GetInt(PollRateOptionKey, (int)PollRateOption.FiveSec);
             BootStrapper.DecimalOption = (DecimalOption)userSettingsManager.GetInt(DecimalOptionKey, (int)DecimalOption.TwoPlaces);
             BootStrapper.ShouldShowHeaderName = userSettingsManager.GetBoolean(ShouldShowHeaderKey, false);
@@ -156,7 +156,7 @@ namespace EVVOVEL.Common.DataAccess
             var userSettingsManager = UserSettingsManager.GetInstance(BootStrapper.AppName);
             userSettingsManager.PutInt(DefaultTabOnLoginKey, (int)BootStrapper.DefaultTabOption);
             userSettingsManager.PutInt(TrimOptionKey, (int)BootStrapper.TrimOption);
-            userSettingsManager.PutInt(AutoLogOffOptionKey, (int)BootStrapper.AutomaticlogOffOption);
+            userSettingsManager.PutInt(AutoLogOffOptionKey, (int)BootStrapper.AutomaticLogOffOption);
             userSettingsManager.PutInt(PollRateOptionKey, (int)BootStrapper.PollRateOption);
             userSettingsManager.PutInt(DecimalOptionKey, (int)BootStrapper.DecimalOption);
             userSettingsManager.PutBoolean(ShouldShowHeaderKey, BootStrapper.ShouldShowHeaderName);
