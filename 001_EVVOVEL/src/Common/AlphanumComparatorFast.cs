@@ -136,9 +136,7 @@ namespace EVVOVEL.Common
                         AlarmEventModel baseModel1 = x as AlarmEventModel;
                         AlarmEventModel baseModel2 = y as AlarmEventModel;
 
-                        string upper = baseModel1.Message;
-                        string comand = baseModel2.Message;
-                        compareResult = StringComparison(upper, comand);
+                        compareResult = StringComparison(baseModel1.Message, baseModel2.Message);
                     }
                     break;
                 case SortType.AlarmSourceName:
@@ -146,17 +144,13 @@ namespace EVVOVEL.Common
                         AlarmEventModel baseModel1 = x as AlarmEventModel;
                         AlarmEventModel baseModel2 = y as AlarmEventModel;
 
-                        string upper = baseModel1.SourceName;
-                        string comand = baseModel2.SourceName;
-                        compareResult = StringComparison(upper, comand);
+                        compareResult = StringComparison(baseModel1.SourceName, baseModel2.SourceName);
                     }
                     break;
 
                 case SortType.CustomSystemTreeView:
                     {
-                        string upper = x.Name;
-                        string comand = y.Name;
-                        compareResult = StringComparison(upper,comand);
+                        compareResult = StringComparison(x.Name, y.Name);
                     }
                     break;
 

@@ -119,7 +119,7 @@ namespace EVVOVEL.Common
                 case DecimalOption.None:
                     // With places = 0 the value is rounded to a whole number, using banker's
                     // rounding: 2.5 becomes 2 and 3.5 becomes 4.
-                    formattedString = Math.Round(Convert.ToDouble(num, CultureInfo.InvariantCulture), places).ToString(myCulture);
+                    formattedString = Math.Round(num, places).ToString(myCulture);
                     break;
                 case DecimalOption.All:
                     formattedString = num.ToString(CultureInfo.InvariantCulture);

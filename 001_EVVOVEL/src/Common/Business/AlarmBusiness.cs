@@ -235,14 +235,14 @@ namespace EVVOVEL.Common.Business
         //Sets alarm timer to run the agent's alarm polling method
         public static void SetupAlarmTimer()
         {
-            ISBOAgent sBOAgent = SBOAgentFactory.CreateSBOAgent(SBOAgentType.BWSAgent);
+            ISBOAgent sboAgent = SBOAgentFactory.CreateSBOAgent(SBOAgentType.BWSAgent);
 
             if (BootStrapper.alarmTimer == null)
                 BootStrapper.alarmTimer = new ObmedorTimer();
 
             // This starts the same shared timer as StartAlarmPolling, but with the agent's own
             // polling method. Calling both on one timer leaves whichever ran last.
-            BootStrapper.alarmTimer.Start(SettingsData.PollRateValues[(int)BootStrapper.PollRateOption], sBOAgent.GetAlarmPollingMethod());
+            BootStrapper.alarmTimer.Start(SettingsData.PollRateValues[(int)BootStrapper.PollRateOption], sboAgent.GetAlarmPollingMethod());
         }
 
         public static void AcknowledgeAlarms(object[] ids, UIEventHandler uiEventHandler)
@@ -575,15 +575,15 @@ namespace EVVOVEL.Common.Business
 
                 alarmContainer = SortAlarmsByStates(alarmEvents);
 
-                AlarmContainerModel filtered_alarmContainer = new AlarmContainerModel();
+                AlarmContainerModel filteredAlarmContainer = new AlarmContainerModel();
                 // The handler is called once per page. Only the unfiltered response carries the
                 // HTTP status.
                 if (isAlarmFilterEnabledFromUser)
                 {
-                    filtered_alarmContainer = FilterAlarms();
+                    filteredAlarmContainer = FilterAlarms();
 
-                    UIResponseArgs response = new UIResponseArgs(filtered_alarmContainer);
-                    response.AlarmCount = filtered_alarmContainer.NormalAlarms.Count;
+                    UIResponseArgs response = new UIResponseArgs(filteredAlarmContainer);
+                    response.AlarmCount = filteredAlarmContainer.NormalAlarms.Count;
                     uiEventHandler.Invoke(null, response);
                 }
                 else
@@ -651,13 +651,13 @@ namespace EVVOVEL.Common.Business
                 
                 alarmContainer = SortAlarmsByStates(updatedAlarmEvents);
 
-                AlarmContainerModel filtered_alarmContainer = new AlarmContainerModel();
+                AlarmContainerModel filteredAlarmContainer = new AlarmContainerModel();
                 if (isAlarmFilterEnabledFromUser)
                 {
-                    filtered_alarmContainer = FilterAlarms();
+                    filteredAlarmContainer = FilterAlarms();
 
-                    UIResponseArgs response = new UIResponseArgs(filtered_alarmContainer);
-                    response.AlarmCount = filtered_alarmContainer.NormalAlarms.Count;
+                    UIResponseArgs response = new UIResponseArgs(filteredAlarmContainer);
+                    response.AlarmCount = filteredAlarmContainer.NormalAlarms.Count;
 
                     //Invoke Alarm page to refresh constantly so that we can manupulate while on the page
                     uiEventHandler.Invoke(null, response);

@@ -122,9 +122,8 @@ namespace EVVOVEL.Common.Business
             // so ids shorter than three characters throw here. Android escapes the id first, while
             // iOS passes it unescaped with a pre-encoded path prefix.
             encodedScheduleId = encodedScheduleId.Remove(0, 3);
-            var ServerName = BootStrapper.ServerName;
             // The URL is always https and is built from the current BootStrapper.ServerName.
-            var builder = new StringBuilder("https://").Append(ServerName);
+            var builder = new StringBuilder("https://").Append(BootStrapper.ServerName);
             builder.Append(serverUrlAddress).Append(encodedScheduleId);
             return builder;
         }
@@ -140,7 +139,7 @@ namespace EVVOVEL.Common.Business
             }
             // The poll interval is looked up from the settings table by the selected poll rate
             // option.
-            BootStrapper.pollTimer.Start((int)SettingsData.PollRateValues[(int)BootStrapper.PollRateOption], pollCustomSystem);
+            BootStrapper.pollTimer.Start(SettingsData.PollRateValues[(int)BootStrapper.PollRateOption], pollCustomSystem);
         }
 
         public static void StopCustomPollTimer()
@@ -175,7 +174,7 @@ namespace EVVOVEL.Common.Business
                 // requested in descending order. Older versions get the ascending order.
                 if (BootStrapper.SBOVersion >= 1.6)
                 {
-                    FetchTrendsInDescedingOrder(trendsDataQuery, uiHandler);
+                    FetchTrendsInDescendingOrder(trendsDataQuery, uiHandler);
                 }
                 else
                 {
@@ -207,7 +206,7 @@ namespace EVVOVEL.Common.Business
             });
         }
 
-        private static void FetchTrendsInDescedingOrder(TrendsDataQueryModel trendsDataQuery, UIEventHandler uiHandler)
+        private static void FetchTrendsInDescendingOrder(TrendsDataQueryModel trendsDataQuery, UIEventHandler uiHandler)
         {
             List<BaseModel> trendRecords = null;
             SBOHelper.GetHistory(trendsDataQuery.TrendModelId, trendsDataQuery.TrendMoreDataRef,
@@ -231,7 +230,7 @@ namespace EVVOVEL.Common.Business
                 using (var trendsData = new TrendsData())
                 {
                     // The page is selected by the query's sequence number and trend count.
-                    trendRecords = trendsData.FetchTrendPageDate(trendsDataQuery.GuidSequenceNumber, trendsDataQuery.CountOfTrends);
+                    trendRecords = trendsData.FetchTrendPageData(trendsDataQuery.GuidSequenceNumber, trendsDataQuery.CountOfTrends);
                 }
                 uiHandler.Invoke(null, new UIResponseArgs(trendRecords));
             }
@@ -282,8 +281,7 @@ namespace EVVOVEL.Common.Business
                 {
                     trendsData.InsertTrends(trendRecords);
                 }
-                UIResponseArgs uiResponseArgs = new UIResponseArgs(trendRecords);
-                uiHandler.Invoke(null, uiResponseArgs);
+                uiHandler.Invoke(null, new UIResponseArgs(trendRecords));
             }
         }
 
@@ -381,7 +379,7 @@ namespace EVVOVEL.Common.Business
                 List<ItemModel> responseItemsImmediate = XMLParser.ParseGetItemsResponse(e.BWSResponse, itemType);
                 var sortedFolderItems = new List<BaseModel>();
                 var sortedTrendsPointItems = new List<BaseModel>();
-                var listOfDevideStatusIds = new Dictionary<string, string>();
+                var listOfDeviceStatusIds = new Dictionary<string, string>();
 
                 var version = responseItemsImmediate.Find(item => item.Description == "SWVersion");
                 foreach (var model in containerItems)
@@ -397,7 +395,7 @@ namespace EVVOVEL.Common.Business
                         statusId = "11" + statusId.Substring(2);
                         // Add throws on a duplicate key. The catch below then logs it and hands
                         // the container items to the handler.
-                        listOfDevideStatusIds.Add(statusId, model.Id);
+                        listOfDeviceStatusIds.Add(statusId, model.Id);
                     }
 
                     if ((model as ItemModel).ModelType == ModelType.Server)
@@ -407,14 +405,14 @@ namespace EVVOVEL.Common.Business
                         // Servers report their status through "/DESCR" and devices through
                         // "/Status". Both are matched back the same way.
                         statusId = "11" + statusId.Substring(2);
-                        listOfDevideStatusIds.Add(statusId, model.Id);
+                        listOfDeviceStatusIds.Add(statusId, model.Id);
 
                     }
                 }
 
                 // With no immediate values and no device status to fetch, only the sort is applied
                 // before the result goes to the UI.
-                if (responseItemsImmediate.Count == 0 && listOfDevideStatusIds.Keys.Count == 0)
+                if (responseItemsImmediate.Count == 0 && listOfDeviceStatusIds.Keys.Count == 0)
                 {
                     List<BaseModel> sortedContainerItems = SortServerObjects(containerItems);
                     uiHandler.Invoke(null, new UIResponseArgs(sortedContainerItems));
@@ -491,9 +489,9 @@ namespace EVVOVEL.Common.Business
 
                 sortedFolderItems.AddRange(sortedTrendsPointItems);
 
-                if (listOfDevideStatusIds.Keys.Count > 0)
+                if (listOfDeviceStatusIds.Keys.Count > 0)
                 {
-                    SBOHelper.GetValues(listOfDevideStatusIds.Keys.ToArray(), (sender, args) =>
+                    SBOHelper.GetValues(listOfDeviceStatusIds.Keys.ToArray(), (sender, args) =>
                    {
                        if (args.StatusCode != ResponseCode.OK)
                        {
@@ -507,7 +505,7 @@ namespace EVVOVEL.Common.Business
                        foreach (PointModel responseStatusItem in XMLParser.ParseGetValuesResponse(args.BWSResponse))
                        {
                            string deviceId;
-                           listOfDevideStatusIds.TryGetValue(responseStatusItem.Id, out deviceId);
+                           listOfDeviceStatusIds.TryGetValue(responseStatusItem.Id, out deviceId);
                            // An unknown status id leaves deviceId null. The query then finds
                            // nothing and the status is skipped.
                            var containerItem = sortedFolderItems.Where(i => i.Id == deviceId).ToList();
@@ -606,7 +604,7 @@ namespace EVVOVEL.Common.Business
                     uiHandler.Invoke(null, new UIResponseArgs());
                     return;
                 }
-                ParseSetValeResponse(e, null, value, forceState, uiHandler);
+                ParseSetValueResponse(e, null, value, forceState, uiHandler);
 
 
             });
@@ -622,12 +620,12 @@ namespace EVVOVEL.Common.Business
                     uiHandler.Invoke(null, new UIResponseArgs());
                     return;
                 }
-                ParseSetValeResponse(e, containerItemId, value, forceState, uiHandler);
+                ParseSetValueResponse(e, containerItemId, value, forceState, uiHandler);
 
             });
         }
 
-        private static void ParseSetValeResponse(BWSEventArgs e, string containerItemId, string value, int forceState, UIEventHandler uiHandler)
+        private static void ParseSetValueResponse(BWSEventArgs e, string containerItemId, string value, int forceState, UIEventHandler uiHandler)
         {
             var setValueResponse = XMLParser.ParseSetValueResponse(e.BWSResponse);
             // Both the "id" and the "state" keys must be present in the parsed response, or the
@@ -653,8 +651,7 @@ namespace EVVOVEL.Common.Business
                     {
                         // The force state the caller asked for becomes the cached point state, not
                         // a value read back from the server.
-                        ValueItemState status = (ValueItemState)forceState;
-                        pointModel.State = status;
+                        pointModel.State = (ValueItemState)forceState;
                     }
                 }
                 // The whole list is written back so the cache matches the edit.
@@ -687,8 +684,7 @@ namespace EVVOVEL.Common.Business
                         // an error.
                         if (BootStrapper.SBOVersion != 0)
                         {
-                            var pathId = empty;
-                            SBOHelper.GetCustomId(pathId, (sender, e) =>
+                            SBOHelper.GetCustomId(empty, (sender, e) =>
                             {
                                 if (e.StatusCode != ResponseCode.OK)
                                 {
@@ -710,16 +706,16 @@ namespace EVVOVEL.Common.Business
                                 }
                                 // The custom view folder is found by its display name "Custom
                                 // View".
-                                var systemViewFolder = itemModels.Where(i => (i as ItemModel).Name == "Custom View").ToList();
+                                var customViewFolder = itemModels.Where(i => (i as ItemModel).Name == "Custom View").ToList();
                                 ;
-                                if (systemViewFolder.Count == 0)
+                                if (customViewFolder.Count == 0)
                                 {
                                     //make empty again
                                     BootStrapper.CurrentCustomViewId = string.Empty;
                                 }
                                 else
                                 {
-                                    BootStrapper.CurrentCustomViewId = (systemViewFolder[0] as ItemModel).Id;
+                                    BootStrapper.CurrentCustomViewId = (customViewFolder[0] as ItemModel).Id;
                                 }
                                 
                                 // Alarm colours are loaded last because their path is built from
@@ -797,7 +793,7 @@ namespace EVVOVEL.Common.Business
                 {
                     if (!String.IsNullOrEmpty(retrievedItem.Value))
                     {
-                        CultureInfo usCulture = new CultureInfo("en-GB");
+                        CultureInfo ukCulture = new CultureInfo("en-GB");
                         // The device decimal separator is replaced with '.' before conversion. The
                         // target is SI or English, depending on the user setting.
                         var convertedValue = UnitConversion.Convert(retrievedItem.Value.Replace(BootStrapper.DecimalSeparator, '.'), retrievedItem.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
@@ -967,7 +963,7 @@ namespace EVVOVEL.Common.Business
             {
                 if (!String.IsNullOrEmpty(model.Value))
                 {
-                    CultureInfo usCulture = new CultureInfo("en-GB");
+                    CultureInfo ukCulture = new CultureInfo("en-GB");
                     var convertedValue = UnitConversion.Convert(model.Value.Replace(BootStrapper.DecimalSeparator, '.'), model.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);
                     model.ConvertedUnit = convertedValue.UnitWithoutPrefix;
                     // Unlike the other conversions, DisplayValue here is the raw converted string,
@@ -1032,7 +1028,7 @@ namespace EVVOVEL.Common.Business
                 return;
             try
             {
-                CultureInfo usCulture = new CultureInfo("en-GB");
+                CultureInfo ukCulture = new CultureInfo("en-GB");
                 if (!String.IsNullOrEmpty(item.Value))
                 {
                     var convertedValue = UnitConversion.Convert(item.Value.Replace(BootStrapper.DecimalSeparator, '.'), item.Unit, BootStrapper.UsesMetricSystem ? UnitTypeSystem.SI : UnitTypeSystem.US);

@@ -24,9 +24,9 @@ namespace EVVOVEL.Common.Business
 			SBOAgentFactory.CreateSBOAgent(SBOAgentType.BWSAgent).GetSBOContainerItemsImmediate(id, receivedResponse);
 		}
 
-		public static void GetSBOVersionFromEWSAndStoreIt(BWSEventHandler BWSEventHandler)
+		public static void GetSBOVersionFromEWSAndStoreIt(BWSEventHandler receivedResponse)
 		{
-			SBOAgentFactory.CreateSBOAgent(SBOAgentType.EWSAgent).GetSBOVersionAndStoreIt(BWSEventHandler);
+			SBOAgentFactory.CreateSBOAgent(SBOAgentType.EWSAgent).GetSBOVersionAndStoreIt(receivedResponse);
 		}
 
 		public static void GetCustomId(object[] array, BWSEventHandler receivedResponse)

@@ -194,10 +194,10 @@ namespace EVVOVEL.Common.DataAccess
             return retVal;
         }
 
-        private List<PrioritiesModel> Deserialize(string theStringPassed)
+        private List<PrioritiesModel> Deserialize(string json)
         {
             List<PrioritiesModel> outputObject;
-            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(theStringPassed)))
+            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
             {
                 var deserializer = new DataContractJsonSerializer(typeof(List<PrioritiesModel>));
                 ms.Position = 0;

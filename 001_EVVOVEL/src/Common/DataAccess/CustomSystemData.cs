@@ -116,9 +116,7 @@ namespace EVVOVEL.Common.DataAccess
             fileName = fileName.Replace(" ", "_");
             fileName = fileName.Replace("+", "_");
 
-            var filePath = System.IO.Path.Combine(pathToSave, fileName);
-
-            return filePath;
+            return System.IO.Path.Combine(pathToSave, fileName);
         }
 
         private static List<BaseModel> ReadFromFile(string parentId)
@@ -173,7 +171,7 @@ namespace EVVOVEL.Common.DataAccess
             try
             {
                 //Sometime these items are ordered based on how they are sent. So it is important that we have this parentid instead of an already built up parent id
-                var parentId = ((BaseModel)items[0] as ItemModel).ContainerItemId;
+                var parentId = (items[0] as ItemModel).ContainerItemId;
 
                 // Every item is stamped with the same local time of this insert.
                 items.ToList().ForEach(c =>
@@ -189,15 +187,9 @@ namespace EVVOVEL.Common.DataAccess
             }
             return true;
         }
-        /// <summary>
-        /// The argument is used as the parent id of the cache file, not as SQL.
-        /// </summary>
-        public static List<BaseModel> GetCustomSystem(string whereClause)
+        public static List<BaseModel> GetCustomSystem(string parentId)
         {
-            var itemsReturned = new List<BaseModel>();
-            itemsReturned = ReadFromFile(whereClause);
-
-            return itemsReturned;
+            return ReadFromFile(parentId);
         }
     }
 }

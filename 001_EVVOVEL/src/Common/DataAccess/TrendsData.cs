@@ -121,7 +121,7 @@ namespace EVVOVEL.Common.DataAccess
         }
 
         //Calling this method from a different context where we dont need history guid as the call has to be not dependent on historyguid
-        public List<BaseModel> FetchTrendPageDate(Guid historyGuid, int pageSize = 1000)
+        public List<BaseModel> FetchTrendPageData(Guid historyGuid, int pageSize = 1000)
         {
             List<BaseModel> history = new List<BaseModel>();
             try

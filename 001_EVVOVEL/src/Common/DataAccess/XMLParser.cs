@@ -205,7 +205,7 @@ namespace EVVOVEL.Common.DataAccess
 
         static List<BaseModel> ExtractAlarmItems(IEnumerable<XElement> alarmItemElements, string containerId, string containerName)
         {
-            XName bwsv081 = BWSv081 + "ValueItemId";
+            XName valueItemIdName = BWSv081 + "ValueItemId";
             var baseXmlModelList = new List<BaseModel>();
 
             foreach (XElement alarmItem in alarmItemElements)
@@ -220,19 +220,17 @@ namespace EVVOVEL.Common.DataAccess
                 int alarmStateInteger = 4;
                 if (!string.IsNullOrWhiteSpace(alarmStateString))
                     int.TryParse(alarmStateString, out alarmStateInteger);
-                var valueItemId = (string)alarmItem.Element(bwsv081);
+                var valueItemId = (string)alarmItem.Element(valueItemIdName);
                 // The item id is the last '/' segment of ValueItemId, so "a/b/c" gives "c". An id
                 // with no '/' is used whole. A missing ValueItemId makes Split throw, and the
                 // surrounding catch then drops the whole response.
                 var itemIdArray = valueItemId.Split('/');
                 var itemId = (string)itemIdArray.GetValue(itemIdArray.Length - 1);
 
-				int type = (int)ModelType.AlarmPoint;
-
 				var alarmState = (AlarmState)alarmStateInteger;
 				// The alarm model is tied to the requested container through containerId and
 				// containerName.
-				var m = new AlarmModel((ModelType)type, id, name, description, containerId, containerName, alarmState, "", "", "", "", "", valueItemId, itemId);
+				var m = new AlarmModel(ModelType.AlarmPoint, id, name, description, containerId, containerName, alarmState, "", "", "", "", "", valueItemId, itemId);
 				baseXmlModelList.Add(m);
 			}
 
@@ -241,7 +239,7 @@ namespace EVVOVEL.Common.DataAccess
 
 		static List<BaseModel> ExtractHistoryItems(IEnumerable<XElement> historyItemElements, string containerId, string containerName)
 		{
-			XName bwsv081 = BWSv081 + "ValueItemId";
+			XName valueItemIdName = BWSv081 + "ValueItemId";
 			var baseXmlModelList = new List<BaseModel>();
 
 			foreach (XElement historyItem in historyItemElements)
@@ -250,7 +248,7 @@ namespace EVVOVEL.Common.DataAccess
 				var name = (string)historyItem.Element(Name);
 				var description = (string)historyItem.Element(Description);
 				var type = (string)historyItem.Element(Type);
-				var valueItemId = (string)historyItem.Element(bwsv081);
+				var valueItemId = (string)historyItem.Element(valueItemIdName);
 				var itemIdArray = valueItemId.Split('/');
 				var itemId = (string)itemIdArray.GetValue(itemIdArray.Length - 1);
 
@@ -447,9 +445,7 @@ namespace EVVOVEL.Common.DataAccess
             pm.DisplayValue = pm.Value;
             pm.State = valueItemState;
             pm.Unit = (string)valueItem.Element(bwsv081 + "Unit");
-            var itemModelItem = ModelTypeConversion.ConvertedModelType((string)valueItem.Element(bwsv081 + "Type"));
-
-            pm.ModelType = itemModelItem;
+            pm.ModelType = ModelTypeConversion.ConvertedModelType((string)valueItem.Element(bwsv081 + "Type"));
 
             IEnumerable<XElement> enums = valueItem.Descendants(bwsv081 + "Enums").Elements(bwsv081 + "Enum");
             XName bwsv081enumValue = bwsv081 + "Value";
@@ -557,8 +553,8 @@ namespace EVVOVEL.Common.DataAccess
                 {
                     var pm = new PointModel(ModelType.Point, idValue, "", "", "", "", valueValue, "", valueItemState, false, false, false, regExp, isObjectProperty);
                     pm.EnumDictionary = new Dictionary<string, string>();
-                    IEnumerable<XElement> enumss = valueItem.Descendants(bwsv081 + "Enums").Elements(bwsv081 + "Enum");
-                    foreach (var xEnum in enumss)
+                    IEnumerable<XElement> enumElements = valueItem.Descendants(bwsv081 + "Enums").Elements(bwsv081 + "Enum");
+                    foreach (var xEnum in enumElements)
                     {
                         try
                         {
@@ -685,7 +681,7 @@ namespace EVVOVEL.Common.DataAccess
                 XName sourceItemName = bwsv081 + "SourceName";
 
                 IEnumerable<XElement> alarmItemElements = xDoc.Descendants(bwsv081 + "GetAlarmEventsAlarmEvents").Elements(bwsv081 + "AlarmEvent");
-                int numberOfAlarmItms = alarmItemElements.Count();
+                int numberOfAlarmItems = alarmItemElements.Count();
 
                 var moreDataRefChild = xDoc.Descendants(XName.Get("{" + bwsv081 + "}MoreDataRef"));
                 // First throws when NeedsRefresh is absent. The catch below then turns that into
@@ -710,17 +706,17 @@ namespace EVVOVEL.Common.DataAccess
                 if (moreDataRefValue == string.Empty || moreDataRefValue == "0")
                 {
                     var lastRef = xDoc.Descendants(XName.Get("{" + bwsv081 + "}LastUpdate")).FirstOrDefault();
-                    string labstRef = "";
+                    string lastUpdateRef = "";
 
                     if (lastRef != null)
                     {
-                        labstRef = lastRef.Value;
+                        lastUpdateRef = lastRef.Value;
                     }
 
-                    AlarmBusiness.AlarmLastUpdatedRef = labstRef;
+                    AlarmBusiness.AlarmLastUpdatedRef = lastUpdateRef;
                 }
 
-                var map = new List<BaseModel>(numberOfAlarmItms);
+                var map = new List<BaseModel>(numberOfAlarmItems);
                 int j = 0;
                 foreach (XElement alarmItem in alarmItemElements)
                 {
@@ -743,14 +739,14 @@ namespace EVVOVEL.Common.DataAccess
                     // state 0. Non-numeric text throws.
                     var alarmState = (AlarmState)Convert.ToInt32(alarmStateString);
                     var isAcknowledgeable = (bool)alarmItem.Element(acknowledgeable);
-                    var timeOcurrence = (string)alarmItem.Element(timeStampOccurrence);
+                    var timeOccurrence = (string)alarmItem.Element(timeStampOccurrence);
                     var timeTransition = (string)alarmItem.Element(timeStampTransition);
                     var priorityValue = (string)alarmItem.Element(priority);
                     var typeValue = (string)alarmItem.Element(type);
                     var messageValue = (string)alarmItem.Element(message);
                     var sourceItemIdValue = (string)alarmItem.Element(sourceItemId);
                     var sourceItemNameValue = (string)alarmItem.Element(sourceItemName);
-                    var m = new AlarmEventModel(ModelType.AlarmPoint, idStringReturn, idValue, sourceItemIdValue, sourceItemNameValue, isAcknowledgeable, timeOcurrence, timeTransition, priorityValue, alarmState, typeValue, messageValue);
+                    var m = new AlarmEventModel(ModelType.AlarmPoint, idStringReturn, idValue, sourceItemIdValue, sourceItemNameValue, isAcknowledgeable, timeOccurrence, timeTransition, priorityValue, alarmState, typeValue, messageValue);
                     map.Insert(j, m);
                     j++;
                 }
@@ -816,14 +812,14 @@ namespace EVVOVEL.Common.DataAccess
                 var alarmStateString = (string)alarmItem.Element(state);
                 var alarmState = (AlarmState)Convert.ToInt32(alarmStateString);
                 var isAcknowledgeable = (bool)alarmItem.Element(acknowledgeable);
-                var timeOcurrence = (string)alarmItem.Element(timeStampOccurrence);
+                var timeOccurrence = (string)alarmItem.Element(timeStampOccurrence);
                 var timeTransition = (string)alarmItem.Element(timeStampTransition);
                 var priorityValue = (string)alarmItem.Element(priority);
                 var typeValue = (string)alarmItem.Element(type);
                 var messageValue = (string)alarmItem.Element(message);
                 var sourceItemIdValue = (string)alarmItem.Element(sourceItemId);
                 var sourceItemNameValue = (string)alarmItem.Element(sourceItemName);
-                var m = new AlarmEventModel(ModelType.AlarmPoint, idStringReturn, idValue, sourceItemIdValue, sourceItemNameValue, isAcknowledgeable, timeOcurrence, timeTransition, priorityValue, alarmState, typeValue, messageValue);
+                var m = new AlarmEventModel(ModelType.AlarmPoint, idStringReturn, idValue, sourceItemIdValue, sourceItemNameValue, isAcknowledgeable, timeOccurrence, timeTransition, priorityValue, alarmState, typeValue, messageValue);
                 map.Insert(j, m);
                 j++;
             }

@@ -158,8 +158,7 @@ namespace EVVOVEL.Common.WebService
         {
             // Ids are sent as given, without the regexp suffix that the regular items packet
             // appends.
-            String methodName = "CreateGetItemsWithoutRegexpPacket";
-            ExecuteCommand(methodName, idList, receivedResponse);
+            ExecuteCommand("CreateGetItemsWithoutRegexpPacket", idList, receivedResponse);
         }
 
         public void PollSBOValue(object[] idList, BWSEventHandler receivedResponse)

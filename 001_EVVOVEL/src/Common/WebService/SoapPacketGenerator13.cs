@@ -13,33 +13,31 @@ namespace EVVOVEL.Common.WebService
         private const string H3 = "xmlns:ns=\"http://www.schneider-electric.com/common/bws/dataexchange/2012/05\">";
         private const string H4 = "<soap:Header/><soap:Body>";
 
-        protected virtual string ENVELEOPE_START { get { return H1 + H2 + H3 + H4; } }
+        protected virtual string ENVELOPE_START { get { return H1 + H2 + H3 + H4; } }
         private const string ENVELOPE_END = "</soap:Body></soap:Envelope>";
 
-        private string GETREGISTERSERVICE_FORMAT => ENVELEOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id></ns:Id><ns:Mode></ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
-        private string GETALLCONTAINERITEMS_FORMAT => ENVELEOPE_START +"<ns:GetContainerItemsRequest><ns:GetContainerItemsIds><ns:Id></ns:Id></ns:GetContainerItemsIds></ns:GetContainerItemsRequest>" + ENVELOPE_END;
+        private string GETREGISTERSERVICE_FORMAT => ENVELOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id></ns:Id><ns:Mode></ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
+        private string GETALLCONTAINERITEMS_FORMAT => ENVELOPE_START +"<ns:GetContainerItemsRequest><ns:GetContainerItemsIds><ns:Id></ns:Id></ns:GetContainerItemsIds></ns:GetContainerItemsRequest>" + ENVELOPE_END;
 
         /// <summary>
         /// The argument is not used; the packet is always the same.
         /// </summary>
         public virtual string CreateGetWebServiceInformationPacket(object[] deviceId)
         {
-            return ENVELEOPE_START + "<ns:GetWebServiceInformationRequest version=\"1.2\"/>" + ENVELOPE_END;
+            return ENVELOPE_START + "<ns:GetWebServiceInformationRequest version=\"1.2\"/>" + ENVELOPE_END;
         }
 
         public string CreateRegisterServicePacket(object[] deviceId)
         {
             // Mode 0 registers the device and mode 1 unregisters it; the id is inserted without
             // encoding.
-            string data = ENVELEOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id>" + deviceId[0].ToString() + "</ns:Id><ns:Mode>0</ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
-            return data;
+            return ENVELOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id>" + deviceId[0].ToString() + "</ns:Id><ns:Mode>0</ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
         }
 
         public string CreateUnRegisterServicePacket(object[] deviceId)
         {
 
-            string data = ENVELEOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id>" + deviceId[0].ToString() + "</ns:Id><ns:Mode>1</ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
-            return data;
+            return ENVELOPE_START + "<ns:RegisterServiceRequest><ns:RegisterServiceParameter><ns:Id>" + deviceId[0].ToString() + "</ns:Id><ns:Mode>1</ns:Mode></ns:RegisterServiceParameter></ns:RegisterServiceRequest>" + ENVELOPE_END;
         }
 
         public string CreateGetContainerItemPacket(object[] customId)
@@ -55,7 +53,7 @@ namespace EVVOVEL.Common.WebService
             string customIdXMl = "<ns:GetContainerItemsRequest><ns:GetContainerItemsIds><ns:Id>";
             string end = "</ns:Id></ns:GetContainerItemsIds></ns:GetContainerItemsRequest>";
             strCustomId = customIdXMl + WebUtility.HtmlEncode(strCustomId) + end;
-            return ENVELEOPE_START + strCustomId + ENVELOPE_END;
+            return ENVELOPE_START + strCustomId + ENVELOPE_END;
         }
 
         public string CreateGetItemsWithoutRegexpPacket(object[] idList)
@@ -73,7 +71,7 @@ namespace EVVOVEL.Common.WebService
 
             baseGetItemsXml = baseGetItemsXml + "</ns:GetItemsIds></ns:GetItemsRequest>";
 
-            return ENVELEOPE_START + baseGetItemsXml + ENVELOPE_END;
+            return ENVELOPE_START + baseGetItemsXml + ENVELOPE_END;
         }
 
         public string CreateGetItemsPacket(object[] idList)
@@ -91,7 +89,7 @@ namespace EVVOVEL.Common.WebService
 
             baseGetItemsXml = baseGetItemsXml + "</ns:GetItemsIds></ns:GetItemsRequest>";
 
-            return ENVELEOPE_START + baseGetItemsXml + ENVELOPE_END;
+            return ENVELOPE_START + baseGetItemsXml + ENVELOPE_END;
         }
 
         public string CreateGetValuesPacket(object[] idList)
@@ -107,7 +105,7 @@ namespace EVVOVEL.Common.WebService
 
             baseGetValuesXml = baseGetValuesXml  + "</ns:GetValuesIds></ns:GetValuesRequest>";
 
-            return ENVELEOPE_START + baseGetValuesXml + ENVELOPE_END;
+            return ENVELOPE_START + baseGetValuesXml + ENVELOPE_END;
         }
 
         public string CreateGetAlarmEventsPacket(object[] parameters)
@@ -133,7 +131,7 @@ namespace EVVOVEL.Common.WebService
                 SET_GETVALUES_FINALSTR = SET_GETVALUES_FORMAT_START + SET_GETVALUES_FORMAT_FILTER;
             }
 
-            return ENVELEOPE_START + SET_GETVALUES_FINALSTR + ENVELOPE_END;
+            return ENVELOPE_START + SET_GETVALUES_FINALSTR + ENVELOPE_END;
         }
 
         public string CreateGetUpdatedAlarmEventsPacket(object[] parameters)
@@ -150,7 +148,7 @@ namespace EVVOVEL.Common.WebService
             string SET_GETVALUES_LASTUPDATE = "<ns:LastUpdate>" + lastUpdateString + "</ns:LastUpdate>\n</ns:GetUpdatedAlarmEventsParameter>\n";
 
             string SET_GETVALUES_STR = SET_GETVALUES_FORMAT_START + SET_GETVALUES_MOREDATAREF + SET_GETVALUES_LASTUPDATE + SET_GETVALUES_FORMAT_FILTER;
-            return ENVELEOPE_START + SET_GETVALUES_STR + ENVELOPE_END;
+            return ENVELOPE_START + SET_GETVALUES_STR + ENVELOPE_END;
         }
 
         public string CreateSetValuesPacket(object[] parameters)
@@ -164,24 +162,24 @@ namespace EVVOVEL.Common.WebService
             string SET_VALUE_END = "</ns:ValueItem></ns:SetValuesItems></ns:SetValuesRequest>";
 
             string setValueMethod = SET_VALUE_FORMAT_START + SET_VALUE_ID + SET_VALUE_VALUE + SET_VALUE_FORCEVALUE + SET_VALUE_END;
-            return ENVELEOPE_START + setValueMethod + ENVELOPE_END;
+            return ENVELOPE_START + setValueMethod + ENVELOPE_END;
         }
 
-        public string CreateAcknowledgeAlarmEventsPacket(object[] paramerters)
+        public string CreateAcknowledgeAlarmEventsPacket(object[] parameters)
         {
             string AAE_FORMAT = "<ns:AcknowledgeAlarmEventsRequest><ns:AcknowledgeAlarmEventsIds>";
 
             string beginId = "<ns:Id>";
             string endId = "</ns:Id>";
 
-            foreach (string id in paramerters)
+            foreach (string id in parameters)
             {
                 AAE_FORMAT += beginId + WebUtility.HtmlEncode(id.ToString()) + endId;
             }
 
             AAE_FORMAT += "</ns:AcknowledgeAlarmEventsIds></ns:AcknowledgeAlarmEventsRequest>";
 
-            return ENVELEOPE_START + AAE_FORMAT + ENVELOPE_END;
+            return ENVELOPE_START + AAE_FORMAT + ENVELOPE_END;
         }
 
         public string CreateGetHistoryPacket(object[] parameters)
@@ -200,9 +198,7 @@ namespace EVVOVEL.Common.WebService
             string PH_GETPARAMETERS_STARTDATE = "<ns:TimeFrom>" + WebUtility.HtmlEncode(parameters[2].ToString()) + "</ns:TimeFrom>";
             string PH_GETPARAMETERS_ENDDATE = "<ns:TimeTo>" + WebUtility.HtmlEncode(parameters[3].ToString()) + "</ns:TimeTo>\n</ns:GetHistoryFilter>";
             string PH_GETPARAMETERS_FILTERDATE = PH_GETPARAMETERS_FILTER_FORMAT_START + PH_GETPARAMETERS_STARTDATE + PH_GETPARAMETERS_ENDDATE;
-            string PH_COMPLETE_BODY = ENVELEOPE_START + PH_FORMAT_START + PH_GETPARAMETERS_FORMAT_START + PH_GETPARAMETERS_BEGINANDENDDATE + PH_GETPARAMETERS_FILTERDATE + PH_FORMAT_END + ENVELOPE_END;
-
-            return PH_COMPLETE_BODY;
+            return ENVELOPE_START + PH_FORMAT_START + PH_GETPARAMETERS_FORMAT_START + PH_GETPARAMETERS_BEGINANDENDDATE + PH_GETPARAMETERS_FILTERDATE + PH_FORMAT_END + ENVELOPE_END;
         }
 
 

@@ -8,10 +8,10 @@ namespace EVVOVEL.Common.WebService
 		private const string H3 = "xmlns:ns=\"http://www.schneider-electric.com/common/dataexchange/2011/05\">";
 		private const string H4 = "<soap:Header/><soap:Body>";
 		/// <summary>
-		/// The request body goes between ENVELEOPE_START and ENVELOPE_END to form one SOAP 1.2
+		/// The request body goes between ENVELOPE_START and ENVELOPE_END to form one SOAP 1.2
 		/// envelope; the packets of the base generator are built in this namespace.
 		/// </summary>
-		protected override string ENVELEOPE_START { get { return H1 + H2 + H3 + H4; } }
+		protected override string ENVELOPE_START { get { return H1 + H2 + H3 + H4; } }
 		private const string ENVELOPE_END = "</soap:Body></soap:Envelope>";
 
 		/// <summary>
@@ -19,7 +19,7 @@ namespace EVVOVEL.Common.WebService
 		/// </summary>
 		public override String CreateGetWebServiceInformationPacket(Object[] deviceId)
 		{
-			return ENVELEOPE_START + "<ns:GetWebServiceInformationRequest version=\"1.2\"/>" + ENVELOPE_END;
+			return ENVELOPE_START + "<ns:GetWebServiceInformationRequest version=\"1.2\"/>" + ENVELOPE_END;
 		}
 	}
 }
