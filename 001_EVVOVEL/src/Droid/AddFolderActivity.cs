@@ -79,9 +79,7 @@ namespace EVVOVEL.Droid
 
         public override bool OnOptionsItemSelected(IMenuItem menuItem)
         {
-            int itemId = menuItem.ItemId;
-
-            switch (itemId)
+            switch (menuItem.ItemId)
             {
                 case Android.Resource.Id.Home: // Up Button
                     Finish();

@@ -107,7 +107,7 @@ namespace EVVOVEL.Droid
             {
                 // With Ok, only the "ContinueBeforLoad" result dismisses the wait screen; any
                 // other Ok result leaves it showing. Any non-Ok result always dismisses it.
-                if ((int)resultCode == (int)Result.Ok)
+                if (resultCode == Result.Ok)
                 {
                     if (string.Equals(data.GetStringExtra(ArgumentConstants.SETRESULT), "ContinueBeforLoad") && waitForFirstPage != null)
                     {
@@ -126,7 +126,7 @@ namespace EVVOVEL.Droid
             // Restores the highlight of the row opened before leaving, and asks the adapter to
             // clear it again with its short timer.
             alarmItemsListAdapter.PositionOfItemSelected = PositionBeforeExit;
-            alarmItemsListAdapter.InvokeHighlightandler = true;
+            alarmItemsListAdapter.InvokeHighlightHandler = true;
             if (alarmItemsListAdapter != null)
             {
                 ListAdapter = alarmItemsListAdapter;
@@ -244,7 +244,7 @@ namespace EVVOVEL.Droid
                 {
                     // This can fail if the activity has no action bar or tab 0 when the callback
                     // runs. The error is logged and the tab text is left as it was.
-                    this.Activity.ActionBar.GetTabAt(0).SetText(this.Resources.GetString(Resource.String.AlarmTitle) + " (" + e.AlarmCount + "/" + totalCount + ")");
+                    this.Activity.ActionBar.GetTabAt((int)TabIndex.Alarm).SetText(this.Resources.GetString(Resource.String.AlarmTitle) + " (" + e.AlarmCount + "/" + totalCount + ")");
                 }
                 catch (System.Exception ex)
                 {
@@ -262,7 +262,7 @@ namespace EVVOVEL.Droid
                 try
                 {
                     alarmItemsListAdapter.Data = CompleteList;
-                    ((BaseAdapter)alarmItemsListAdapter).NotifyDataSetChanged();
+                    alarmItemsListAdapter.NotifyDataSetChanged();
                 }
                 catch (System.Exception ex)
                 {
@@ -437,15 +437,15 @@ namespace EVVOVEL.Droid
         public override void OnCreateContextMenu(IContextMenu menu, View view, IContextMenuContextMenuInfo menuInfo)
         {
             base.OnCreateContextMenu(menu, view, menuInfo);
-            var temp = menuInfo as AdapterView.AdapterContextMenuInfo;
+            var adapterMenuInfo = menuInfo as AdapterView.AdapterContextMenuInfo;
             // Only alarm rows get the menu, not headers, which have a single child; acknowledged
             // alarms are skipped too. While the menu is open, polling and list redraws stop so
             // positions do not move.
-            if (((temp.TargetView as RelativeLayout) as ViewGroup).ChildCount != 1 && alarmItemsListAdapter.Data[temp.Position].State != AlarmState.Acknowledged)
+            if ((adapterMenuInfo.TargetView as RelativeLayout).ChildCount != 1 && alarmItemsListAdapter.Data[adapterMenuInfo.Position].State != AlarmState.Acknowledged)
             {
                 IsContextMenuBeingShown = true;
                 BootStrapper.AlarmPollingNotAllowed = true;
-                menu.SetHeaderTitle(alarmItemsListAdapter.Data[temp.Position].Message);
+                menu.SetHeaderTitle(alarmItemsListAdapter.Data[adapterMenuInfo.Position].Message);
                 menu.Add(ResourceStringConstants.ACKNOWLEDGE);
 
             }
@@ -513,7 +513,7 @@ namespace EVVOVEL.Droid
             Logger.Verbose("acknowledge request sent");
             if (AlarmToAcknowledge.Acknowledgeable)
             {
-                AlarmBusiness.AcknowledgeAlarms(new object[] { AlarmToAcknowledge.IdForAcknowledge }, ReceivedAcknowledegeAlarmsResponse);
+                AlarmBusiness.AcknowledgeAlarms(new object[] { AlarmToAcknowledge.IdForAcknowledge }, ReceivedAcknowledgeAlarmsResponse);
             }
             else
             {
@@ -522,7 +522,7 @@ namespace EVVOVEL.Droid
             return base.OnContextItemSelected(item);
         }
 
-        private void ReceivedAcknowledegeAlarmsResponse(object sender, UIResponseArgs e)
+        private void ReceivedAcknowledgeAlarmsResponse(object sender, UIResponseArgs e)
         {
             Logger.Verbose("acknowledge response received");
         }
@@ -550,7 +550,7 @@ namespace EVVOVEL.Droid
 
             Activity.RunOnUiThread(() =>
                                        {
-                                           ((BaseAdapter)alarmItemsListAdapter).NotifyDataSetChanged();
+                                           alarmItemsListAdapter.NotifyDataSetChanged();
                                        });
         }
 
@@ -578,12 +578,12 @@ namespace EVVOVEL.Droid
 
         private void RetainListView()
         {
-            var RefreshControl = Activity.FindViewById<ScrollChildSwipeRefreshLayout>(Resource.Id.RefreshControl);
+            var refreshLayout = Activity.FindViewById<ScrollChildSwipeRefreshLayout>(Resource.Id.RefreshControl);
 
-            RefreshControl.LayoutParameters =
+            refreshLayout.LayoutParameters =
                 new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-            var asd = Activity.FindViewById<FrameLayout>(Resource.Id.ProfileRootView);
-            asd.LayoutParameters = new LinearLayout.LayoutParams(0, 0);
+            var profileRootView = Activity.FindViewById<FrameLayout>(Resource.Id.ProfileRootView);
+            profileRootView.LayoutParameters = new LinearLayout.LayoutParams(0, 0);
         }
 
         private void ShowToastMessage(string message)

@@ -27,7 +27,7 @@ namespace EVVOVEL.Droid
         /// When true, showing the selected row starts the timer that removes its highlight. The
         /// handler sets it back to false.
         /// </summary>
-        public bool InvokeHighlightandler;
+        public bool InvokeHighlightHandler;
         public ListView AlarmListView;
         private Timer delay;
         private Color AlarmBackgroundColor;
@@ -185,7 +185,7 @@ namespace EVVOVEL.Droid
                 // The list is disabled while the highlight shows. This blocks a second tap until
                 // HighlightHandler turns it back on.
                 AlarmListView.Enabled = false;
-                if (InvokeHighlightandler)
+                if (InvokeHighlightHandler)
                 {
                     // A one-shot timer: due in 300 ms with period -1, so it never repeats.
                     delay = new Timer(HighlightHandler, row, 300, -1);
@@ -268,22 +268,22 @@ namespace EVVOVEL.Droid
             {
                 try
                 {
-                    ((View)(state as RelativeLayout)).Activated = false;
+                    (state as RelativeLayout).Activated = false;
                     if (Data[PositionOfItemSelected].State == AlarmState.Alarm)
                     {
-                        ((View)(state as RelativeLayout)).SetBackgroundColor(AlarmBackgroundColor);
+                        (state as RelativeLayout).SetBackgroundColor(AlarmBackgroundColor);
                     }
                     else if (Data[PositionOfItemSelected].State == AlarmState.Reset)
                     {
-                        ((View)(state as RelativeLayout)).SetBackgroundColor(ResetAlarmBackgroundColor);
+                        (state as RelativeLayout).SetBackgroundColor(ResetAlarmBackgroundColor);
                     }
                     else if (Data[PositionOfItemSelected].State == AlarmState.Acknowledged)
                     {
-                        ((View)(state as RelativeLayout)).SetBackgroundColor(AcknowledgedAlarmBackgroundColor);
+                        (state as RelativeLayout).SetBackgroundColor(AcknowledgedAlarmBackgroundColor);
                     }
                     else
                     {
-                        ((View)(state as RelativeLayout)).SetBackgroundColor(
+                        (state as RelativeLayout).SetBackgroundColor(
                             mContext.Resources.GetColor(Android.Resource.Color.Transparent));
                     }
                     PositionOfItemSelected = -1;
@@ -293,14 +293,14 @@ namespace EVVOVEL.Droid
                     Obmedor.Core.Logger.Error(ex.Message);
                 }
                 AlarmListView.Enabled = true;
-                InvokeHighlightandler = false;
+                InvokeHighlightHandler = false;
             });
         }
 
         private void RemoveViewsInPhone(View row)
         {
-            ((row as RelativeLayout) as ViewGroup).RemoveView(row.FindViewById(Resource.Id.priority));
-            ((row as RelativeLayout) as ViewGroup).RemoveView(row.FindViewById(Resource.Id.sourcename));
+            (row as RelativeLayout).RemoveView(row.FindViewById(Resource.Id.priority));
+            (row as RelativeLayout).RemoveView(row.FindViewById(Resource.Id.sourcename));
         }
     }
 }

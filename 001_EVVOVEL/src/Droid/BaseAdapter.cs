@@ -94,7 +94,7 @@ namespace EVVOVEL.Droid
             this.unitViewId = unitViewId;
             this.NavigateArrowId = navigateArrowId;
             // Only this constructor sets dpScale. With the other two it stays 0 until
-            // HandleRealeStateOnExpand runs on a tablet, so HandleOrientationChange divides by
+            // HandleRealEstateOnExpand runs on a tablet, so HandleOrientationChange divides by
             // zero before that.
             this.dpScale = context.Resources.DisplayMetrics.Density;
         }
@@ -164,7 +164,7 @@ namespace EVVOVEL.Droid
                 // The tablet width caps are applied after HandleOrientationChange, so on tablets
                 // they override the orientation caps when the tab is collapsed.
                 if(BootStrapper.IsTablet)
-                    HandleRealeStateOnExpand(itemRow);
+                    HandleRealEstateOnExpand(itemRow);
                 itemRow.icon.SetImageResource(item.Icon);
                 itemRow.offlineicon.SetImageResource(Resource.Drawable.offline_icon);
 
@@ -446,7 +446,7 @@ namespace EVVOVEL.Droid
             }
         }
 
-        private void HandleRealeStateOnExpand(ItemRow itemRow)
+        private void HandleRealEstateOnExpand(ItemRow itemRow)
         {
             // Density is read again here, which also sets dpScale for adapters built without the
             // unit constructor.
@@ -455,7 +455,7 @@ namespace EVVOVEL.Droid
             switch (CustomSystemTabFragment.TabSelected)
             {
                 case (int)TabInfo.SystemView:
-                    if(CustomSystemTabFragment.ExpandCollapseStatusSystemView == 0)
+                    if(CustomSystemTabFragment.ExpandCollapseStatusSystemView == Constants.SplitScreenState)
                     {
                         // 250 dp in portrait and 350 dp in landscape; for example, at density 2.0
                         // that is 500 px and 700 px. The rounding term is 0.05 in one branch and
@@ -467,7 +467,7 @@ namespace EVVOVEL.Droid
                     break;
                 case (int)TabInfo.CustomList:
 
-                    if (CustomSystemTabFragment.ExpandCollapseStatusCustomView == 0)
+                    if (CustomSystemTabFragment.ExpandCollapseStatusCustomView == Constants.SplitScreenState)
                     {
                         int initialvalueWidth = CurrentConfiguration.Orientation != Android.Content.Res.Orientation.Landscape ? (int)(250 * dpScale + 0.05f) : (int)(350 * dpScale + 0.5f);
                         itemRow.value.SetMaxWidth(initialvalueWidth);

@@ -27,7 +27,7 @@ namespace EVVOVEL.Droid
 
         protected Android.Webkit.WebView GetWebViewById(int id)
         {
-            return (Android.Webkit.WebView)rootView.FindViewById<Android.Webkit.WebView>(id);
+            return rootView.FindViewById<Android.Webkit.WebView>(id);
         }
 
         protected CheckBox GetCheckBoxById(int Id)

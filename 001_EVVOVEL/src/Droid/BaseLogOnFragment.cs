@@ -86,24 +86,24 @@ namespace EVVOVEL.Droid
             LoginModel recentLoginModel = LoginBusiness.GetLoginFromPreferenceCache();
 
             //To uncheck the checkbox while resuming.
-            ((CheckBox)this.GetCheckBoxById(Resource.Id.rememberme)).Checked = false;
+            this.GetCheckBoxById(Resource.Id.rememberme).Checked = false;
 
             if (recentLoginModel.ServerName != string.Empty)
             {
-                ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text = recentLoginModel.ServerName;
+                this.GetEditTextById(Resource.Id.ipAddress).Text = recentLoginModel.ServerName;
             }
 
             if (recentLoginModel.ShouldRememberCredentials)
             {
-                ((TextView)this.GetEditTextById(Resource.Id.username)).Text = recentLoginModel.UserName;
+                this.GetEditTextById(Resource.Id.username).Text = recentLoginModel.UserName;
 
                 if (BootStrapper.IsAutomaticLogOff)
                 {
-                    ((TextView)this.GetEditTextById(Resource.Id.password)).Text = recentLoginModel.Password;
+                    this.GetEditTextById(Resource.Id.password).Text = recentLoginModel.Password;
                     BootStrapper.IsAutomaticLogOff = false;
                 }
 
-                ((CheckBox)this.GetCheckBoxById(Resource.Id.rememberme)).Checked = true;
+                this.GetCheckBoxById(Resource.Id.rememberme).Checked = true;
             }
 
             if (recentLoginModel.ConnectUSBLink)
@@ -111,22 +111,22 @@ namespace EVVOVEL.Droid
                 if (recentLoginModel.ShouldRememberCredentials)
                 {
                     this.USBConnectStatus();
-                    ((CheckBox)this.GetCheckBoxById(Resource.Id.connect_usb)).Checked = true;
+                    this.GetCheckBoxById(Resource.Id.connect_usb).Checked = true;
                 }
                 else
                 {
                     LoginBusiness.PutConnectUsbLinkStatus(false);
                     recentLoginModel.ConnectUSBLink = false;
                     this.ResetConnectStatus();
-                    ((CheckBox)this.GetCheckBoxById(Resource.Id.connect_usb)).Checked = false;
+                    this.GetCheckBoxById(Resource.Id.connect_usb).Checked = false;
                 }
             }
 
             if (this.SelectedServer != null)
             {
-                ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).SetText(this.SelectedServer.Address, TextView.BufferType.Editable);
-                ((TextView)this.GetEditTextById(Resource.Id.username)).Text = this.SelectedServer.UserName;
-                ((TextView)this.GetEditTextById(Resource.Id.password)).Text = this.SelectedServer.Password;
+                this.GetEditTextById(Resource.Id.ipAddress).SetText(this.SelectedServer.Address, TextView.BufferType.Editable);
+                this.GetEditTextById(Resource.Id.username).Text = this.SelectedServer.UserName;
+                this.GetEditTextById(Resource.Id.password).Text = this.SelectedServer.Password;
             }
 
             base.OnResume();
@@ -139,9 +139,9 @@ namespace EVVOVEL.Droid
                 var packageInfo = this.Activity.PackageManager.GetPackageInfo(this.ADLinkPackageName, PackageInfoFlags.Activities);
                 return true;
             }
-            catch (PackageManager.NameNotFoundException networkError)
+            catch (PackageManager.NameNotFoundException packageNotFound)
             {
-                Logger.Error(networkError.Message);
+                Logger.Error(packageNotFound.Message);
             }
             return false;
         }
@@ -153,9 +153,9 @@ namespace EVVOVEL.Droid
                 var packageInfo = this.Activity.PackageManager.GetPackageInfo(this.newADLinkPackageName, PackageInfoFlags.Activities);
                 return true;
             }
-            catch (PackageManager.NameNotFoundException networkError)
+            catch (PackageManager.NameNotFoundException packageNotFound)
             {
-                Logger.Error(networkError.Message);
+                Logger.Error(packageNotFound.Message);
             }
             return false;
         }
@@ -229,21 +229,21 @@ namespace EVVOVEL.Droid
             InputMethodManager imm = (InputMethodManager)this.Activity.GetSystemService(Context.InputMethodService);
             EditText password = this.GetEditTextById(Resource.Id.password);
             imm.HideSoftInputFromWindow(password.WindowToken, HideSoftInputFlags.None);
-            if (string.IsNullOrEmpty(((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text) ||
-                !FieldValidation.EvaluateIpAddressFormat(((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text))
+            if (string.IsNullOrEmpty(this.GetEditTextById(Resource.Id.ipAddress).Text) ||
+                !FieldValidation.EvaluateIpAddressFormat(this.GetEditTextById(Resource.Id.ipAddress).Text))
             {
                 this.ShowToastMessage(ResourceStringConstants.LOGON_INVALID_IP_ERROR_TITLE + ": \n" + ResourceStringConstants.INVALIDCHARACTERSMESSAGE);
             }
-            else if (string.IsNullOrEmpty(((TextView)this.GetEditTextById(Resource.Id.username)).Text) ||
-                     string.IsNullOrEmpty(((TextView)this.GetEditTextById(Resource.Id.password)).Text))
+            else if (string.IsNullOrEmpty(this.GetEditTextById(Resource.Id.username).Text) ||
+                     string.IsNullOrEmpty(this.GetEditTextById(Resource.Id.password).Text))
             {
                 this.ShowToastMessage(ResourceStringConstants.LOGON_AUTHENTICATION_ERROR);
             }
             else
             {
-                BootStrapper.UserName = ((TextView)this.GetEditTextById(Resource.Id.username)).Text.Trim();
-                BootStrapper.Password = ((TextView)this.GetEditTextById(Resource.Id.password)).Text.Trim();
-                BootStrapper.ServerName = ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text.Trim();
+                BootStrapper.UserName = this.GetEditTextById(Resource.Id.username).Text.Trim();
+                BootStrapper.Password = this.GetEditTextById(Resource.Id.password).Text.Trim();
+                BootStrapper.ServerName = this.GetEditTextById(Resource.Id.ipAddress).Text.Trim();
                 if (!NetworkStatusInformation.IsConnectedToNetwork())
                 {
                     this.ShowToastMessage(ResourceStringConstants.LOGON_NOT_CONNECTED_TO_NETWORK_ERROR);
@@ -255,11 +255,11 @@ namespace EVVOVEL.Droid
                     this.waitForLogOn.SetCancelable(false);
                     this.waitForLogOn.SetCanceledOnTouchOutside(false);
                     this.loginDetails = new LoginModel(
-                        ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).Text.Trim(),
-                        ((TextView)this.GetEditTextById(Resource.Id.username)).Text.Trim(),
-                        ((TextView)this.GetEditTextById(Resource.Id.password)).Text.Trim(),
-                        ((CheckBox)this.GetCheckBoxById(Resource.Id.rememberme)).Checked,
-                        ((CheckBox)this.GetCheckBoxById(Resource.Id.connect_usb)).Checked);
+                        this.GetEditTextById(Resource.Id.ipAddress).Text.Trim(),
+                        this.GetEditTextById(Resource.Id.username).Text.Trim(),
+                        this.GetEditTextById(Resource.Id.password).Text.Trim(),
+                        this.GetCheckBoxById(Resource.Id.rememberme).Checked,
+                        this.GetCheckBoxById(Resource.Id.connect_usb).Checked);
                     BootStrapper.DeviceId = global::Android.OS.Build.Serial;
                     LoginBusiness.LogOnToServer(this.loginDetails, this.ReceivedResponseOnLogOnClicked);
                 }
@@ -270,16 +270,16 @@ namespace EVVOVEL.Droid
         // Ipaddress editable
         private void ResetConnectStatus()
         {
-            ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).SetTextColor(Color.Black);
-            ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).SetText(string.Empty, TextView.BufferType.Editable);
-            ((TextView)this.GetEditTextById(Resource.Id.password)).SetText(string.Empty, TextView.BufferType.Editable);
-            ((TextView)this.GetEditTextById(Resource.Id.username)).SetText(string.Empty, TextView.BufferType.Editable);
+            this.GetEditTextById(Resource.Id.ipAddress).SetTextColor(Color.Black);
+            this.GetEditTextById(Resource.Id.ipAddress).SetText(string.Empty, TextView.BufferType.Editable);
+            this.GetEditTextById(Resource.Id.password).SetText(string.Empty, TextView.BufferType.Editable);
+            this.GetEditTextById(Resource.Id.username).SetText(string.Empty, TextView.BufferType.Editable);
             this.GetEditTextById(Resource.Id.ipAddress).Enabled = true;
         }
 
         private void USBConnectStatus()
         {
-            ((TextView)this.GetEditTextById(Resource.Id.ipAddress)).SetText("192.168.42.116", TextView.BufferType.Editable);
+            this.GetEditTextById(Resource.Id.ipAddress).SetText(StringConstantsCommon.ASIpAddress, TextView.BufferType.Editable);
         }
 
         private void ShowToastMessage(string message)

@@ -94,8 +94,8 @@ namespace EVVOVEL.Droid
         {
             // The position is read when the click happens. Later deletions shift the indexes, and
             // the dialog's handlers use this value.
-            TagForPosition pos = (TagForPosition)((Button)sender).GetTag(Resource.Layout.custom_filter_row);
-            int position = pos.Position;
+            TagForPosition positionTag = (TagForPosition)((Button)sender).GetTag(Resource.Layout.custom_filter_row);
+            int position = positionTag.Position;
 
             var builder = new AlertDialog.Builder(this.myContext);
             View view = LayoutInflater.From(this.myContext).Inflate(Resource.Layout.customfilterdialog, null);
@@ -116,21 +116,21 @@ namespace EVVOVEL.Droid
             alarmTextTW.Text = ListOfFilters[position].AlarmText;
             sourceIDTW.Text = ListOfFilters[position].SourceID;
             sourceNameTW.Text = ListOfFilters[position].SourceName;
-            string str = "";
+            string prioritiesText = "";
 
             foreach (PrioritiesModel model in ListOfFilters[position].Priorities)
             {
-                str += model.FromPriority.ToString() + " - " + model.ToPriority.ToString();
+                prioritiesText += model.FromPriority.ToString() + " - " + model.ToPriority.ToString();
 
                 // FindIndex finds the first element Equal to the model, so duplicate ranges may
                 // fail to match the last item and leave a stray separator.
                 if (ListOfFilters[position].Priorities.FindIndex(item => item.Equals(model)) != (ListOfFilters[position].Priorities.Count - 1))
                 {
-                    str += ", ";
+                    prioritiesText += ", ";
                 }
             }
 
-            priorityTW.Text = str;
+            priorityTW.Text = prioritiesText;
 
             // The date fields are filled only for checked ranges and stay blank otherwise.
             if (ListOfFilters[position].IsTimeStampChecked == true)

@@ -509,9 +509,8 @@ namespace EVVOVEL.Droid
                 }
                 else
                 {
-                    ItemModel m_selectedItem = selectedItem;
                     Intent i = new Intent(this, typeof(GraphicsWebViewActivity));
-                    i.PutExtra(ArgumentConstants.SELECTED_ITEM, JsonSerializer<ItemModel>.Serialize(m_selectedItem));
+                    i.PutExtra(ArgumentConstants.SELECTED_ITEM, JsonSerializer<ItemModel>.Serialize(selectedItem));
                     this.StartActivity(i);
                 }
             }
@@ -560,9 +559,9 @@ namespace EVVOVEL.Droid
             if (requestCode == ArgumentConstants.FORCINGREQUESTCODE && resultCode == Result.Ok)
             {
                 string selectedItemString = data.GetStringExtra(ArgumentConstants.SELECTED_ITEM);
-                var ItemModel = JsonSerializer<PointModel>.Deserialize(selectedItemString);
+                var editedPoint = JsonSerializer<PointModel>.Deserialize(selectedItemString);
                                 
-                (FragmentManager.FindFragmentById(Resource.Id.fragment_container) as CustomSystemTabFragment).UpdateEditedItemModel(ItemModel);
+                (FragmentManager.FindFragmentById(Resource.Id.fragment_container) as CustomSystemTabFragment).UpdateEditedItemModel(editedPoint);
             }
         }
 

@@ -967,8 +967,7 @@ namespace EVVOVEL.Droid
                 {
                     if (isSearching)
                     {
-                        List<BaseModel> searchResults = e.ContainerItems;
-                        UpdateListAdapter(searchResults);
+                        UpdateListAdapter(e.ContainerItems);
                         return;
                     }
                     else
@@ -1227,7 +1226,7 @@ namespace EVVOVEL.Droid
         {
             if (requestCode == ArgumentConstants.SAVEDSEARCHREQUESTCODE)
             {
-                if ((int)resultCode == (int)Result.Ok)
+                if (resultCode == Result.Ok)
                 {
                     string searchData = data.GetStringExtra(ArgumentConstants.SEARCHDATA);
                     if(searchData != null)
@@ -1243,7 +1242,7 @@ namespace EVVOVEL.Droid
             }
             else if(requestCode == ArgumentConstants.ALERTRESPONSECODE)
             {
-                if ((int)resultCode == (int)Result.Ok)
+                if (resultCode == Result.Ok)
                 {
                     // Only this extra value dismisses the spinner on Ok. Any other result code
                     // always dismisses it.
@@ -1296,7 +1295,7 @@ namespace EVVOVEL.Droid
             return searchList;
         }
 
-        private void SearchViewQuertyTextSubmitted(object sender, SearchView.QueryTextSubmitEventArgs e)
+        private void SearchViewQueryTextSubmitted(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
             if (BootStrapper.PastSearchedList.Contains(e.Query))
             {
@@ -1376,7 +1375,7 @@ namespace EVVOVEL.Droid
 
             mSearchView.SetIconifiedByDefault(false);
 
-            mSearchView.QueryTextSubmit += SearchViewQuertyTextSubmitted;
+            mSearchView.QueryTextSubmit += SearchViewQueryTextSubmitted;
             mSearchView.QueryTextChange += SearchQueryTextChanged;
 
             // The save button is placed inside the platform's own search plate. If that id is not

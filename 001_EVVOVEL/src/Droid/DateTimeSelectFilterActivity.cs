@@ -28,7 +28,7 @@ namespace EVVOVEL.Droid
 
         private int RequestCode;
 
-        private DateTime AssignedDAteTime;
+        private DateTime AssignedDateTime;
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
@@ -91,14 +91,14 @@ namespace EVVOVEL.Droid
                     break;
                 case Resource.Id.actionSaveSelectedTime:
                     // DatePicker months are zero-based, so 1 is added; seconds are set to zero.
-                    AssignedDAteTime = new DateTime(DP.Year, DP.Month+1, DP.DayOfMonth, (int)TP.CurrentHour, (int)TP.CurrentMinute, 0);
+                    AssignedDateTime = new DateTime(DP.Year, DP.Month+1, DP.DayOfMonth, (int)TP.CurrentHour, (int)TP.CurrentMinute, 0);
 
-                    if (ISDateTimeValid())
+                    if (IsDateTimeValid())
                     {
                         var intent = new Intent();
                         // Returned through DateTime.ToString, so the caller must parse it with the
                         // same culture.
-                        intent.PutExtra(ArgumentConstants.SELECTED_ITEM, AssignedDAteTime.ToString());
+                        intent.PutExtra(ArgumentConstants.SELECTED_ITEM, AssignedDateTime.ToString());
                         this.SetResult(Result.Ok, intent);
 
                         Finish();
@@ -123,7 +123,7 @@ namespace EVVOVEL.Droid
             Logger.Verbose("Alert Handler fired**************" + clickEventArgs.Which);
         }
 
-        private bool ISDateTimeValid()
+        private bool IsDateTimeValid()
         {
             // Start values are not checked against the end, so only an end earlier than the start
             // is rejected.
@@ -133,7 +133,7 @@ namespace EVVOVEL.Droid
                 return true;
             }
 
-            if (DateTime.Compare(StartTime, AssignedDAteTime) > 0)
+            if (DateTime.Compare(StartTime, AssignedDateTime) > 0)
             {
                 return false;
             }

@@ -477,10 +477,10 @@ namespace EVVOVEL.Droid
         }
 
 
-        private void AddToNameStack(string id)
+        private void AddToNameStack(string name)
         {
             SetHomeAndBackButtonEnabled(true);
-            favoriteContainerNameStack.Push(id);
+            favoriteContainerNameStack.Push(name);
         }
 
         /// <summary>

@@ -53,9 +53,7 @@ namespace EVVOVEL.Droid
 
         private void listView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var pos = e.Position;
-
-            ApplyFilter(pos);
+            ApplyFilter(e.Position);
 
             Finish();
         }

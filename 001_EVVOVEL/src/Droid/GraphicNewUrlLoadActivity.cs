@@ -92,8 +92,8 @@ namespace EVVOVEL.Droid
             }
             if (UrlToBeLoaded.Contains(serverNameToBeUsed))
             {
-                string[] charSeparator = UrlToBeLoaded.Split('/');
-                title = System.Uri.UnescapeDataString(charSeparator[charSeparator.Length - 1]);
+                string[] urlSegments = UrlToBeLoaded.Split('/');
+                title = System.Uri.UnescapeDataString(urlSegments[urlSegments.Length - 1]);
             }
             else
             {
@@ -120,8 +120,8 @@ namespace EVVOVEL.Droid
                     OnBackPressed();
                     break;
                 case Resource.Id.actionSettings:
-                    Intent clearOptions = new Intent(this, typeof(SettingsActivity));
-                    this.StartActivity(clearOptions);
+                    Intent settingsIntent = new Intent(this, typeof(SettingsActivity));
+                    this.StartActivity(settingsIntent);
                     break;
                 case Resource.Id.actionLogoff:
                     UIHelper.LogOff(this);

@@ -87,8 +87,7 @@ namespace EVVOVEL.Droid
         {
             try
             {
-                string str = Arguments.GetString(ArgumentConstants.SELECTED_ITEM);
-                GraphicItemModel = JsonSerializer<ItemModel>.Deserialize(str);
+                GraphicItemModel = JsonSerializer<ItemModel>.Deserialize(Arguments.GetString(ArgumentConstants.SELECTED_ITEM));
             }
             catch (System.Exception e)
             {

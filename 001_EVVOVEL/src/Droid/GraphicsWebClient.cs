@@ -20,7 +20,7 @@ namespace EVVOVEL.Droid
         private GraphicsDetailWebFragment graphicsDetailFragment;
 
         public bool jsOk;
-        string fierdUri = "";
+        string firedUri = "";
         string PageTitle = "Building Operation WebStation";
 
         static GraphicsWebClient()
@@ -65,9 +65,9 @@ namespace EVVOVEL.Droid
 
         public override void OnPageStarted(Android.Webkit.WebView view, string url, Bitmap favicon)
         {
-            if (!url.Equals(fierdUri))
+            if (!url.Equals(firedUri))
             {
-                fierdUri = url;
+                firedUri = url;
                 base.OnPageStarted(view, url, favicon);
             }
         }

@@ -92,8 +92,8 @@ namespace EVVOVEL.Droid
                     OnBackPressed();
                     break;
                 case Resource.Id.actionSettings:
-                    Intent clearOptions = new Intent(this, typeof(SettingsActivity));
-                    this.StartActivity(clearOptions);
+                    Intent settingsIntent = new Intent(this, typeof(SettingsActivity));
+                    this.StartActivity(settingsIntent);
                     break;
                 case Resource.Id.actionLogoff:
                     UIHelper.LogOff(this);

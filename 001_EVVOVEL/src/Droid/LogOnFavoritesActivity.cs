@@ -33,7 +33,7 @@ namespace EVVOVEL.Droid
                 BootStrapper.IsTablet = true;
             }
 
-            ActionBar.SetSelectedNavigationItem(1);
+            ActionBar.SetSelectedNavigationItem(TAB_LOGON);
 
             // Clear cookies
             ClearCookies(this);
@@ -68,9 +68,7 @@ namespace EVVOVEL.Droid
         {
             ActionBar.Title = Resources.GetString(Resource.String.app_name);
 
-            var tabPosition = tab.Position;
-
-            if (tabPosition == TAB_FAVORITES)
+            if (tab.Position == TAB_FAVORITES)
             {
                 if (favoritesListFragment == null)
                 {
@@ -135,9 +133,7 @@ namespace EVVOVEL.Droid
 
         public void OnFavoriteItemClick(FavoritesModel itemSelected)
         {
-            ModelType selectedItemType = itemSelected.ModelType;
-
-            switch (selectedItemType)
+            switch (itemSelected.ModelType)
             {
                     // is favorite server
                 case ModelType.FavoritesLocal:
@@ -162,9 +158,8 @@ namespace EVVOVEL.Droid
 
         private void LoadFolderItems(FavoritesModel itemSelected)
         {
-           var favFolder = itemSelected;
            favoritesListFragment.NavigateToFolder(itemSelected);
-           ActionBar.Title = favFolder.Name;
+           ActionBar.Title = itemSelected.Name;
         }
 
         public override void OnBackPressed()

@@ -94,9 +94,9 @@ namespace EVVOVEL.Droid
 		private const int AlarmGroup = 0;
 		private const int ResetGroup = 1;
 
-		bool IsDecendingOrderActive = false;
-		bool IsDecendingOrderAck = false;
-		bool IsDecendingOrderReset = false;
+		bool IsDescendingOrderActive = false;
+		bool IsDescendingOrderAck = false;
+		bool IsDescendingOrderReset = false;
 
 		/// <summary>
 		/// The column header text last tapped for each list. Every update re-sorts with it, so the
@@ -239,9 +239,8 @@ namespace EVVOVEL.Droid
             if (waitForFirstPageShown && !BootStrapper.IsAlertViewVisible)
             {
                 Intent i = new Intent(Activity, typeof(NetworkAlertActivity));
-                var strin = new UIResponseArgs(ResponseCode.ClientTimeOut); //default case
-                string s = JsonSerializer<UIResponseArgs>.Serialize(strin);
-                i.PutExtra(ArgumentConstants.UIRESPONSE, s);
+                var responseArgs = new UIResponseArgs(ResponseCode.ClientTimeOut); //default case
+                i.PutExtra(ArgumentConstants.UIRESPONSE, JsonSerializer<UIResponseArgs>.Serialize(responseArgs));
 
                 StartActivityForResult(i, ArgumentConstants.ALERTRESPONSECODE);
             }
@@ -256,7 +255,7 @@ namespace EVVOVEL.Droid
         {
             if (requestCode == ArgumentConstants.ALERTRESPONSECODE)
             {
-                if (((int)resultCode) == (int)Result.Ok)
+                if (resultCode == Result.Ok)
                 {
                     if (string.Equals(data.GetStringExtra(ArgumentConstants.SETRESULT), "ContinueBeforLoad"))
                     {
@@ -317,7 +316,7 @@ namespace EVVOVEL.Droid
 			}
 
 			listAdapter.PositionOfItemSelected = PositionBeforeExit;
-			listAdapter.InvokeHighlightandler = true;
+			listAdapter.InvokeHighlightHandler = true;
 
 
 			if (stateOfAlarmScrollPosition != null)
@@ -499,7 +498,7 @@ namespace EVVOVEL.Droid
 			{
 				try
 				{
-					Activity.ActionBar.GetTabAt(0).SetText(Resources.GetString(Resource.String.alarm_Tab_alarmTitle) + " (" + alarmContainer.NormalAlarms.Count + "/" + totalCount + ")");
+					Activity.ActionBar.GetTabAt((int)TabIndex.Alarm).SetText(Resources.GetString(Resource.String.alarm_Tab_alarmTitle) + " (" + alarmContainer.NormalAlarms.Count + "/" + totalCount + ")");
 
 					TotalAlarmCount = totalCount;
 					ActiveCount = alarmContainer.NormalAlarms.Count;
@@ -558,13 +557,13 @@ namespace EVVOVEL.Droid
 
             try
             {
-                SortListAndReload(headerTextActive, IsDecendingOrderActive, ref CompleteListOfAlarms);
+                SortListAndReload(headerTextActive, IsDescendingOrderActive, ref CompleteListOfAlarms);
                 UpdateActiveAlarmView();
 
-                SortListAndReload(headerTextAck, IsDecendingOrderAck, ref CompleteListOfAcknowledgedAlarms);
+                SortListAndReload(headerTextAck, IsDescendingOrderAck, ref CompleteListOfAcknowledgedAlarms);
                 UpdateAckAlarmView();
 
-                SortListAndReload(headerTextReset, IsDecendingOrderReset, ref CompleteListOfResetAlarms);
+                SortListAndReload(headerTextReset, IsDescendingOrderReset, ref CompleteListOfResetAlarms);
                 UpdateResetAlarmView();
 
                 // The saved scroll state is restored after the data swap. Otherwise a poll would
@@ -602,27 +601,27 @@ namespace EVVOVEL.Droid
 		/// </summary>
 		void SortBasedonHeader(object sender, EventArgs e)
 		{
-			int headerid=((View)((sender as View).Parent as LinearLayout)).Id;
+			int headerid=((sender as View).Parent as LinearLayout).Id;
 			string text = (sender as TextView).Text;
 			if (headerid == Resource.Id.alarm_column_1)
 			{
-				IsDecendingOrderActive = !IsDecendingOrderActive;
+				IsDescendingOrderActive = !IsDescendingOrderActive;
 				this.headerTextActive = text;
-				SortListAndReload(text, IsDecendingOrderActive, ref CompleteListOfAlarms);
+				SortListAndReload(text, IsDescendingOrderActive, ref CompleteListOfAlarms);
 				UpdateActiveAlarmView();
 			}
 			else if (headerid == Resource.Id.alarm_column_2)
 			{
-				IsDecendingOrderAck = !IsDecendingOrderAck;
+				IsDescendingOrderAck = !IsDescendingOrderAck;
 				this.headerTextAck = text;
-				SortListAndReload(text, IsDecendingOrderAck, ref CompleteListOfAcknowledgedAlarms);
+				SortListAndReload(text, IsDescendingOrderAck, ref CompleteListOfAcknowledgedAlarms);
 				UpdateAckAlarmView();
 			}
 			else if (headerid == Resource.Id.alarm_column_3)
 			{
-				IsDecendingOrderReset = !IsDecendingOrderReset;
+				IsDescendingOrderReset = !IsDescendingOrderReset;
 				this.headerTextReset = text;
-				SortListAndReload(text, IsDecendingOrderReset, ref CompleteListOfResetAlarms);
+				SortListAndReload(text, IsDescendingOrderReset, ref CompleteListOfResetAlarms);
 				UpdateResetAlarmView();
 			}
             if (waitForFirstPage.IsShowing)
@@ -637,13 +636,13 @@ namespace EVVOVEL.Droid
 		/// new instance afterwards. Header text that matches no key leaves the list unchanged.
 		/// AsParallel followed by ToList keeps the sorted order.
 		/// </summary>
-		public void SortListAndReload(string HeaderText, bool IsDecendingOrder, ref List<AlarmEventModel> AlarmList)
+		public void SortListAndReload(string HeaderText, bool IsDescendingOrder, ref List<AlarmEventModel> AlarmList)
 		{
 			if (string.IsNullOrEmpty(HeaderText)) { return; } //Fix BT-435 - check if Header text is empty string
 
 			if (HeaderText == CyvoVo.ResourceStringConstants.PRIORITY)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					// int.Parse throws if any Priority is not an integer. In UpdateAlarmView the
 					// surrounding catch logs that, and the remaining lists are then not updated.
@@ -656,7 +655,7 @@ namespace EVVOVEL.Droid
 			}
 			else if (HeaderText == CyvoVo.ResourceStringConstants.TIMESTAMP)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					AlarmList = AlarmList.AsParallel().OrderByDescending(o => o.TimeStampTransition).ToList();
 				}
@@ -667,7 +666,7 @@ namespace EVVOVEL.Droid
 			}
 			else if (HeaderText == CyvoVo.ResourceStringConstants.SOURCENAME)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					AlarmList = AlarmList.AsParallel().OrderByDescending(o => o, new AlphanumComparatorFast(SortType.AlarmSourceName)).ToList();
 				}
@@ -678,7 +677,7 @@ namespace EVVOVEL.Droid
 			}
 			else if (HeaderText == CyvoVo.ResourceStringConstants.SOURCE)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					AlarmList = AlarmList.AsParallel().OrderByDescending(o => o.SourceId).ToList();
 				}
@@ -689,7 +688,7 @@ namespace EVVOVEL.Droid
 			}
 			else if (HeaderText == CyvoVo.ResourceStringConstants.ALARMTEXT)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					AlarmList = AlarmList.AsParallel().OrderByDescending(o => o, new AlphanumComparatorFast(SortType.AlarmMessage)).ToList();
 				}
@@ -700,7 +699,7 @@ namespace EVVOVEL.Droid
 			}
 			else if (HeaderText == CyvoVo.ResourceStringConstants.TRIGGEREDTIME)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					AlarmList = AlarmList.AsParallel().OrderByDescending(o => o.TimeStampOccurance).ToList();
 				}
@@ -711,7 +710,7 @@ namespace EVVOVEL.Droid
 			}
 			else if (HeaderText == CyvoVo.ResourceStringConstants.CATEGORY)
 			{
-				if (IsDecendingOrder)
+				if (IsDescendingOrder)
 				{
 					AlarmList = AlarmList.AsParallel().OrderByDescending(o => o.Type).ToList();
 				}
@@ -772,9 +771,8 @@ namespace EVVOVEL.Droid
 				if (!BootStrapper.ApplicationInBackground && BootStrapper.HasLoggedIn && !BootStrapper.IsAlertViewVisible)
 				{
 					Intent i = new Intent(Activity, typeof(NetworkAlertActivity));
-					var strin = new UIResponseArgs(ResponseCode.NotConnectedToNetwork);
-					string s = JsonSerializer<UIResponseArgs>.Serialize(strin);
-					i.PutExtra(ArgumentConstants.UIRESPONSE, s);
+					var responseArgs = new UIResponseArgs(ResponseCode.NotConnectedToNetwork);
+					i.PutExtra(ArgumentConstants.UIRESPONSE, JsonSerializer<UIResponseArgs>.Serialize(responseArgs));
 					StartActivity(i);
 				}
 				return;
@@ -926,14 +924,14 @@ namespace EVVOVEL.Droid
 			TextView AlarmSourceIDColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_1_col_4);
 			TextView AlarmTextColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_1_col_5);
 			TextView AlarmTriggerTimeColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_1_col_6);
-			TextView AlarmCatergory = rootView.FindViewById<TextView>(Resource.Id.alarm_column_1_col_7);
+			TextView AlarmCategoryColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_1_col_7);
 			AlarmPriorityColumn.Click += new EventHandler(SortBasedonHeader);
 			AlarmTimeStampColumn.Click += new EventHandler(SortBasedonHeader);
 			AlarmSourceNameColumn.Click += new EventHandler(SortBasedonHeader);
 			AlarmSourceIDColumn.Click += new EventHandler(SortBasedonHeader);
 			AlarmTextColumn.Click += new EventHandler(SortBasedonHeader);
 			AlarmTriggerTimeColumn.Click += new EventHandler(SortBasedonHeader);
-			AlarmCatergory.Click += new EventHandler(SortBasedonHeader);
+			AlarmCategoryColumn.Click += new EventHandler(SortBasedonHeader);
 
 			TextView AckPriorityColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_2_col_1);
 			TextView AckTimeStampColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_2_col_2);
@@ -955,7 +953,7 @@ namespace EVVOVEL.Droid
 			TextView ResetSourceNameColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_3_col_3);
 			TextView ResetSourceIDColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_3_col_4);
 			TextView ResetTriggeredTimeColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_3_col_5);
-			TextView ResetCatergoryColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_3_col_6);
+			TextView ResetCategoryColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_3_col_6);
 			TextView ResetResetDateTimeColumn = rootView.FindViewById<TextView>(Resource.Id.alarm_column_3_col_7);
 			ResetPriorityColumn.Click += new EventHandler(SortBasedonHeader);
 			ResetTimeStampColumn.Click += new EventHandler(SortBasedonHeader);
@@ -963,7 +961,7 @@ namespace EVVOVEL.Droid
 			ResetSourceIDColumn.Click += new EventHandler(SortBasedonHeader);
 			ResetResetDateTimeColumn.Click += new EventHandler(SortBasedonHeader);
 			ResetTriggeredTimeColumn.Click += new EventHandler(SortBasedonHeader);
-			ResetCatergoryColumn.Click += new EventHandler(SortBasedonHeader);
+			ResetCategoryColumn.Click += new EventHandler(SortBasedonHeader);
 		}
 
 		public override void OnViewCreated(View view, Bundle savedInstanceState)
@@ -997,9 +995,9 @@ namespace EVVOVEL.Droid
 			RefreshControl = Activity.FindViewById<ScrollChildSwipeRefreshLayout>(Resource.Id.refreshControl);
 			RefreshControl.Enabled = false;
 			
-			AlarmListView = Activity.FindViewById<ListView>(Resource.Id.alarm_alarmListView) as ListView;
-			AckListView = Activity.FindViewById<ListView>(Resource.Id.alarm_acknowledgeListView) as ListView;
-			ResetListView = Activity.FindViewById<ListView>(Resource.Id.alarm_resetListView) as ListView;
+			AlarmListView = Activity.FindViewById<ListView>(Resource.Id.alarm_alarmListView);
+			AckListView = Activity.FindViewById<ListView>(Resource.Id.alarm_acknowledgeListView);
+			ResetListView = Activity.FindViewById<ListView>(Resource.Id.alarm_resetListView);
 			AlarmListView.SetOnScrollListener(this);
 			AckListView.SetOnScrollListener(this);
 			ResetListView.SetOnScrollListener(this);
@@ -1451,12 +1449,12 @@ namespace EVVOVEL.Droid
 		/// Records the selected row so OnResume can highlight it again after returning from the
 		/// detail screen. Unknown list ids fall back to the active adapter.
 		/// </summary>
-		private void RetainHighlight(int position, long iD)
+		private void RetainHighlight(int position, long listViewId)
 		{
 			PositionBeforeExit = position;
 			NewAlarmsItemsListAdapter adapter;
 
-			switch (iD)
+			switch (listViewId)
 			{
 				case Resource.Id.alarm_alarmListView:
 					adapter = alarmItemsListAdapter;
@@ -1658,7 +1656,7 @@ namespace EVVOVEL.Droid
                 expandCount++;
             }
 
-            LinearLayout ll = (LinearLayout)rootView.FindViewById<LinearLayout>(Resource.Id.alarm_linearLayout);
+            LinearLayout ll = rootView.FindViewById<LinearLayout>(Resource.Id.alarm_linearLayout);
 			ll.WeightSum = expandCount;
 
 			if (IsAlarmListExpanded)

@@ -31,7 +31,7 @@ namespace EVVOVEL.Droid
 
         private readonly int layoutResourceId;
         public List<AlarmEventModel> Data = new List<AlarmEventModel>();
-        public bool InvokeHighlightandler = false;
+        public bool InvokeHighlightHandler = false;
         public int PositionOfItemSelected = -1;
         public ListView AlarmListView;
         public List<string> AlarmsToBeAcknowledged = new List<string>(); //Storing Ids than Object bcoz objects will be reinstantiated 
@@ -196,7 +196,7 @@ namespace EVVOVEL.Droid
                 // Runs even if resetting the row failed, so the list is always re-enabled and the
                 // highlight flag cleared.
                 AlarmListView.Enabled = true;
-                InvokeHighlightandler = false;
+                InvokeHighlightHandler = false;
             });
 
         }

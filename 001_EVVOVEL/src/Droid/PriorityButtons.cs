@@ -14,12 +14,12 @@ namespace EVVOVEL.Droid
         public Button FromButton, ToButton;
         public int Position;
 
-        public PriorityButtons(View view, Button from, Button to, int num)
+        public PriorityButtons(View view, Button from, Button to, int position)
         {
             PriorityView = view;
             FromButton = from;
             ToButton = to;
-            Position = num;
+            Position = position;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace EVVOVEL.Droid
         
         protected class PriorityItemRow : Java.Lang.Object
         {
-            public Button Frombutton;
+            public Button FromButton;
             public Button ToButton;
             public Button AddButton;
         }
@@ -63,7 +63,7 @@ namespace EVVOVEL.Droid
                 row = inflater.Inflate(Resource.Layout.SelectPrioritiesRow, parent, false);
 
                 itemRow = new PriorityItemRow();
-                itemRow.Frombutton = (Button)row.FindViewById(Resource.Id.frompriorityselector);
+                itemRow.FromButton = (Button)row.FindViewById(Resource.Id.frompriorityselector);
                 itemRow.ToButton = (Button)row.FindViewById(Resource.Id.topriorityselector);
                 itemRow.AddButton = (Button)row.FindViewById(Resource.Id.addpriority);
 
@@ -81,19 +81,19 @@ namespace EVVOVEL.Droid
 
             InstantiatePrioritiesRow(parent, ref itemRow, ref row);
 
-            itemRow.Frombutton.Text = ListOfPrioritiesAdded[position].FromPriority.ToString();
+            itemRow.FromButton.Text = ListOfPrioritiesAdded[position].FromPriority.ToString();
             // The tag records the row and which end this button edits, so one shared handler
             // serves every button.
-            itemRow.Frombutton.SetTag(Resource.String.tagforbuttons, new TagForButtons(position,true));
+            itemRow.FromButton.SetTag(Resource.String.tagforbuttons, new TagForButtons(position,true));
 
             itemRow.ToButton.Text = ListOfPrioritiesAdded[position].ToPriority.ToString();
             itemRow.ToButton.SetTag(Resource.String.tagforbuttons, new TagForButtons(position,false));
 
             // Recycled rows already have handlers; removing them first stops one click firing
             // several times.
-            if (itemRow.Frombutton.HasOnClickListeners)
+            if (itemRow.FromButton.HasOnClickListeners)
             {
-                itemRow.Frombutton.Click -= LoadPrioritySelector;
+                itemRow.FromButton.Click -= LoadPrioritySelector;
             }
 
             if (itemRow.ToButton.HasOnClickListeners)
@@ -106,7 +106,7 @@ namespace EVVOVEL.Droid
                 itemRow.AddButton.Click -= AddNewButton;
             }
 
-            itemRow.Frombutton.Click += LoadPrioritySelector;
+            itemRow.FromButton.Click += LoadPrioritySelector;
             itemRow.ToButton.Click += LoadPrioritySelector;
             itemRow.AddButton.Click += AddNewButton;
 

@@ -99,9 +99,7 @@ namespace EVVOVEL.Droid
                     var intent = new Intent();
 
                     // Only the Ok path returns the edited list; Back and Home discard changes.
-                    var ser = JsonSerializer<List<PrioritiesModel>>.Serialize(adapter.ListOfPrioritiesAdded);
-
-                    intent.PutExtra(ArgumentConstants.SELECTED_ITEM, ser);
+                    intent.PutExtra(ArgumentConstants.SELECTED_ITEM, JsonSerializer<List<PrioritiesModel>>.Serialize(adapter.ListOfPrioritiesAdded));
                     this.SetResult(Result.Ok, intent);
                     Finish();
                     break;

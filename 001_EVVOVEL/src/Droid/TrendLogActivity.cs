@@ -122,7 +122,7 @@ namespace EVVOVEL.Droid
             trendSearchView = FindViewById<SearchView>(Resource.Id.searchTrend);
             trendSearchView.SetQueryHint(ResourceStringConstants.SEARCH + "...");
             trendSearchView.SetIconifiedByDefault(false);
-            trendSearchView.QueryTextSubmit += SearchViewQuertyTextSubmitted;
+            trendSearchView.QueryTextSubmit += SearchViewQueryTextSubmitted;
             trendSearchView.QueryTextChange += TrendSearchQueryTextChanged;
         }
 
@@ -145,7 +145,7 @@ namespace EVVOVEL.Droid
             }
         }
 
-        void SearchViewQuertyTextSubmitted(object sender, SearchView.QueryTextSubmitEventArgs e)
+        void SearchViewQueryTextSubmitted(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
             if (trendSearchView != null)
             {

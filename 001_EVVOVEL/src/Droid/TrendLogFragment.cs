@@ -256,8 +256,8 @@ namespace EVVOVEL.Droid
             }
 
             Intent detailPointActivity = new Intent(Activity, typeof(PointDetailActivity));
-            string itemModel = JsonSerializer<PointModel>.Serialize(clickedPoint);
-            detailPointActivity.PutExtra(ArgumentConstants.SELECTED_ITEM, itemModel);
+            string pointJson = JsonSerializer<PointModel>.Serialize(clickedPoint);
+            detailPointActivity.PutExtra(ArgumentConstants.SELECTED_ITEM, pointJson);
             StartActivity(detailPointActivity);
         }
 
@@ -333,7 +333,7 @@ namespace EVVOVEL.Droid
             trendSearchView = (SearchView)rootView.FindViewById(Resource.Id.trend_searchview);
             trendSearchView.SetQueryHint(ResourceStringConstants.SEARCH + "...");
             trendSearchView.SetIconifiedByDefault(false);
-            trendSearchView.QueryTextSubmit += SearchViewQuertyTextSubmitted;
+            trendSearchView.QueryTextSubmit += SearchViewQueryTextSubmitted;
             trendSearchView.QueryTextChange += TrendSearchQueryTextChanged;
         }
 
@@ -354,7 +354,7 @@ namespace EVVOVEL.Droid
             }
         }
 
-        void SearchViewQuertyTextSubmitted(object sender, SearchView.QueryTextSubmitEventArgs e)
+        void SearchViewQueryTextSubmitted(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
             if (trendSearchView != null)
             {
@@ -612,31 +612,31 @@ namespace EVVOVEL.Droid
             // current size.
             switch (displaymetrics.WidthPixels)
             {
-                case 240:
+                case Resolution.Width_240:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 11f);
                     break;
-                case 320:
+                case Resolution.Width_320:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 11f);
                     break;
-                case 480:
+                case Resolution.Width_480:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 11f);
                     break;
-                case 800:
+                case Resolution.Width_800:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 11f);
                     break;
-                case 600:
+                case Resolution.Width_600:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 12f);
                     break;
-                case 720:
+                case Resolution.Width_720:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 11f);
                     break;
-                case 1080:
+                case Resolution.Width_1080:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 11f);
                     break;
-                case 1280:
+                case Resolution.Width_1280:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 17f);
                     break;
-                case 1920:
+                case Resolution.Width_1920:
                     dateButton.SetTextSize(ComplexUnitType.Sp, 17f);
                     break;
             }
