@@ -24,7 +24,7 @@ string dir = typeof(Item).Assembly.GetCustomAttributes<AssemblyMetadataAttribute
 var data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(dir, "data.json")),
 	new JsonSerializerOptions { PropertyNameCaseInsensitive = true, IncludeFields = true });
 // The graphics pages carry the title the app's GraphicsWebClient waits for.
-string title = Regex.Match(File.ReadAllText(Path.Combine(dir, "../../001_EVVOVEL/src/Droid/GraphicsWebClient.cs")), "PageTitle = \"([^\"]*)\"").Groups[1].Value;
+string title = Regex.Match(File.ReadAllText(Path.Combine(dir, "../../EVVOVEL/src/Droid/GraphicsWebClient.cs")), "PageTitle = \"([^\"]*)\"").Groups[1].Value;
 var cert = X509Certificate2.CreateFromPemFile(Path.Combine(dir, "localhost.crt"), Path.Combine(dir, "localhost.key"));
 
 string[] containerTypes = { "server", "folder", "device", "graphic", "schedule", "calendar" };
